@@ -1,0 +1,4 @@
+using vc.cppcli.attributes.d;
+using vc.cppcli.modopts.d;
+
+[assembly: CppInlineNamespace("IDevConfig")]
