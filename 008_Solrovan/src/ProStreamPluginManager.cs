@@ -158,7 +158,7 @@ namespace Solrovan
                     // it.
                     string oldTitle = CmdDuElementTitle;
                     CmdDuElementTitle = CmdDuElementTitle + '%' + Encoding.Default.GetString(bArr);
-                    DataStream.UpdateMetadata("", oldTitle);
+                    DataStream.UpdateMetadata("", CmdDuElementTitle);
                     CmdDuElementTitle = oldTitle;
                 }
             }

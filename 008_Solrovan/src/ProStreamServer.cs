@@ -123,6 +123,7 @@ namespace Solrovan
 
                 await rh.HttpHandler(ctx);
             }
+            ctx.Response.Close();
 
         }
 
