@@ -11,6 +11,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using Wintellect.PowerCollections;
+using RouterManualControl.Controls;
 
 namespace storm.controls
 {
