@@ -6,6 +6,7 @@ using System.Data;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
@@ -414,6 +415,9 @@ namespace storm.controls
 				if (hti.Type == DataGridViewHitTestType.ColumnHeader
 					|| hti.Type == DataGridViewHitTestType.TopLeftHeader)
 				{
+					// Mono's Show leaves SourceControl, which the selector reads, unset.
+					if (OnMono)
+						typeof(ContextMenuStrip).GetMethod("SetSourceControl", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(headerContextMenu, new object[] { this });
 					headerContextMenu.Show(this, e.X, e.Y);
 				}
 				else
@@ -423,6 +427,20 @@ namespace storm.controls
 			}
 			else
 				base.OnMouseUp(e);
+		}
+
+		/// <summary>
+		/// Mono's grid, which differs from .NET's in how it treats header cells.
+		/// </summary>
+		internal static readonly bool OnMono = Type.GetType("Mono.Runtime") != null;
+
+		protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
+		{
+			base.OnColumnHeaderMouseClick(e);
+
+			// Mono's grid hands no mouse event to a header cell, only this click: pass it on.
+			if (OnMono && Columns[e.ColumnIndex].HeaderCell is DataGridViewHeaderCellEx headerCell)
+				headerCell.OnHeaderClick(e);
 		}
     }
     #endregion
@@ -839,6 +857,37 @@ namespace storm.controls
             {
                 base.OnContentClick(e);
             }
+        }
+
+        /// <summary>
+        /// A header click that the grid did not hand to the cell: it moves, presses and releases
+        /// the mouse on the cell, so that it sorts or opens the filter.
+        /// </summary>
+        internal void OnHeaderClick(DataGridViewCellMouseEventArgs e)
+        {
+            OnMouseMove(e);
+            OnMouseDown(e);
+            OnMouseUp(e);
+        }
+
+        /// <summary>
+        /// The column's width: Mono's header cell gives every column header a width of 100.
+        /// </summary>
+        protected override Size GetSize(int rowIndex)
+        {
+            Size size = base.GetSize(rowIndex);
+            return OwningColumn == null ? size : new Size(OwningColumn.Width, size.Height);
+        }
+
+        /// <summary>
+        /// The header's own row is -1, which Mono's cell refuses to format: there the value's
+        /// text is taken as it is.
+        /// </summary>
+        protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+        {
+            if (rowIndex == -1 && DataGridViewEx.OnMono)
+                return Convert.ToString(value, CultureInfo.CurrentCulture);
+            return base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
         }
 
         private void OnFilterClick()
