@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace storm.controls
@@ -11,22 +12,22 @@ namespace storm.controls
 	public class CheckedComboBox : ComboBox
 	{
 		private readonly CheckedListBox list = new CheckedListBox();
-		private readonly ToolStripControlHost host;
-		private readonly ToolStripDropDown dropDown = new ToolStripDropDown();
+		private readonly PopupForm popupForm = new PopupForm();
 		private readonly List<object> checkedItems = new List<object>();
 
 		public CheckedComboBox()
 		{
 			ValueSeparator = ", ";
-			list.BorderStyle = BorderStyle.None;
+			list.Dock = DockStyle.Fill;
+			list.IntegralHeight = false;
 			list.ItemCheck += new ItemCheckEventHandler(list_ItemCheck);
-			host = new ToolStripControlHost(list);
-			host.AutoSize = false;
-			host.Margin = Padding.Empty;
-			host.Padding = Padding.Empty;
-			dropDown.Padding = Padding.Empty;
-			dropDown.Items.Add(host);
-			dropDown.Closed += new ToolStripDropDownClosedEventHandler(dropDown_Closed);
+			popupForm.FormBorderStyle = FormBorderStyle.None;
+			popupForm.ShowInTaskbar = false;
+			popupForm.StartPosition = FormStartPosition.Manual;
+			popupForm.Controls.Add(list);
+			popupForm.Deactivate += new EventHandler(popupForm_Closing);
+			popupForm.Hidden += new EventHandler(popupForm_Closing);
+			popupForm.Applied += new EventHandler(popupForm_Closing);
 		}
 
 		/// <summary>
@@ -91,8 +92,11 @@ namespace storm.controls
 			list.Items.Clear();
 			foreach (object item in Items)
 				list.Items.Add(GetItemText(item), checkedItems.Contains(item));
-			host.Size = new System.Drawing.Size(Width, Math.Min(Math.Max(list.Items.Count, 1), 12) * list.ItemHeight + 4);
-			dropDown.Show(this, 0, Height);
+			popupForm.Bounds = new Rectangle(PointToScreen(new Point(0, Height)),
+				new Size(Width, Math.Min(Math.Max(list.Items.Count, 1), 12) * list.ItemHeight + 6));
+			popupForm.Show();
+			popupForm.TopMost = true;
+			popupForm.Activate();
 			list.Focus();
 		}
 
@@ -103,8 +107,11 @@ namespace storm.controls
 		{
 		}
 
-		private void dropDown_Closed(object sender, ToolStripDropDownClosedEventArgs e)
+		private void popupForm_Closing(object sender, EventArgs e)
 		{
+			if (!popupForm.Visible)
+				return;
+			popupForm.Hide();
 			base.OnDropDownClosed(EventArgs.Empty);
 		}
 

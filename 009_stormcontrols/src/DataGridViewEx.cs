@@ -244,8 +244,8 @@ namespace storm.controls
 						RangeFilter rangeFilter = (RangeFilter)filter;
 						sql = string.Format("{0} >= {1} AND {0} <= {2}",
 							column,
-							rangeFilter.beginGap.ToString(),
-							rangeFilter.endGap.ToString());
+							rangeFilter.beginGap.ToString(NumberFormatInfo.InvariantInfo),
+							rangeFilter.endGap.ToString(NumberFormatInfo.InvariantInfo));
 					}
 					else if (filter is ExternalStatusFilter)
 					{
@@ -368,12 +368,13 @@ namespace storm.controls
 		/// <param name="data"></param>
 		public void SetFilterFromBinary(byte[] data)
 		{
-			using (MemoryStream stream = new MemoryStream(data))
+			// No data is what GetBinaryFromFilter gives for no filters.
+			using (MemoryStream stream = new MemoryStream(data ?? new byte[0]))
 			{
 				BinaryFormatter formatter = new BinaryFormatter();
 				try
 				{
-					filters = (MultiDictionary<string, object>)formatter.Deserialize(stream);
+					filters = data == null ? new MultiDictionary<string, object>(false) : (MultiDictionary<string, object>)formatter.Deserialize(stream);
 					UpdateFilters();
 				}
 				catch (Exception)

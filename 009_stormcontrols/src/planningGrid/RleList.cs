@@ -118,14 +118,8 @@ namespace storm.controls.planningGrid {
 				// We want now to replace value in range "range"
 				int to = currentRange.Last <= range.Last ? currentRange.Last : range.Last;
 				ListRange currentSlice = new ListRange(range.Index, to - range.Index);
-				// When the slice covers a whole run, that run's item is converted in place.
-				// Otherwise Fill splits the run.
-				if (currentSlice == currentRange) {
-					int entryIndex = SearchEntry(currentSlice.Index);
-					entries[entryIndex] = new Entry(converter(entries[entryIndex].Item), currentSlice.Index);
-				} else {
-					Fill(converter(this[currentSlice.Index]), currentSlice);
-				}
+				// Fill splits the run where the slice covers part of it, and joins equal neighbours.
+				Fill(converter(this[currentSlice.Index]), currentSlice);
 				range = new ListRange(currentSlice.Last, range.Last - currentSlice.Last);
 			}
 		}
@@ -236,10 +230,18 @@ namespace storm.controls.planningGrid {
 			int toDelete = toEntry - fromEntry - 1;
 			if (toDelete > 0)
 				entries.RemoveRange(fromEntry + 1, toDelete);
-			// Update postfix
+			// Update postfix; the run that held to + 1 now starts at index.
 			for (int i=fromEntry + 1; i < entries.Count; ++i) {
 				Entry entry = entries[i];
-				entries[i] = new Entry(entry.Item, entry.FromIndex - count);
+				entries[i] = new Entry(entry.Item, Math.Max(entry.FromIndex - count, index));
+			}
+			// A run left empty goes, and equal runs that now meet join.
+			if (toEntry > fromEntry) {
+				int junction = fromEntry + 1;
+				if (entries[fromEntry].FromIndex == index)
+					entries.RemoveAt(--junction);
+				if (junction > 0 && junction < entries.Count - 1 && BlockContains(junction - 1, entries[junction].Item))
+					entries.RemoveAt(junction);
 			}
 		}
 		
@@ -273,9 +275,9 @@ namespace storm.controls.planningGrid {
 		/// This returns the first index of the first run whose item equals the given one.
 		/// </summary>
 		public int IndexOf(T item) {
-			foreach (Entry entry in entries) {
-				if (entry.Item.Equals(item)) {
-					return entry.FromIndex;
+			for (int i = 0; i < entries.Count - 1; i++) {
+				if (BlockContains(i, item)) {
+					return entries[i].FromIndex;
 				}
 			}
 			return -1;
@@ -370,10 +372,11 @@ namespace storm.controls.planningGrid {
 		
 		public IEnumerable<ListRange> RangesOf(T item, int index, int count) {
 			for (int i=0; i < this.entries.Count - 1; i++) {
-				Entry entry = this.entries[i];
-				T ownItem = entry.Item;
-				if (ownItem.Equals(item))
-					yield return new ListRange(entry.FromIndex, entries[i + 1].FromIndex - entry.FromIndex);
+				// Each run is cut to index .. index + count - 1.
+				int from = Math.Max(entries[i].FromIndex, index);
+				int to = Math.Min(entries[i + 1].FromIndex, index + count);
+				if (from < to && BlockContains(i, item))
+					yield return new ListRange(from, to - from);
 			}
 		}
 		
@@ -384,9 +387,9 @@ namespace storm.controls.planningGrid {
 		/// <returns></returns>
 		public RleList<bool> SetOf(T item) {
 			RleList<bool> set = new RleList<bool>();
+			set.Insert(0, false, Count);
 			foreach (ListRange listRange in RangesOf(item)) {
-				set.entries.Add(new RleList<bool>.Entry(true, listRange.Index));
-				set.entries.Add(new RleList<bool>.Entry(false, listRange.Last));
+				set.Fill(true, listRange);
 			}
 			return set;
 		}
@@ -415,7 +418,7 @@ namespace storm.controls.planningGrid {
 			for (int i = 0; i < this.entries.Count; ++i) {
 				if (other.entries[i].FromIndex != this.entries[i].FromIndex)
 					return false;
-				if (!other.entries[i].Item.Equals(entries[i].Item))
+				if (!EqualityComparer<T>.Default.Equals(other.entries[i].Item, entries[i].Item))
 					return false;
 			}
 			return true;
@@ -427,7 +430,7 @@ namespace storm.controls.planningGrid {
 		public override int GetHashCode() {
 			int hashCode = 0;
 			foreach (int index in new ListRange(0, this.entries.Count - 1))
-				hashCode ^= this.entries[index].FromIndex ^ this.entries[index].Item.GetHashCode();
+				hashCode ^= this.entries[index].FromIndex ^ EqualityComparer<T>.Default.GetHashCode(this.entries[index].Item);
 			return hashCode;
 		}
 	}
