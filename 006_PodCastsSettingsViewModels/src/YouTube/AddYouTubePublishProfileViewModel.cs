@@ -92,6 +92,7 @@ namespace PodCasts.Settings.ViewModels.YouTube
                 }
 
                 _selectedRegionCode = value;
+                Model.RegionCode = value.Key;
                 // Categories depend on the region, so every region change reloads them. The load
                 // is queued on the dispatcher, so the setter returns and raises PropertyChanged
                 // before any network call starts.
@@ -116,6 +117,7 @@ namespace PodCasts.Settings.ViewModels.YouTube
                 }
 
                 _selectedDefaultCategory = value;
+                Model.DefaultCategoryId = value.Key;
                 OnPropertyChanged();
             }
         }
@@ -243,7 +245,7 @@ namespace PodCasts.Settings.ViewModels.YouTube
                         Categories.Add(category);
                     }
                 }
-                catch (Exception ex)
+                catch (Exception ex) when (!(ex is OperationCanceledException))
                 {
                     PluginLog.LogException(ex);
                     MessageBox.Show(Resources.ErrorConnectionToGoogleOAuth2, Resources.Error, MessageBoxButton.OK, MessageBoxImage.Error);

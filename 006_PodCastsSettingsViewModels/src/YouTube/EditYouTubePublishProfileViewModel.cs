@@ -46,6 +46,7 @@ namespace PodCasts.Settings.ViewModels.YouTube
                 }
 
                 _selectedRegionCode = value;
+                Model.RegionCode = value.Key;
                 Application.Current.Dispatcher.InvokeAsync(async () => { await ActualizeCategories(); });
 
                 OnPropertyChanged();
@@ -67,6 +68,7 @@ namespace PodCasts.Settings.ViewModels.YouTube
                 }
 
                 _selectedDefaultCategory = value;
+                Model.DefaultCategoryId = value.Key;
                 OnPropertyChanged();
             }
         }
@@ -164,7 +166,7 @@ namespace PodCasts.Settings.ViewModels.YouTube
                         }
                     }
                 }
-                catch (Exception e)
+                catch (Exception e) when (!(e is OperationCanceledException))
                 {
                     PluginLog.LogException(e);
                     MessageBox.Show(Resources.ErrorConnectionToGoogleOAuth2, Resources.Error, MessageBoxButton.OK, MessageBoxImage.Error);
