@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Data;
 using System.Drawing;
@@ -246,7 +247,7 @@ namespace Solrovan.Report
             // The increment happens first, so the first header label is textbox1.
             zindex++;
             int max_y = 0, zEnd;
-            foreach(LevelMapLabel map_label in _report_data.Header.Labels)
+            foreach(LevelMapLabel map_label in LabelsOf(_report_data.Header))
             {
                 string _backgroundColor = ColorTranslator.ToHtml(Color.White);
                 string _textColor = ColorTranslator.ToHtml(map_label.FontColor);
@@ -283,7 +284,7 @@ namespace Solrovan.Report
             _rdl.WriteEndElement();      // ReportItems
 
             _rdl.WriteStartElement("", "Height", null);
-            _rdl.WriteString(PixToCMStr(max_y - _report_data.PageMargins.Top, 2));
+            _rdl.WriteString(PixToCMStr(Math.Max(0, max_y - _report_data.PageMargins.Top), 2));
             _rdl.WriteEndElement();
             _rdl.WriteEndElement();      // PageHeader end
 
@@ -397,7 +398,7 @@ namespace Solrovan.Report
             // 1100 and margin 50 give 1050; a label at PosY 1000 gives 52 px.
             zEnd = _report_data.PageBounds.Bottom - _report_data.PageMargins.Bottom;
             int footer_height = 0;
-            foreach (LevelMapLabel map_label in _report_data.Footer.Labels)
+            foreach (LevelMapLabel map_label in LabelsOf(_report_data.Footer))
             {
                 int vBy = zEnd - map_label.PosY + 2;
                 if(vBy > footer_height) { footer_height = vBy; }
@@ -406,7 +407,7 @@ namespace Solrovan.Report
             // sits 2 px into the footer.
             zEnd = zEnd - footer_height;
 
-            foreach (LevelMapLabel map_label in _report_data.Footer.Labels)
+            foreach (LevelMapLabel map_label in LabelsOf(_report_data.Footer))
             {
                 string _backgroundColor = ColorTranslator.ToHtml(Color.White);
                 string _textColor = ColorTranslator.ToHtml(map_label.FontColor);
@@ -450,6 +451,15 @@ namespace Solrovan.Report
             // its StringBuilder afterwards.
             _rdl.Flush();                    //rdl-daten in datei schreiben
             _rdl.Close();                    // und datei schließen
+        }
+
+        /// <summary>
+        /// Header and Footer are optional (a new ReportData has neither), and so is their label
+        /// list: a missing one has no labels.
+        /// </summary>
+        private static List<LevelMapLabel> LabelsOf(DesignData section)
+        {
+            return (section != null && section.Labels != null) ? section.Labels : new List<LevelMapLabel>();
         }
 
         /// <summary>
@@ -504,7 +514,7 @@ namespace Solrovan.Report
             _writer.WriteStartElement("", "TableCell", null);
             _writer.WriteStartElement("", "ReportItems", null);
             AddTextBox(_writer, name, backgroundColor, textColor, 
-                textAlign, fontSize, "Areal", ZIndex, value, string.Empty, string.Empty, 
+                textAlign, fontSize, "Arial", ZIndex, value, string.Empty, string.Empty, 
                 string.Empty, string.Empty, "Solid");
             _writer.WriteEndElement();       // ReportItems end
             _writer.WriteEndElement();       // TableCell end

@@ -18,9 +18,9 @@ namespace Solrovan.Report
         public ReportDataColumn(string name, string typename)
             : base(name, typename)
         {
-            // This runs after the base constructor, so ReportColumnName starts empty whatever the
-            // base did with Name.
-            _ReportColumnName = string.Empty;
+            // The base constructor set Name while this field was still null, so the display name
+            // is taken from the name here; it starts empty only with an empty name.
+            _ReportColumnName = name;
             _ViewInReport = true;
             _Width = 2.5f;
         }
