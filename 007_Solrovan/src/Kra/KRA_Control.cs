@@ -258,6 +258,15 @@ namespace Kra
         AlarmInicatorId = Convert.ToString(loc.GetValue("IndicName") ?? "");
       }
 
+      // The SMTP tab's server carries the mail too.
+      loc = iv.FindNode("Smtp");
+      if (loc != null)
+      {
+        SolrovanEnvironment.EmailSenderImpl.Host = Convert.ToString(loc.GetValue("Host") ?? "");
+        SolrovanEnvironment.EmailSenderImpl.Port = Convert.ToInt32(loc.GetValue("Port") ?? 0);
+        SolrovanEnvironment.EmailSenderImpl.EnableSsl = Convert.ToBoolean(loc.GetValue("EnableSsl") ?? false);
+      }
+
       // This runs even without an Indic node, so the indicator is set from the current state at
       // load. An empty id sends nothing.
       OnSetAlarmInd(AlarmInicatorId);
@@ -284,6 +293,11 @@ namespace Kra
 
         loc = iv.CreateNode("Indic", "");
         loc.SetValue("IndicName", AlarmInicatorId);
+
+        loc = iv.CreateNode("Smtp", "");
+        loc.SetValue("Host", SolrovanEnvironment.EmailSenderImpl.Host);
+        loc.SetValue("Port", SolrovanEnvironment.EmailSenderImpl.Port);
+        loc.SetValue("EnableSsl", SolrovanEnvironment.EmailSenderImpl.EnableSsl);
       }
       catch (Exception ex)
       {
@@ -666,6 +680,9 @@ namespace Kra
       this.LogFileNamePrefix.Text = LogWriter.Params.NamePrefix;
       this.ErrorIndicatorList.Text = AlarmInicatorId;
       this.EmailEdit.Text = EmailAddress;
+      this.SmtpServer.Text = SolrovanEnvironment.EmailSenderImpl.Host;
+      this.SmtpPort.Text = SolrovanEnvironment.EmailSenderImpl.Port.ToString();
+      this.EnableSSL.Checked = SolrovanEnvironment.EmailSenderImpl.EnableSsl;
 
       List<int> checks = new List<int>();
       foreach (EventItem itm in this.EmailEventList.Items)
@@ -703,6 +720,12 @@ namespace Kra
         evs_list.Add(evnt_itm.Id);
       }
       this.EmailEvents = evs_list;
+
+      ushort smtp_port = 0;
+      UInt16.TryParse(SmtpPort.Text, out smtp_port);
+      SolrovanEnvironment.EmailSenderImpl.Host = SmtpServer.Text.Trim();
+      SolrovanEnvironment.EmailSenderImpl.Port = smtp_port;
+      SolrovanEnvironment.EmailSenderImpl.EnableSsl = EnableSSL.Checked;
 
       // Applied settings are written to the profile at once, not only at Shutdown.
       SaveProfile();
@@ -773,8 +796,7 @@ namespace Kra
 
       string email_to = TestMailAddress.Text.Trim();
 
-      // The server, port and SSL fields are used only by this test. They are not written to the
-      // profile and not used by SendMail.
+      // The test takes the fields as they stand; Save keeps them for SendMail.
       SmtpClient smtp = new SmtpClient(smtp_srv, smtp_port);
       smtp.EnableSsl = smtp_enssl;
       try
