@@ -614,7 +614,7 @@ namespace Solrovan.PlanGrid
                 foreach (var line in _lines.Values)
                 {
                     line.RowHeigth = RowHeigth;
-                    tlpLines.Controls.Add(line, 0, line.LineIndex + 1);
+                    tlpLines.Controls.Add(line, 0, line.LineIndex);
                 }
 
                 tlpLines.Refresh();

@@ -776,9 +776,8 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
         }
       }
 
-      // fullname is null only when the name dialog was cancelled. That path also returns true, so
-      // callers cannot tell it apart from a successful save.
-      return true;
+      // fullname is null only when the name dialog was cancelled: nothing was saved.
+      return false;
     }
 
 		public static void GetPlanItem(string filename, out string Name, out bool IsActive, out DateTime Date)

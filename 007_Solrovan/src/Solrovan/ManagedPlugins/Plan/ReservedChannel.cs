@@ -100,7 +100,7 @@ namespace Solrovan.ManagedPlugins.Plan
             if (templ == null)
                 return false;
             _Interval.MetaData = md.ParentLine.CreateInterval(templ);
-            _Interval.UserName = templ.SourceUserName;
+            _Interval.UserName = templ.UserName;
             _Interval.Comment = txtComment.Text;
             return true;
         }

@@ -104,6 +104,11 @@ namespace Solrovan.ManagedPlugins.Plan
                         : Localization.Getting.EO("Disable reserve", "Запретить резерв");
                 // Reserve intervals have no source id. They are matched by display name against
                 // the enable and disable templates.
+                if (dta.SourceId == null && GetAxisInfo("reserve") == null)
+                {
+                    user_message = "No reserve axis for a reserve interval";
+                    return false;
+                }
                 if (dta.SourceId == null)
                     foreach (SwitchInterval tmp in GetAxisInfo("reserve").Sources)
                         if (tmp.SourceUserName == dta.SourceUserName)

@@ -1,0 +1,8 @@
+// Namespaces that PlansList and RetranslationPlanPreview import but take nothing from.
+namespace Solrovan.Components
+{
+}
+
+namespace CComponents
+{
+}
