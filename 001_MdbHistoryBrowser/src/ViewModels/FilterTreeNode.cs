@@ -13,8 +13,8 @@ namespace MdbHistoryBrowser.ViewModels
     [DataContract(Namespace = "http://solrovan.ru", IsReference = true)]
     class FilterTreeNode : FilterTreeNodeBase<PH_HISTORY>
     {
-        readonly IView _mainView;
-        readonly PhHistoryProvider _provider;
+        IView _mainView;
+        PhHistoryProvider _provider;
 
         public FilterTreeNode(IView main_view, PhHistoryProvider provider, FilterBase<PH_HISTORY> filterBase, string fieldView, bool enabledContextMenuCommand = true)
             : base(filterBase, fieldView, enabledContextMenuCommand)
@@ -31,7 +31,7 @@ namespace MdbHistoryBrowser.ViewModels
         {
         }
 
-        public override Helpers.MenuItemSelf<Type> RootFieldNode
+        public override MenuItemSelf<Type> RootFieldNode
         {
             get 
             {
@@ -43,6 +43,18 @@ namespace MdbHistoryBrowser.ViewModels
                 return _rootFieldNode;
             }
         }
+        /// <summary>
+        /// Hands the main view and the provider to this node and the nodes below it, which a tree
+        /// read from a file does not hold.
+        /// </summary>
+        internal void SetContext(IView main_view, PhHistoryProvider provider)
+        {
+            _mainView = main_view;
+            _provider = provider;
+            foreach (FilterTreeNode child in Children)
+                child.SetContext(main_view, provider);
+        }
+
         internal MenuItemSelf<Type> GetRootFieldNodeExtended(bool addGroup)
         {
             MenuItemSelf<Type> RootFieldNode;
@@ -85,12 +97,12 @@ namespace MdbHistoryBrowser.ViewModels
             return RootFieldNode;
         }
 
-        public override DelegateCommand<Helpers.MenuItemSelf<System.Type>> FieldCommand
+        public override DelegateCommand<MenuItemSelf<System.Type>> FieldCommand
         {
             get 
             {
                 if (_fieldCommand == null)
-                    _fieldCommand = new DelegateCommand<Helpers.MenuItemSelf<System.Type>>(
+                    _fieldCommand = new DelegateCommand<MenuItemSelf<System.Type>>(
                         menuItem =>
                         {
                             Type type = menuItem.Parameter;
@@ -173,7 +185,7 @@ namespace MdbHistoryBrowser.ViewModels
                                     #endregion
 
                                     default:
-                                        return;
+                                        break;
                                 }
                             }
                             finally

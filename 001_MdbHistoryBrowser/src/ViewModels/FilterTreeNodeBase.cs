@@ -246,10 +246,10 @@ namespace MdbHistoryBrowser.ViewModels
             TypeCode typeCode = Type.GetTypeCode(t);
 
             PropertyMenuItemSelf<Type> item = a as PropertyMenuItemSelf<Type>;
-            if (item == null)
+            if (item == null && t != _combinerFilterType)
                 return;
 
-            string propName = item.PropertyName;
+            string propName = item?.PropertyName;
             switch (typeCode)
             {
                 case TypeCode.Int32:
@@ -290,7 +290,7 @@ namespace MdbHistoryBrowser.ViewModels
         /// <returns></returns>
         protected abstract Models.PhHistoryFilter GetFilterExtended(FilterBase<T> currentFilterBase, string id);
 
-        private readonly Type _combinerFilterType = typeof(CombinerFilter<T>);
+        private static readonly Type _combinerFilterType = typeof(CombinerFilter<T>);
         /// <summary>
         /// Получить фильтр
         /// </summary>

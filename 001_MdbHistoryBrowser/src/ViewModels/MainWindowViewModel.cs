@@ -143,7 +143,7 @@ namespace MdbHistoryBrowser.ViewModels
           {
             await _provider.LoadTitleAsync(a).ConfigureAwait(false);
           }
-          if (a.StateInDB == PH_HISTORY_GROUP.StateInDbEnum.Unverified)
+          if (a.StateInDB == PhStateInDB.Unknown)
           {
             await _provider.CheckStateInDbAsync(a).ConfigureAwait(false);
           }
@@ -561,7 +561,10 @@ namespace MdbHistoryBrowser.ViewModels
                   RootTreeNode = (FilterTreeNode)dcs.ReadObject(dictReader, true, resolver);
                   SelectedItem = RootTreeNode;
                   if (RootTreeNode!=null)
+                  {
+                    RootTreeNode.SetContext(View, _provider);
                     RootTreeNode.UpdateParentState();
+                  }
                 }
                 catch (Exception e)
                 {

@@ -88,7 +88,19 @@ namespace MdbHistoryBrowser.ViewModels.WrapperCollection
           //загружаем данные страницы
           currentPage.IsLoading = true;
           T[] data;
-          if ((data = ItemsProvider.GetData(keys)) != null)
+          try
+          {
+            data = ItemsProvider.GetData(keys);
+          }
+          catch (Exception e)
+          {
+            // A page that fails is logged and left, so that one database error does not end the loader.
+            var msg = D3API.Common.Helpers.ExceptionToStringExpander.GetExpandedException(e);
+            var message = $"{GlobalConstants.AppName} GetData Exception: {msg}";
+            Solrovan.Sys.DebugLog.DoDbgLog(GlobalConstants.AppName, "LoadPageAction", message, Solrovan.Sys.EVT_LOG_TYPE.DBG_ERROR_EVENT);
+            continue;
+          }
+          if (data != null)
           {
             // UpdateData runs on the GUI scheduler; GetData runs on the loader thread.
             var newTask = new Task(() =>
