@@ -193,7 +193,8 @@ namespace MdbHistoryBrowser.ViewModels
                                 UpdateParentState();
                             }
 
-                            // This is reached only through the break above. Every other path
+                            // This is reached only through the breaks above (properties the
+                            // switch leaves to the base, and the Group entry). Every other path
                             // returns first.
                             FieldCommandHandler(menuItem);
                         }
