@@ -1,0 +1,15 @@
+using System;
+
+namespace MediaPlanner.ObjectModel
+{
+	/// <summary>
+	/// The attributes of a spot's position in a block.
+	/// </summary>
+	public class PositionAttribute
+	{
+		public int? PositionId { get; set; }
+		public bool? Bonus { get; set; }
+		public bool? Released { get; set; }
+		public DateTime? ReleaseDate { get; set; }
+	}
+}
