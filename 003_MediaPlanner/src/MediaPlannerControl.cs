@@ -235,6 +235,21 @@ namespace MediaPlanner
 			accountsGrid.DataSource = DataAccessor.CreateAccountsTableView(-1);
 		}
 
+		/// <summary>
+		/// Makes the row the grid's current (and so selected) row, when the grid has it.
+		/// </summary>
+		public static void SetCurrentGridRow(DataGridView grid, int rowIndex)
+		{
+			if (rowIndex < 0 || rowIndex >= grid.Rows.Count)
+				return;
+			foreach (DataGridViewCell cell in grid.Rows[rowIndex].Cells)
+				if (cell.Visible)
+				{
+					grid.CurrentCell = cell;
+					return;
+				}
+		}
+
 		private static T Selected<T>(DataGridView grid) where T : class
 		{
 			return grid.CurrentRow == null ? null : grid.CurrentRow.DataBoundItem as T;

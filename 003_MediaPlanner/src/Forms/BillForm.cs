@@ -73,8 +73,11 @@ namespace MediaPlanner.Forms
             {
                 // Create mode    
                 this.account = new Account();
-                this.account.Price = mediaPlan.ReleasedCost ?? mediaPlan.Cost;
-                this.account.SpotsCount = MediaGridView.GetPhonogramsCount(mediaPlan, component, mediaPlan.BeginDate.Date, mediaPlan.EndDate.Date.AddDays(1), (MediaPlanStatus)mediaPlan.Status >= MediaPlanStatus.Approved ? 1 : 0);
+                if (mediaPlan != (MediaPlan)null)
+                {
+                    this.account.Price = mediaPlan.ReleasedCost ?? mediaPlan.Cost;
+                    this.account.SpotsCount = MediaGridView.GetPhonogramsCount(mediaPlan, component, mediaPlan.BeginDate.Date, mediaPlan.EndDate.Date.AddDays(1), (MediaPlanStatus)mediaPlan.Status >= MediaPlanStatus.Approved ? 1 : 0);
+                }
                 // Payments are tied to account.Id, which a new account only gets once it is saved.
                 this.addPaymentBtn.Enabled = false;
                 this.changePaymentBtn.Enabled = false;
@@ -141,7 +144,7 @@ namespace MediaPlanner.Forms
                 if (accountMediaplans.Count > 0)
                     existingRel = accountMediaplans.FirstOrDefault(x => x.MediaPlan != (MediaPlan)null && x.MediaPlan.Id == mp.Id);
                 else
-                    existingRel = mp.Id == mediaPlan.Id ? accMp : null;
+                    existingRel = mediaPlan != (MediaPlan)null && mp.Id == mediaPlan.Id ? accMp : null;
 
                 if (existingRel != (AccountMediaPlan)null)
                 {

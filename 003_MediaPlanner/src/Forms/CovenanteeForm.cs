@@ -426,7 +426,7 @@ namespace MediaPlanner.Forms
 				else
 				{
 					_component.DataAccessor.UpdateOrganization(organization);
-					_component.WriteLog(string.Format("@ Update organization @ Organization={0}({1})", organization.Id, organization.Name), Utilities.Actions.DELETE);
+					_component.WriteLog(string.Format("@ Update organization @ Organization={0}({1})", organization.Id, organization.Name), Utilities.Actions.UPDATE);
 				}
 
 				// insert attributes
@@ -442,12 +442,12 @@ namespace MediaPlanner.Forms
 								continue;
 							}
 							attribute.Id = _component.DataAccessor.AddOrganizationAttribute(attribute);
-							_component.WriteLog(string.Format("@ Add organization attribute @ Attribute={0}({1}), AttributeValue={2}", attribute.Id, attribute.Name, attribute.Value), Utilities.Actions.DELETE);
+							_component.WriteLog(string.Format("@ Add organization attribute @ Attribute={0}({1}), AttributeValue={2}", attribute.Id, attribute.Name, attribute.Value), Utilities.Actions.ADD);
 						}
 						else
 						{
 							_component.DataAccessor.UpdateOrganizationAttribute(attribute);
-							_component.WriteLog(string.Format("@ Update organization attribute @ Attribute={0}({1}), AttributeValue={2}", attribute.Id, attribute.Name, attribute.Value), Utilities.Actions.DELETE);
+							_component.WriteLog(string.Format("@ Update organization attribute @ Attribute={0}({1}), AttributeValue={2}", attribute.Id, attribute.Name, attribute.Value), Utilities.Actions.UPDATE);
 						}
 					}
 				}

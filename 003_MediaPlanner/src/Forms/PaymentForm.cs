@@ -350,7 +350,7 @@ namespace MediaPlanner.Forms
             switch (keyValue)
             { 
                 case (int)Keys.End:
-                    MediaPlannerControl.SetCurrentGridRow(accountsGrid, accountsGrid.Rows.Count);
+                    MediaPlannerControl.SetCurrentGridRow(accountsGrid, accountsGrid.Rows.Count - 1);
                     break;
 
                 case (int)Keys.Home:
