@@ -212,9 +212,7 @@ namespace MediaPlanner.Forms {
             this.costTabPage.Controls.Add(this.billDateLabel);
             this.costTabPage.Controls.Add(this.billNumberTextBox);
             this.costTabPage.Controls.Add(this.billNumberLabel);
-            this.eP.SetError(this.costTabPage, resources.GetString("costTabPage.Error"));
-            this.eP.SetIconAlignment(this.costTabPage, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("costTabPage.IconAlignment"))));
-            this.eP.SetIconPadding(this.costTabPage, ((int)(resources.GetObject("costTabPage.IconPadding"))));
+            // No error icon for a tab page: under Mono its window cannot join the TabControl.
             this.costTabPage.Name = "costTabPage";
             this.costTabPage.UseVisualStyleBackColor = true;
             // 
@@ -532,9 +530,7 @@ namespace MediaPlanner.Forms {
             this.servicesTabPage.Controls.Add(this.servicesToolStrip);
             this.servicesTabPage.Controls.Add(this.accountServicesDataGridView);
             this.servicesTabPage.Controls.Add(this.label4);
-            this.eP.SetError(this.servicesTabPage, resources.GetString("servicesTabPage.Error"));
-            this.eP.SetIconAlignment(this.servicesTabPage, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("servicesTabPage.IconAlignment"))));
-            this.eP.SetIconPadding(this.servicesTabPage, ((int)(resources.GetObject("servicesTabPage.IconPadding"))));
+            // No error icon for a tab page: under Mono its window cannot join the TabControl.
             this.servicesTabPage.Name = "servicesTabPage";
             this.servicesTabPage.UseVisualStyleBackColor = true;
             // 

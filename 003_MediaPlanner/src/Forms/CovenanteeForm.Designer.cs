@@ -222,9 +222,7 @@ namespace MediaPlanner.Forms
 			this.TarifficationTabPage.Controls.Add(this.DiscountTypeLabel);
 			this.TarifficationTabPage.Controls.Add(this.DiscountTypeComboBox);
 			this.TarifficationTabPage.Controls.Add(this.DiscountValueLabel);
-			this.errorProvider.SetError(this.TarifficationTabPage, resources.GetString("TarifficationTabPage.Error"));
-			this.errorProvider.SetIconAlignment(this.TarifficationTabPage, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("TarifficationTabPage.IconAlignment"))));
-			this.errorProvider.SetIconPadding(this.TarifficationTabPage, ((int)(resources.GetObject("TarifficationTabPage.IconPadding"))));
+			// No error icon for a tab page: under Mono its window cannot join the TabControl.
 			this.TarifficationTabPage.Name = "TarifficationTabPage";
 			// 
 			// UseContractorDiscountCheckBox
@@ -283,9 +281,7 @@ namespace MediaPlanner.Forms
 			this.CommonTabPage.Controls.Add(this.organizationsLabel);
 			this.CommonTabPage.Controls.Add(this.responsibleManagerComboBox);
 			this.CommonTabPage.Controls.Add(this.responsibleManagerLabel);
-			this.errorProvider.SetError(this.CommonTabPage, resources.GetString("CommonTabPage.Error"));
-			this.errorProvider.SetIconAlignment(this.CommonTabPage, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("CommonTabPage.IconAlignment"))));
-			this.errorProvider.SetIconPadding(this.CommonTabPage, ((int)(resources.GetObject("CommonTabPage.IconPadding"))));
+			// No error icon for a tab page: under Mono its window cannot join the TabControl.
 			this.CommonTabPage.Name = "CommonTabPage";
 			// 
 			// agencyLabel
