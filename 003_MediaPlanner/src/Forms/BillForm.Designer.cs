@@ -429,6 +429,7 @@ namespace MediaPlanner.Forms {
             this.eP.SetIconAlignment(this.rentCountTextBox, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rentCountTextBox.IconAlignment"))));
             this.eP.SetIconPadding(this.rentCountTextBox, ((int)(resources.GetObject("rentCountTextBox.IconPadding"))));
             this.rentCountTextBox.Name = "rentCountTextBox";
+            this.rentCountTextBox.TextChanged += new System.EventHandler(this.rentCountTextBox_TextChanged);
             // 
             // rentCountLabel
             // 
