@@ -47,18 +47,20 @@ user " + user);
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                // A message box is answered first: the form behind it may be waiting on it.
+                List<Form> open = Application.OpenForms.Cast<Form>().Where(f => f.Modal && !seen.Contains(f)).ToList();
+                List<Form> boxes = open.Where(f => f.GetType().Name == "MessageBoxForm").ToList();
+                foreach (Form form in boxes.Count > 0 ? boxes : open)
                 {
-                    if (!form.Modal || !seen.Add(form))
-                        continue;
-                    if (form.GetType().Name != "MessageBoxForm")
+                    seen.Add(form);
+                    if (boxes.Count == 0)
                     {
                         handler(form);
                         continue;
                     }
-                    messages.Add(string.Join(" ", form.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(form))));
-                    form.DialogResult = Buttons(form).Any(b => b.DialogResult == DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK;
+                    messages.Add(Get<string>(form, "msgbox_text"));
+                    MessageBoxButtons buttons = Get<MessageBoxButtons>(form, "msgbox_buttons");
+                    form.DialogResult = buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
                 }
             };
             timer.Start();
@@ -72,17 +74,6 @@ user " + user);
                 timer.Dispose();
             }
             return messages;
-        }
-
-        private static IEnumerable<Button> Buttons(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                if (child is Button button)
-                    yield return button;
-                foreach (Button inner in Buttons(child))
-                    yield return inner;
-            }
         }
     }
 }
