@@ -286,19 +286,28 @@ namespace MediaPlanner
 			ShowCovenanteeForm(DataAccessor.GetCovenantee(covenantee.Id), readOnly);
 		}
 
+		/// <summary>
+		/// Asks for confirmation, deletes, and tells the refusal when the database keeps the object.
+		/// </summary>
+		private void ConfirmAndDelete(string confirmation, string refusal, Func<bool> delete, string log)
+		{
+			if (MessageBox.Show(this, confirmation, Resources.Str_Confirmation, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+				return;
+			if (!delete())
+			{
+				MessageBox.Show(this, refusal, Resources.Str_Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
+			WriteLog(log, Actions.DELETE);
+			RefreshAll();
+		}
+
 		private void DeleteCovenantee()
 		{
 			Covenantee covenantee = Selected<Covenantee>(covenanteesGrid);
-			if (covenantee == null || MessageBox.Show(this, Resources.Str_CovenanteeRemoveConfirmation, Resources.Str_Confirmation,
-				MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
-				return;
-			if (!DataAccessor.DeleteCovenantee(covenantee))
-			{
-				MessageBox.Show(this, Resources.Str_CannotDeleteCovenanteeWithMediaPlans, Resources.Str_Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				return;
-			}
-			WriteLog(string.Format("@ Remove contractor @ Contractor={0}({1})", covenantee.Id, covenantee.Name), Actions.DELETE);
-			RefreshAll();
+			if (covenantee != null)
+				ConfirmAndDelete(Resources.Str_CovenanteeRemoveConfirmation, Resources.Str_CannotDeleteCovenanteeWithMediaPlans, () => DataAccessor.DeleteCovenantee(covenantee),
+					string.Format("@ Remove contractor @ Contractor={0}({1})", covenantee.Id, covenantee.Name));
 		}
 
 		/// <summary>
@@ -331,16 +340,9 @@ namespace MediaPlanner
 		private void DeleteAccount()
 		{
 			Account account = SelectedAccount();
-			if (account == null || MessageBox.Show(this, Resources.Str_AccountRemoveConfirmation, Resources.Str_Confirmation,
-				MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
-				return;
-			if (!DataAccessor.DeleteAccount(account))
-			{
-				MessageBox.Show(this, Resources.Str_AccountDontRemoveUsedPayments, Resources.Str_Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				return;
-			}
-			WriteLog(string.Format("@ Delete bill @ BillId={0}, BillNumber={1}", account.Id, account.Number), Actions.DELETE);
-			RefreshAll();
+			if (account != null)
+				ConfirmAndDelete(Resources.Str_AccountRemoveConfirmation, Resources.Str_AccountDontRemoveUsedPayments, () => DataAccessor.DeleteAccount(account),
+					string.Format("@ Delete bill @ BillId={0}, BillNumber={1}", account.Id, account.Number));
 		}
 
 		private void ShowOpenedMediaPlans()
