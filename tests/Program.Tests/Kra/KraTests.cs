@@ -60,7 +60,14 @@ commutator axia
 
             public T Plugin<T>() => Host.Plugins.Select(p => p.Plugin).OfType<T>().Single();
 
-            public string[] Log() => Directory.GetFiles(LogFolder, "*.csv").SelectMany(File.ReadAllLines).ToArray();
+            public string[] Log() => Directory.GetFiles(LogFolder, "*.csv").SelectMany(ReadShared).ToArray();
+
+            // The plugin may be appending while the test reads, so the file is read without locking it.
+            private static string[] ReadShared(string file)
+            {
+                using (StreamReader reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    return reader.ReadToEnd().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            }
 
             public string[] Mails() => Directory.GetFiles(MailFolder, "*.eml").OrderBy(f => f).Select(File.ReadAllText).ToArray();
 
