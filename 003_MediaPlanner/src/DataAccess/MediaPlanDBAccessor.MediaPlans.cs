@@ -61,8 +61,7 @@ namespace MediaPlanner.DataAccess
 		}
 
 		/// <summary>
-		/// The plan's spots; SpotsCount counts their positions in the plan's current version
-		/// (1 from Approved on, else 0).
+		/// The plan's spots; SpotsCount counts their positions in the plan's version.
 		/// </summary>
 		public List<Phonogram> GetPhonograms(MediaPlan mediaPlan)
 		{
@@ -79,7 +78,7 @@ namespace MediaPlanner.DataAccess
 					DDB_ID = N<int>(r["ddb_id"]),
 					SpotsCount = (int)r["spots_count"]
 				},
-				P("@mediaplan", mediaPlan.Id, "@version", mediaPlan.Status >= MediaPlanStatus.Approved ? 1 : 0));
+				P("@mediaplan", mediaPlan.Id, "@version", mediaPlan.Version));
 		}
 
 		/// <summary>
@@ -95,18 +94,21 @@ namespace MediaPlanner.DataAccess
 		}
 
 		/// <summary>
-		/// The schedule's blocks from begin to end (whole days), each with its positions.
+		/// The schedule's blocks from begin to end (whole days), each with its positions; a
+		/// spot's plan is read once.
 		/// </summary>
 		public List<GridBlock> GetGridBlocks(Schedule schedule, DateTime begin, DateTime end)
 		{
+			Dictionary<int, MediaPlan> mediaPlans = new Dictionary<int, MediaPlan>();
 			Dictionary<int, GridBlock> blocks = connector.Query(
-				"SELECT id, date, day_offset, duration, type, name FROM mp_grid_blocks WHERE schedule_id = @schedule AND date BETWEEN @begin AND @end ORDER BY date, day_offset",
+				"SELECT id, date, day_offset, duration, run_time, type, name FROM mp_grid_blocks WHERE schedule_id = @schedule AND date BETWEEN @begin AND @end ORDER BY date, day_offset",
 				r => new GridBlock
 				{
 					Id = (int)r["id"],
 					Date = (DateTime)r["date"],
 					DayOffset = (TimeSpan)r["day_offset"],
 					Duration = (int)r["duration"],
+					RunTime = (int)r["run_time"],
 					Type = (GridBlockType)(int)r["type"],
 					Name = S(r["name"])
 				},
@@ -121,9 +123,12 @@ namespace MediaPlanner.DataAccess
 						Id = (int)r["ph_id"],
 						Text = S(r["text"]),
 						Duration = (int)r["duration"],
-						PlanNumber = (int)r["plan_number"],
-						MediaPlan = new MediaPlan(this) { Id = (int)r["mediaplan_id"] }
+						PlanNumber = (int)r["plan_number"]
 					};
+					MediaPlan mediaPlan;
+					if (!mediaPlans.TryGetValue((int)r["mediaplan_id"], out mediaPlan))
+						mediaPlans.Add((int)r["mediaplan_id"], mediaPlan = GetMediaPlan((int)r["mediaplan_id"]));
+					phonogram.MediaPlan = mediaPlan;
 					PositionAttribute attributes = new PositionAttribute
 					{
 						PositionId = (int)r["id"],

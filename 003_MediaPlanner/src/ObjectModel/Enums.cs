@@ -71,6 +71,10 @@ namespace MediaPlanner.ObjectModel
 	public enum ReportTypes
 	{
 		CustomReport,
-		RequestOnAccount
+		RequestOnAccount,
+		MediaPlan,
+		Schedule,
+		Technical,
+		CovenanteeBalance
 	}
 }

@@ -20,6 +20,8 @@ namespace MediaPlanner.ObjectModel
 		public DateTime DateTime { get { return Date.Date + DayOffset; } }
 		/// <summary>Milliseconds.</summary>
 		public int Duration { get; set; }
+		/// <summary>Milliseconds that the block's own fixed content (jingles) takes.</summary>
+		public int RunTime { get; set; }
 		public GridBlockType Type { get; set; }
 		public string Name { get; set; }
 		/// <summary>The positions in the block, of every version.</summary>

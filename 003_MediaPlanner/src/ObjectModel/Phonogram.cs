@@ -3,7 +3,7 @@ namespace MediaPlanner.ObjectModel
 	/// <summary>
 	/// A spot of a media plan.
 	/// </summary>
-	public class Phonogram : Entity
+	public partial class Phonogram : Entity
 	{
 		public MediaPlan MediaPlan { get; set; }
 		public string Text { get; set; }

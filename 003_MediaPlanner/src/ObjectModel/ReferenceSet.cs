@@ -7,13 +7,13 @@ namespace MediaPlanner.ObjectModel
 	/// References to objects, each with the data of the place where it is referenced: for spots,
 	/// their positions in a block.
 	/// </summary>
-	public class ReferenceSet<T>
+	public partial class ReferenceSet<T>
 	{
 		/// <summary>
 		/// One reference: the referenced object, the position's Id, the plan version it belongs to
 		/// and the position's attributes.
 		/// </summary>
-		public class ReferenceItem
+		public partial class ReferenceItem
 		{
 			public ReferenceItem(T value, int version, PositionAttribute publicParams, int id)
 			{

@@ -158,11 +158,11 @@ namespace MediaPlanner.Reports
 					item.AppendChild(ReportHelper.CreateColumn(doc, "accountDate", account.Date.HasValue ? account.Date.Value.ToShortDateString() : Properties.Resources.Str_Unspecified));
 					item.AppendChild(ReportHelper.CreateColumn(doc, "accountNumber", account.Number));
 					// A missing sum counts as 0.
-					item.AppendChild(ReportHelper.CreateColumn(doc, "accountSum", account.Sum.GetValueOrDefault().ToString("N2")));
+					item.AppendChild(ReportHelper.CreateColumn(doc, "accountSum", account.Price.GetValueOrDefault().ToString("N2")));
 					item.AppendChild(ReportHelper.CreateColumn(doc, "paymentsSum", account.PaymentsSum(this.component.DataAccessor).ToString("N2")));
 					// Payments minus the invoice sum, so a negative value means unpaid. For
 					// example, a sum of 1000 with 600 paid gives -400.00.
-					item.AppendChild(ReportHelper.CreateColumn(doc, "balanceSum", (account.PaymentsSum(this.component.DataAccessor) - account.Sum.GetValueOrDefault()).ToString("N2")));
+					item.AppendChild(ReportHelper.CreateColumn(doc, "balanceSum", (account.PaymentsSum(this.component.DataAccessor) - account.Price.GetValueOrDefault()).ToString("N2")));
 					reportData.AppendChild(item);
 				}
 			}

@@ -156,7 +156,7 @@ namespace MediaPlanner.Reports
 			}
 			XmlDocument doc = null;
 			doc = new XmlDocument();
-			XmlNode root = doc.CreateNode(XmlNodeType.Element, "tractt:tract-data", "urn:www.vendor.example:solrovan2:report-template");
+			XmlNode root = doc.CreateNode(XmlNodeType.Element, "tractt:tract-data", "urn:www.tract.ru:solrovan2:report-template");
 			doc.AppendChild(root);
 			XmlNode dataNode = doc.CreateNode(XmlNodeType.Element, "tractt:report-data", string.Empty);
 			root.AppendChild(dataNode);
@@ -175,7 +175,7 @@ namespace MediaPlanner.Reports
 
 				foreach (OrganizationAttribute attr in attributes)
 				{
-					XmlNode colNode = doc.CreateNode(XmlNodeType.Element, "item", "urn:www.vendor.example:solrovan2:report-template");
+					XmlNode colNode = doc.CreateNode(XmlNodeType.Element, "item", "urn:www.tract.ru:solrovan2:report-template");
 					colNode.AppendChild(ReportHelper.CreateColumn(doc, "attrName", attr.Name));
 					colNode.AppendChild(ReportHelper.CreateColumn(doc, "attrValue", attr.Value));
 					dataNode.AppendChild(colNode);
@@ -219,7 +219,7 @@ namespace MediaPlanner.Reports
 
 					Dictionary<Phonogram, int> counts = gridView.GetAllBonusCountForPhonograms();
 
-					XmlNode colNode = doc.CreateNode(XmlNodeType.Element, "MediaPlan", "urn:www.vendor.example:solrovan2:report-template");
+					XmlNode colNode = doc.CreateNode(XmlNodeType.Element, "MediaPlan", "urn:www.tract.ru:solrovan2:report-template");
 					colNode.AppendChild(ReportHelper.CreateColumn(doc, "Id", mediaPlan.Id.ToString()));
 					colNode.AppendChild(ReportHelper.CreateColumn(doc, "BeginDate", mediaPlan.BeginDate.ToShortDateString()));
 					colNode.AppendChild(ReportHelper.CreateColumn(doc, "EndDate", mediaPlan.EndDate.ToShortDateString()));
@@ -233,7 +233,7 @@ namespace MediaPlanner.Reports
 
 					foreach (Phonogram phonogram in mediaPlan.Phonograms)
 					{
-						colNode = doc.CreateNode(XmlNodeType.Element, "Spot", "urn:www.vendor.example:solrovan2:report-template");
+						colNode = doc.CreateNode(XmlNodeType.Element, "Spot", "urn:www.tract.ru:solrovan2:report-template");
 						colNode.AppendChild(ReportHelper.CreateColumn(doc, "Id", phonogram.Id.ToString()));
 						colNode.AppendChild(ReportHelper.CreateColumn(doc, "DbId", phonogram.DDB_ID.ToString()));
 						colNode.AppendChild(ReportHelper.CreateColumn(doc, "PlanNumber", phonogram.PlanNumber.ToString()));
@@ -282,7 +282,7 @@ namespace MediaPlanner.Reports
 			List<AccountService> accountSs = component.DataAccessor.GetAccountServices(acs);
 			foreach (AccountService accountS in accountSs)
 			{
-				XmlNode colNode = doc.CreateNode(XmlNodeType.Element, "AccountService", "urn:www.vendor.example:solrovan2:report-template");
+				XmlNode colNode = doc.CreateNode(XmlNodeType.Element, "AccountService", "urn:www.tract.ru:solrovan2:report-template");
 				colNode.AppendChild(ReportHelper.CreateColumn(doc, "ServiceName", accountS.ServiceName));
 				colNode.AppendChild(ReportHelper.CreateColumn(doc, "ServiceCost", accountS.ServiceCost.HasValue ? accountS.ServiceCost.Value.ToString("N2") : ""));
 				dataNode.AppendChild(colNode);

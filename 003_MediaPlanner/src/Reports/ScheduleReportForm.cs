@@ -544,7 +544,7 @@ namespace MediaPlanner.Reports
 			schedulesComboBox.DataSource = schedules;
 			schedulesComboBox.ValueMember = "Id";
 			schedulesComboBox.DisplayMember = "Name";
-			schedulesComboBox.SelectedItem = 0;
+			schedulesComboBox.SelectedIndex = schedules.Count > 0 ? 0 : -1;
 		}
 
 		private void OnDisplayMinutesTypeChanged(object sender, EventArgs e)

@@ -1,0 +1,53 @@
+-- The reports' templates: a report finds its template by name (that of the report); the XSLT file
+-- ships in src/ReportTemplates; application: the ReportApplication that its output is made for.
+CREATE TABLE IF NOT EXISTS mp_report_templates (
+    id serial PRIMARY KEY,
+    name text NOT NULL UNIQUE,
+    file_name text NOT NULL,
+    application text NOT NULL);
+
+INSERT INTO mp_report_templates (name, file_name, application) VALUES
+    ('Str_Report_CovenanteeBalance', 'CovenanteeBalance.xslt', 'Excel'),
+    ('Str_Report_RequestOnAccount', 'RequestOnAccount.xslt', 'Excel'),
+    ('Str_Report_Technical', 'Technical.xslt', 'Excel'),
+    ('Str_Report_Schedule', 'Schedule.xslt', 'Excel'),
+    ('Str_Report_MediaPlan', 'MediaPlan.xslt', 'Excel'),
+    ('Str_Report_PlaylistForPeriod', 'PlaylistForPeriod.xslt', 'Browser')
+ON CONFLICT DO NOTHING;
+
+-- Milliseconds of a block's own fixed content (jingles).
+ALTER TABLE mp_grid_blocks ADD COLUMN IF NOT EXISTS run_time int NOT NULL DEFAULT 0;
+
+-- A schedule's own released marks of positions (a replacement spot goes on air in one schedule).
+CREATE TABLE IF NOT EXISTS mp_position_replacement (
+    id serial PRIMARY KEY,
+    position_id int NOT NULL REFERENCES mp_positions ON DELETE CASCADE,
+    schedule_id int NOT NULL REFERENCES mp_schedules ON DELETE CASCADE,
+    released boolean,
+    release_date timestamp);
+
+-- Plan 1 on 2027-01-11 (schedule 1, version 1): the morning spot went on air, the noon one did
+-- not, the evening one is marked released by the schedule itself.
+UPDATE mp_positions SET released = true, release_date = '2027-01-11 08:00:20' WHERE id = 1 AND released IS NULL;
+UPDATE mp_positions SET released = false WHERE id = 2 AND released IS NULL;
+INSERT INTO mp_position_replacement (id, position_id, schedule_id, released, release_date) VALUES
+    (1, 3, 1, true, '2027-01-11 18:00:00')
+ON CONFLICT DO NOTHING;
+
+-- A bill of Contoso Foods for its plan, paid in part: 35000 of 60000.
+INSERT INTO mp_accounts (id, number, date, covenantee_id, organization_id, price, spots_count, barter, edit_type) VALUES
+    (101, 'R-101', '2027-01-12', 2, 3, 60000, 2, false, 0)
+ON CONFLICT DO NOTHING;
+INSERT INTO mp_account_mediaplans (id, account_id, mediaplan_id) VALUES (101, 101, 3) ON CONFLICT DO NOTHING;
+INSERT INTO mp_payments (id, account_id, order_number, payment_date, price) VALUES
+    (101, 101, 'PO-101', '2027-01-13', 20000), (102, 101, 'PO-102', '2027-01-20', 15000)
+ON CONFLICT DO NOTHING;
+
+-- The serials go on after the rows given here.
+DO $$
+DECLARE t text;
+BEGIN
+    FOREACH t IN ARRAY ARRAY['mp_report_templates', 'mp_position_replacement', 'mp_accounts', 'mp_account_mediaplans', 'mp_payments'] LOOP
+        EXECUTE format('SELECT setval(pg_get_serial_sequence(%L, ''id''), COALESCE((SELECT MAX(id) FROM %I), 0) + 1, false)', t, t);
+    END LOOP;
+END $$;

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using MediaPlanner;
+using MediaPlanner.ObjectModel;
+using Xunit;
+using static Program.Tests.MediaPlanner.PlannerFixture;
+
+namespace Program.Tests.MediaPlanner.Reports
+{
+    /// <summary>
+    /// The reports, made through MediaPlannerControl's report commands (and the bill form) on the
+    /// seeded test database: each dialog is filled as a user would, and the report's XML and
+    /// output file are read back.
+    /// </summary>
+    public class ReportTests
+    {
+        /// <summary>
+        /// Runs the planner's report command, filling the dialog; returns the report's data (the
+        /// XML saved beside the output file) after checking that the output file holds it.
+        /// </summary>
+        private static XmlDocument MakeReport(string command, Action<Form> fill, Func<XmlDocument, string> shownText = null)
+        {
+            PluginHost host;
+            MediaPlannerControl planner = Start("admin", out host);
+            try
+            {
+                planner.Settings.ReportCatalog = Path.Combine(Path.GetTempPath(), "mp-reports-" + Guid.NewGuid().ToString("N"));
+                List<string> files = null;
+                Run(() => files = (List<string>)Call(planner, command), form =>
+                {
+                    fill(form);
+                    Call(form, "acceptButton_Click", null, EventArgs.Empty);
+                });
+                string output = Assert.Single(files);
+                Assert.True(File.Exists(output));
+                XmlDocument data = new XmlDocument();
+                data.Load(Path.ChangeExtension(output, ".xml"));
+                if (shownText != null)
+                    Assert.Contains(shownText(data), File.ReadAllText(output));
+                return data;
+            }
+            finally
+            {
+                host.Shutdown();
+            }
+        }
+
+        private static void Select<T>(Form form, string comboBox, Func<T, bool> match)
+        {
+            ComboBox combo = Get<ComboBox>(form, comboBox);
+            combo.SelectedItem = combo.Items.Cast<T>().First(match);
+        }
+
+        private static XmlNamespaceManager Tractt(XmlDocument doc)
+        {
+            XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
+            ns.AddNamespace("t", "urn:www.tract.ru:solrovan2:report-template");
+            return ns;
+        }
+
+        [Fact]
+        public void ContractorBalanceGivesEachBillPaidLessSum()
+        {
+            XmlDocument data = MakeReport("ShowCovenanteeBalanceReport",
+                form => Select<Covenantee>(form, "covenanteeComboBox", c => c.Name == "Contoso Foods"),
+                doc => "R-101");
+            XmlNode bill = data.SelectSingleNode("/t:tract-data/report-data/t:item[accountNumber = 'R-101']", Tractt(data));
+            Assert.Equal("Contoso Foods LLC", bill["juridicalPerson"].InnerText);
+            Assert.Equal("Contoso breakfast", bill.SelectSingleNode("mediaplans/t:mp_item/mediaPlan", Tractt(data)).InnerText);
+            Assert.Equal(60000m, decimal.Parse(bill["accountSum"].InnerText));
+            Assert.Equal(35000m, decimal.Parse(bill["paymentsSum"].InnerText));
+            Assert.Equal(-25000m, decimal.Parse(bill["balanceSum"].InnerText));
+            Assert.Equal("Contoso Foods", data.SelectSingleNode("/t:tract-data/t:header/covenantee", Tractt(data)).InnerText);
+        }
+
+        [Fact]
+        public void TechnicalReportCountsTheDaysReleasedPositionsWithTheSchedulesOwnMarks()
+        {
+            XmlDocument data = MakeReport("ShowTechnicalReport", form =>
+            {
+                Select<Network>(form, "networks\u0421omboBox", n => n.Name == "Radio Alpha");
+                Select<Schedule>(form, "schedulesComboBox", s => s.Name == "Moscow 101.1");
+                Get<ComboBox>(form, "showVersions").SelectedIndex = 1;
+                Get<DateTimePicker>(form, "datePicker").Value = new DateTime(2027, 1, 11);
+            }, doc => "Northwind: spring prices");
+            XmlNamespaceManager ns = Tractt(data);
+            // Plan 1's three positions of the day in version 1: the morning one released, the noon
+            // one not, the evening one released by the schedule's own mark (listed last).
+            Assert.Equal(new[] { "True", "False", "True" }, data.SelectNodes("/t:tract-data/report-data/t:item/released", ns).Cast<XmlNode>().Select(n => n.InnerText));
+            Assert.Equal("2", data.SelectSingleNode("/t:tract-data/t:header/total-released", ns).InnerText);
+            Assert.Equal("1", data.SelectSingleNode("/t:tract-data/t:header/total-not-released", ns).InnerText);
+            Assert.Equal("Moscow 101.1", data.SelectSingleNode("/t:tract-data/t:header/schedule", ns).InnerText);
+        }
+    }
+}
