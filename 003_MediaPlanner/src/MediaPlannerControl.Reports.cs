@@ -1,23 +1,35 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using MediaPlanner.ObjectModel;
 using MediaPlanner.Properties;
+using MediaPlanner.ReportProcessors;
+using MediaPlanner.ReportProcessors.Managers;
 using MediaPlanner.Reports;
 
 namespace MediaPlanner
 {
 	/// <summary>
 	/// The reports: a toolbar menu opens each report's dialog, and the report is made from it.
-	/// The request on account is made from the bill form.
+	/// The request on account is made from the bill form. The report processors found in their
+	/// folder make the selected plan's report each by its own means.
 	/// </summary>
 	public partial class MediaPlannerControl
 	{
 		private void AddReportCommands()
 		{
 			ToolStripDropDownButton reports = new ToolStripDropDownButton("Reports", Resources.report_mp);
+			reports.DropDownItems.Add("Media plan report", null, (s, e) => ShowMediaPlanReport());
 			reports.DropDownItems.Add("Grid occupancy", null, (s, e) => ShowScheduleReport());
 			reports.DropDownItems.Add("Technical report", null, (s, e) => ShowTechnicalReport());
 			reports.DropDownItems.Add("Contractor balance", null, (s, e) => ShowCovenanteeBalanceReport());
+			foreach (string processor in ReportProcessorManager.Instance.GetAvailableProcessors())
+			{
+				string name = processor;
+				reports.DropDownItems.Add(name, null, (s, e) => MessageBox.Show(this, RunReportProcessor(name), name));
+			}
 			toolStrip.Items.Add(new ToolStripSeparator());
 			toolStrip.Items.Add(reports);
 		}
@@ -29,6 +41,47 @@ namespace MediaPlanner
 		{
 			using ((Form)reportParams)
 				return ReportHelper.GenerateWithProgressReport(new ReportSettings { Component = this, ReportType = type, ReportParams = reportParams });
+		}
+
+		/// <summary>
+		/// The report of the media plan selected on the plans' page.
+		/// </summary>
+		private List<string> ShowMediaPlanReport()
+		{
+			MediaPlan mediaPlan = Selected<MediaPlan>(mediaPlansGrid);
+			if (mediaPlan == null)
+				return new List<string>();
+			return ShowReport(ReportTypes.MediaPlan, new MediaPlanReportForm(this, DataAccessor.GetMediaPlan(mediaPlan.Id), ReportTypes.MediaPlan));
+		}
+
+		/// <summary>
+		/// Runs the processor on the selected plan over its period and version; returns what the
+		/// processor answers, or why it failed.
+		/// </summary>
+		private string RunReportProcessor(string processor)
+		{
+			MediaPlan mediaPlan = Selected<MediaPlan>(mediaPlansGrid);
+			if (mediaPlan == null)
+				return Resources.Str_ReportCreateError;
+			ReportProcessorConfig config = new ReportProcessorConfig
+			{
+				BeginDate = mediaPlan.BeginDate,
+				EndDate = mediaPlan.EndDate,
+				Version = mediaPlan.Version,
+				ReportType = ReportTypes.MediaPlan,
+				ReportName = processor,
+				ReportFilePath = Path.Combine(Settings.ReportCatalog, processor + "_" + mediaPlan.Id),
+				TemplateFolder = Path.GetDirectoryName(ReportTemplates.TemplateFolder.GetPath(processor))
+			};
+			try
+			{
+				Directory.CreateDirectory(Settings.ReportCatalog);
+				return ReportProcessorManager.Instance.CreateReportThrow(processor, this, mediaPlan.Id, config, CancellationToken.None);
+			}
+			catch (Exception e)
+			{
+				return Resources.Str_ReportCreateError + ": " + e.Message;
+			}
 		}
 
 		private List<string> ShowScheduleReport()

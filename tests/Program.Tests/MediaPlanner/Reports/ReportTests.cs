@@ -95,5 +95,28 @@ namespace Program.Tests.MediaPlanner.Reports
             Assert.Equal("1", data.SelectSingleNode("/t:tract-data/t:header/total-not-released", ns).InnerText);
             Assert.Equal("Moscow 101.1", data.SelectSingleNode("/t:tract-data/t:header/schedule", ns).InnerText);
         }
+
+        [Fact]
+        public void GridOccupancyGivesOccupiedAndFreeSecondsOfEachBlock()
+        {
+            XmlDocument data = MakeReport("ShowScheduleReport", form =>
+            {
+                Select<Network>(form, "networks\u0421omboBox", n => n.Name == "Radio Alpha");
+                Assert.Equal("Moscow 101.1", ((Schedule)Get<ComboBox>(form, "schedulesComboBox").SelectedItem).Name);
+                Get<DateTimePicker>(form, "endDatePicker").Value = new DateTime(2027, 1, 13);
+                Get<DateTimePicker>(form, "beginDatePicker").Value = new DateTime(2027, 1, 11);
+                Get<CheckBox>(form, "freeSecondsInfoCheck").Checked = true;
+            });
+            XmlNamespaceManager ns = Tractt(data);
+            // The first plan of the schedule, version 1: a 30 s spot in each 180 s block of the
+            // 11th and 12th, none on the 13th.
+            XmlNode morning = data.SelectSingleNode("/t:tract-data/report-data/t:row[cut_time = '08:00:00']", ns);
+            Assert.Equal(new[] { "30", "30", "0" }, new[] { "day1", "day2", "day3" }.Select(d => morning[d].GetAttribute("occupied")));
+            Assert.Equal(new[] { "150", "150", "180" }, new[] { "day1", "day2", "day3" }.Select(d => morning[d].GetAttribute("text")));
+            Assert.Equal("180", morning["day1"].GetAttribute("duration"));
+            Assert.Equal("2", morning["translation-count"].InnerText);
+            Assert.Equal(3, data.SelectNodes("/t:tract-data/report-data/t:row[cut_time]", ns).Count);
+            Assert.Equal("6", data.SelectSingleNode("/t:tract-data/t:header/released-count", ns).InnerText);
+        }
     }
 }
