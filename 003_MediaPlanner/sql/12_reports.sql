@@ -34,6 +34,28 @@ INSERT INTO mp_position_replacement (id, position_id, schedule_id, released, rel
     (1, 3, 1, true, '2027-01-11 18:00:00')
 ON CONFLICT DO NOTHING;
 
+-- How a plan is paid for (the price lists name the ways, mp_payment_types).
+CREATE TABLE IF NOT EXISTS mp_payment_types (
+    id serial PRIMARY KEY,
+    name text NOT NULL);
+ALTER TABLE mp_mediaplans ADD COLUMN IF NOT EXISTS payment_type_id int NOT NULL DEFAULT 1;
+
+-- The properties that spots are described by, their values, and the spots' values.
+CREATE TABLE IF NOT EXISTS mp_phonogram_attributes (
+    id serial PRIMARY KEY,
+    name text NOT NULL);
+CREATE TABLE IF NOT EXISTS mp_phonogram_attribute_values (
+    id serial PRIMARY KEY,
+    attribute_id int NOT NULL REFERENCES mp_phonogram_attributes ON DELETE CASCADE,
+    text text NOT NULL);
+CREATE TABLE IF NOT EXISTS mp_phonogram_attribute_links (
+    phonogram_id int NOT NULL REFERENCES mp_phonograms ON DELETE CASCADE,
+    value_id int NOT NULL REFERENCES mp_phonogram_attribute_values ON DELETE CASCADE,
+    PRIMARY KEY (phonogram_id, value_id));
+INSERT INTO mp_phonogram_attributes (id, name) VALUES (1, 'Voice') ON CONFLICT DO NOTHING;
+INSERT INTO mp_phonogram_attribute_values (id, attribute_id, text) VALUES (1, 1, 'Male'), (2, 1, 'Female') ON CONFLICT DO NOTHING;
+INSERT INTO mp_phonogram_attribute_links (phonogram_id, value_id) VALUES (1, 1), (3, 2) ON CONFLICT DO NOTHING;
+
 -- A bill of Contoso Foods for its plan, paid in part: 35000 of 60000.
 INSERT INTO mp_accounts (id, number, date, covenantee_id, organization_id, price, spots_count, barter, edit_type) VALUES
     (101, 'R-101', '2027-01-12', 2, 3, 60000, 2, false, 0)
@@ -47,7 +69,7 @@ ON CONFLICT DO NOTHING;
 DO $$
 DECLARE t text;
 BEGIN
-    FOREACH t IN ARRAY ARRAY['mp_report_templates', 'mp_position_replacement', 'mp_accounts', 'mp_account_mediaplans', 'mp_payments'] LOOP
+    FOREACH t IN ARRAY ARRAY['mp_report_templates', 'mp_position_replacement', 'mp_phonogram_attributes', 'mp_phonogram_attribute_values', 'mp_accounts', 'mp_account_mediaplans', 'mp_payments'] LOOP
         EXECUTE format('SELECT setval(pg_get_serial_sequence(%L, ''id''), COALESCE((SELECT MAX(id) FROM %I), 0) + 1, false)', t, t);
     END LOOP;
 END $$;

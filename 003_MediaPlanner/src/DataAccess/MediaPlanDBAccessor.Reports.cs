@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MediaPlanner.ObjectModel;
 
 namespace MediaPlanner.DataAccess
@@ -19,6 +20,52 @@ namespace MediaPlanner.DataAccess
 					FileName = (string)r["file_name"],
 					ActiveApplication = Applications.GetApplication((string)r["application"])
 				}, null);
+		}
+
+		/// <summary>
+		/// How the plan is paid for.
+		/// </summary>
+		public PaymentType GetPaymentType(MediaPlan mediaPlan)
+		{
+			return connector.Query("SELECT pt.id, pt.name FROM mp_payment_types pt JOIN mp_mediaplans mp ON mp.payment_type_id = pt.id WHERE mp.id = @id",
+				r => new PaymentType { Id = (int)r["id"], Name = (string)r["name"] }, P("@id", mediaPlan.Id)).Find(t => true);
+		}
+
+		/// <summary>
+		/// The bills that the plan is on.
+		/// </summary>
+		public List<Account> GetAccounts(MediaPlan mediaPlan)
+		{
+			return ReadAccounts("WHERE id IN (SELECT account_id FROM mp_account_mediaplans WHERE mediaplan_id = @mediaplan)", P("@mediaplan", mediaPlan.Id));
+		}
+
+		/// <summary>
+		/// Fills the spots' attributes: each attribute the spot has (with all its values), and the
+		/// spot's values of it.
+		/// </summary>
+		public void ReadPhonogramAttributes(IList<Phonogram> phonograms)
+		{
+			Dictionary<int, PhonogramAttribute> attributes = new Dictionary<int, PhonogramAttribute>();
+			connector.Query("SELECT v.id, v.attribute_id, v.text, a.name FROM mp_phonogram_attribute_values v JOIN mp_phonogram_attributes a ON a.id = v.attribute_id ORDER BY v.id",
+				r =>
+				{
+					PhonogramAttribute attribute;
+					if (!attributes.TryGetValue((int)r["attribute_id"], out attribute))
+						attributes.Add((int)r["attribute_id"], attribute = new PhonogramAttribute { Id = (int)r["attribute_id"], Name = (string)r["name"] });
+					attribute.Values.Add(new PhonogramAttributeValue { Id = (int)r["id"], Text = (string)r["text"] });
+					return attribute;
+				}, null);
+			ILookup<int, Phonogram> byId = phonograms.ToLookup(ph => ph.Id);
+			foreach (Tuple<int, int, int> link in connector.Query("SELECT l.phonogram_id, v.attribute_id, v.id FROM mp_phonogram_attribute_links l " +
+				"JOIN mp_phonogram_attribute_values v ON v.id = l.value_id WHERE l.phonogram_id = ANY(@phonograms) ORDER BY v.id",
+				r => Tuple.Create((int)r["phonogram_id"], (int)r["attribute_id"], (int)r["id"]), P("@phonograms", byId.Select(g => g.Key).ToArray())))
+				foreach (Phonogram phonogram in byId[link.Item1])
+				{
+					PhonogramAttribute attribute = attributes[link.Item2];
+					if (!phonogram.Attributes.ContainsKey(attribute))
+						phonogram.Attributes.Add(attribute, new List<PhonogramAttributeValue>());
+					phonogram.Attributes[attribute].Add(attribute.Values.Find(v => v.Id == link.Item3));
+				}
 		}
 
 		/// <summary>
