@@ -1,12 +1,14 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Solrovan.Actions;
 using Solrovan.Plugins;
 
 namespace Program
 {
     /// <summary>
     /// The host's one window: a catalogue of the loaded plugins, and a page for each window plugin.
+    /// Its Service menu holds the actions of the action extenders.
     /// </summary>
     public class MainForm : Form
     {
@@ -20,6 +22,8 @@ namespace Program
             Width = 1000;
             Height = 700;
             Controls.Add(Pages);
+            ToolStripMenuItem service = new ToolStripMenuItem("Service");
+            Controls.Add(new MenuStrip { Items = { service } });
 
             ListView catalogue = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
             catalogue.Columns.Add("Id", 250);
@@ -37,6 +41,10 @@ namespace Program
                     name = loaded.Plugin.GetType().Name;
                 catalogue.Items.Add(new ListViewItem(new[] { loaded.Site.UniqueId, name,
                     ((DescriptionAttribute)attributes[typeof(DescriptionAttribute)]).Description }));
+
+                if (loaded.Plugin is IActionExtender extender)
+                    foreach (IAction action in extender.GetActionsFor(null))
+                        service.DropDownItems.Add(string.IsNullOrEmpty(action.Text) ? action.ID : action.Text, action.Image, (s, e) => action.Execute());
 
                 if (loaded.Plugin is IWindowPlugin window)
                 {

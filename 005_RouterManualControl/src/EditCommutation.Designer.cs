@@ -42,7 +42,6 @@ namespace RouterManualControl
             this.InputPinItemsComboBox.FormattingEnabled = true;
             resources.ApplyResources(this.InputPinItemsComboBox, "InputPinItemsComboBox");
             this.InputPinItemsComboBox.Name = "InputPinItemsComboBox";
-            this.InputPinItemsComboBox.Sorted = true;
             // 
             // OutputPinItemsComboBox
             // 
@@ -50,7 +49,6 @@ namespace RouterManualControl
             this.OutputPinItemsComboBox.FormattingEnabled = true;
             resources.ApplyResources(this.OutputPinItemsComboBox, "OutputPinItemsComboBox");
             this.OutputPinItemsComboBox.Name = "OutputPinItemsComboBox";
-            this.OutputPinItemsComboBox.Sorted = true;
             // 
             // label1
             // 

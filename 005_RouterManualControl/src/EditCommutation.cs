@@ -23,6 +23,9 @@ namespace RouterManualControl
 
             // Copied so that inserting the reset entry does not change the caller's list.
             var listOfInputPins = new List<MatrixPin>(inputPins);
+            // Sorted here, not by the combo boxes: a sorted combo box with a data source moves the
+            // reset entry and gives a SelectedValue of another item than SelectedItem.
+            listOfInputPins.Sort(CompareByName);
             listOfInputPins.Insert(0, new FakeMatrixPin("", Properties.Resources.ResetSmall));
 
             InputPinItemsComboBox.DisplayMember = "UserName";
@@ -33,9 +36,16 @@ namespace RouterManualControl
             OutputPinItemsComboBox.DisplayMember = "UserName";
             OutputPinItemsComboBox.ValueMember   = "Id";
             // Outputs carrying the unroutable capability flag are left out and cannot be chosen.
-            OutputPinItemsComboBox.DataSource    = availableOutputPins.FindAll(pin => (pin.DefCapsFlags & AudioRouterCapsFlags.MPA_ACAPS_UNROUTABLE) != AudioRouterCapsFlags.MPA_ACAPS_UNROUTABLE);
+            var listOfOutputPins = availableOutputPins.FindAll(pin => (pin.DefCapsFlags & AudioRouterCapsFlags.MPA_ACAPS_UNROUTABLE) != AudioRouterCapsFlags.MPA_ACAPS_UNROUTABLE);
+            listOfOutputPins.Sort(CompareByName);
+            OutputPinItemsComboBox.DataSource    = listOfOutputPins;
             OutputPinItemsComboBox.SelectedItem = availableOutputPins.Find(pin => commutation.OutputPin != null && pin.Id == commutation.OutputPin.Id);
             }
+
+        private static int CompareByName(MatrixPin pin1, MatrixPin pin2)
+        {
+            return string.Compare(pin1.UserName, pin2.UserName);
+        }
 
         private void ApplyBtn_Click(object sender, EventArgs e)
         {

@@ -30,6 +30,10 @@ namespace RouterManualControl.CommonForms
 
         // Локер.
         private object resultLocker = new object();
+
+        // Ids of the items that the request is about: a reply about other items answers another
+        // request.
+        private List<string> requestedIds = new List<string>();
         
         #endregion
 
@@ -83,6 +87,7 @@ namespace RouterManualControl.CommonForms
             asyncEventType = eventType;
             UpdateTitle();
             SubscribeEvent();
+            requestedIds.Add(customItem.Id);
             // Only SaveData and RemoveData send a request here. Any other type sends nothing, and
             // the form then waits for a manager reply or Cancel.
             switch (eventType)
@@ -115,6 +120,7 @@ namespace RouterManualControl.CommonForms
             asyncEventType = eventType;
             UpdateTitle();
             SubscribeEvent();
+            customItems.ForEach(item => requestedIds.Add(item.Id));
             switch (eventType)
             {
                 case AsyncEventType.SaveData:
@@ -179,6 +185,8 @@ namespace RouterManualControl.CommonForms
         /// <param name="item">Сообщение.</param>
         private void OnReplyValue(MatrixTypes.ICustomItem item)
         {
+            if (!IsReplyTo(item))
+                return;
             // The result is stored before the state is queued, so ReplyResult already holds the
             // matching value when the tick closes the form.
             UpdateReplyResult(new SuccessResult(item));
@@ -191,6 +199,8 @@ namespace RouterManualControl.CommonForms
         /// <param name="items">Список сообщений.</param>
         private void OnReplyValues(List<MatrixTypes.ICustomItem> items)
         {
+            if (!items.Exists(IsReplyTo))
+                return;
             UpdateReplyResult(new SuccessResult(items));
             StateQueue.AddStateToQueue(MatrixQueueState.ItemsLoaded);
         }
@@ -201,6 +211,8 @@ namespace RouterManualControl.CommonForms
         /// <param name="item">Сообщение.</param>
         private void OnReplyTimeout(MatrixTypes.ICustomItem item)
         {
+            if (!IsReplyTo(item))
+                return;
             UpdateReplyResult(new TimeoutResult());
             StateQueue.AddStateToQueue(MatrixQueueState.Timeout);
         }
@@ -212,6 +224,8 @@ namespace RouterManualControl.CommonForms
         /// <param name="error">Ошибка.</param>
         private void OnReplyError(MatrixTypes.ICustomItem item, IReplyError error)
         {
+            if (!IsReplyTo(item))
+                return;
             UpdateReplyResult(new ErrorResult(error));
             StateQueue.AddStateToQueue(MatrixQueueState.Error);
         }
@@ -231,6 +245,8 @@ namespace RouterManualControl.CommonForms
                 currentManager.OnReplyItemsLoaded -= new CustomItemEvent(OnReplyItemsLoaded);
                 currentManager.OnReplyError -= new ReplyErrorEvent(OnReplyError);
                 currentManager.OnReplyTimeout -= new ReplyEvent(OnReplyTimeout);
+                currentManager.OnReplyValue -= new ReplyEvent(OnReplyValue);
+                currentManager.OnReplyValues -= new ReplyEvents(OnReplyValues);
             }
             StateQueue.OnMatrixStateItemsLoadedEvent -= new MatrixQueueStateEvent(OnMatrixStateItemsLoadedEvent);
             StateQueue.OnMatrixStateErrorEvent -= new MatrixQueueStateEvent(OnMatrixStateErrorEvent);
@@ -243,6 +259,8 @@ namespace RouterManualControl.CommonForms
         /// <param name="entity">Сущность с сообщениями.</param>
         private void OnReplyItemsLoaded(ICustomItemEntity entity)
         {
+            if (asyncEventType != AsyncEventType.LoadData)
+                return;
             UpdateReplyResult(new SuccessResult(entity.Items.Collections()));
             StateQueue.AddStateToQueue(MatrixQueueState.ItemsLoaded);
         }
@@ -312,6 +330,15 @@ namespace RouterManualControl.CommonForms
                 Properties.Resources.Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             CloseForm(System.Windows.Forms.DialogResult.Cancel);
             return;
+        }
+
+        /// <summary>
+        /// Whether a reply about the item answers this form's request; a load is answered about
+        /// no item.
+        /// </summary>
+        private bool IsReplyTo(MatrixTypes.ICustomItem item)
+        {
+            return item == null ? asyncEventType == AsyncEventType.LoadData : requestedIds.Contains(item.Id);
         }
 
         /// <summary>
