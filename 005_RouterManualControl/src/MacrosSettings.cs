@@ -54,7 +54,7 @@ namespace RouterManualControl
 
             // Selection is restored by row position, not by macro. After re-sorting, the same
             // index may hold a different macro.
-            if (firstSelectedItem >= 0)
+            if (firstSelectedItem > 0)
                 DataGridViewHelper.SelectRow(MacrosGridView, firstSelectedItem);
         }
 #endregion
