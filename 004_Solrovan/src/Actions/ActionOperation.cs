@@ -60,7 +60,7 @@ namespace Solrovan.Actions
             }
         }
         public ActionOperation(DMethod method, List<MethodParam> list)
-            : this("Oper_" + System.IO.Path.GetRandomFileName(), method, list)
+            : this("Oper_" + System.IO.Path.GetRandomFileName(), method, list.ToDictionary(p => "Param_" + System.IO.Path.GetRandomFileName()))
         { }
         public MethodParam[] GetParams()
         {

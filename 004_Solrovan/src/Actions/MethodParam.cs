@@ -161,7 +161,16 @@ namespace Solrovan.Actions
             // The element name must equal the runtime type name, so a subclass expects its own
             // name here.
             string name = GetType().Name;
+            // A parameter with no value, variable or default is an empty element, with no end tag.
+            bool empty = reader.IsEmptyElement;
             reader.ReadStartElement(name);
+            if (empty)
+            {
+                EnvVariableID = null;
+                ConstValue = null;
+                DefaultValue = null;
+                return;
+            }
             if (!is_env)
             {
                 if (reader.Name == "Value")

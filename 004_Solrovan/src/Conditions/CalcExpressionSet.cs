@@ -217,7 +217,7 @@ namespace Solrovan.Conditions
 
 		private void cmbLogicNext_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (ConditionExpression == null)
+			if (ConditionExpression == null || cmbLogicNext.SelectedItem == null)
 				return;
 			ConditionExpression.NextOperation = (ELogicOperarions)cmbLogicNext.SelectedItem;
 		}

@@ -208,7 +208,8 @@ namespace Solrovan.Conditions
         /// </summary>
         private void cmbLogicNext_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (condition_item == null) return;
+            // Mono clears the selection with this event when the selected None is removed.
+            if (condition_item == null || cmbLogicNext.SelectedItem == null) return;
             condition_item.NextOperation = (ELogicOperarions)cmbLogicNext.SelectedItem;
         }
         #endregion

@@ -133,7 +133,7 @@ public class ConditionExpression : ConditionItem, IConditionExpression
 
 	public ConditionExpression(VariablesTypesComponents.CalcExpression calcexp) : this()
 	{
-		calc = calcexp;
+		Calc = calcexp;
 	}
 	/// <summary>
 	/// Get/Set
@@ -294,7 +294,7 @@ public class ConditionExpression : ConditionItem, IConditionExpression
 			if (item is ConditionExpression)
 			{
 				ConditionExpression condition = (ConditionExpression)item;
-				result += condition.Calc.GetResult(source, out error) ? "+" : "-";
+				result += condition.GetResult(source, out error) ? "+" : "-";
 				SetOperator(item.NextOperation, ref result);
 			}
 		}

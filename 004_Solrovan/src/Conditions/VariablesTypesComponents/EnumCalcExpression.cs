@@ -62,12 +62,18 @@ namespace Solrovan.Conditions.VariablesTypesComponents
                 return false;
             }
 
+            // XML keeps an enum value as its number, so after a load the value is matched as the
+            // member of that number.
+            object comparison = ComparisonValue;
+            if (value.GetType().IsEnum && comparison != null)
+                comparison = Enum.ToObject(value.GetType(), comparison);
+
             switch (Operator)
             {
                 case "=":
-                    return value.Equals(ComparisonValue);
+                    return value.Equals(comparison);
                 case "<>":
-                    return !value.Equals(ComparisonValue);
+                    return !value.Equals(comparison);
                 default:
                     error = true;
                     return false;
