@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace ConditionsExample
@@ -7,13 +8,15 @@ namespace ConditionsExample
     {
         /// <summary>
         /// ConditionsExample [condition.xml [action.xml]]: the files default to condition.xml and
-        /// action.xml in the current folder.
+        /// action.xml beside the program.
         /// </summary>
         [STAThread]
         static void Main(string[] args)
         {
             Application.EnableVisualStyles();
-            Application.Run(new ExampleForm(args.Length > 0 ? args[0] : "condition.xml", args.Length > 1 ? args[1] : "action.xml"));
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            Application.Run(new ExampleForm(args.Length > 0 ? args[0] : Path.Combine(folder, "condition.xml"),
+                args.Length > 1 ? args[1] : Path.Combine(folder, "action.xml")));
         }
     }
 }

@@ -86,7 +86,7 @@ namespace Solrovan.Actions
             this.colOperation.HeaderText = "Method ID";
             this.colOperation.Name = "colOperation";
             this.colOperation.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.colOperation.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
+            this.colOperation.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             this.colOperation.Width = 150;
             // 
             // colDisplayed
@@ -103,7 +103,7 @@ namespace Solrovan.Actions
             this.colParameters.HeaderText = "Parameters";
             this.colParameters.Name = "colParameters";
             this.colParameters.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.colParameters.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
+            this.colParameters.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             this.colParameters.Width = 70;
             // 
             // colIsError
@@ -111,7 +111,7 @@ namespace Solrovan.Actions
             this.colIsError.HeaderText = "IfError";
             this.colIsError.Name = "colIsError";
             this.colIsError.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.colIsError.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
+            this.colIsError.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // ActionEditor
             // 

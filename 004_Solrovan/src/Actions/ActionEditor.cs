@@ -194,9 +194,9 @@ namespace Solrovan.Actions
 				if (action == null || action.Parameters == null)
 					return;
 				ActionOperation operation = null;
-				// A selected row index past the last operation means the grid's new row is being
-				// filled, so a new operation is appended.
-				if (Action.Operations.Count - 1 < grdOperations.SelectedCells[0].RowIndex)
+				// A row that holds no operation yet is the grid's new row being filled, so a new
+				// operation is appended.
+				if (e.Row[colDisplayed.DataPropertyName] is DBNull)
 				{
 					SerDictionary<string, MethodParam> param1 = SetParametersToOperation(operation, action.Parameters, true);
 					// Method stays null here; it is assigned later through Bind.
@@ -269,6 +269,23 @@ namespace Solrovan.Actions
             tlsMoveDown.Enabled = (index < grdOperations.Rows.Count - 2);
         }
 
+        /// <summary>
+        /// Swaps the operations of two rows in Action.Operations, where their indexes may differ
+        /// from the rows': operations without a description have no row, and a blank row has no
+        /// operation.
+        /// </summary>
+        private void SwapOperations(DataRow first, DataRow second)
+        {
+            ActionOperation a = first[colDisplayed.DataPropertyName] as ActionOperation;
+            ActionOperation b = second[colDisplayed.DataPropertyName] as ActionOperation;
+            if (a == null || b == null)
+                return;
+            int index_a = Action.Operations.IndexOf(a);
+            int index_b = Action.Operations.IndexOf(b);
+            Action.Operations[index_a] = b;
+            Action.Operations[index_b] = a;
+        }
+
         private void tlsMoveUp_Click(object sender, EventArgs e)
         {
             if (Action == null)
@@ -283,6 +300,8 @@ namespace Solrovan.Actions
             {
                 DataGridViewRow prevRow = grdOperations.Rows[selected.Index - 1];
                 int index = selected.Index;
+                // Mono's grid keeps no cells for a current row that is taken out and put back.
+                grdOperations.CurrentCell = null;
                 DataRow dr = table.Rows[index];
                 // Values are captured before removal and written back after InsertAt, rather than
                 // relying on the removed row to keep them.
@@ -291,7 +310,7 @@ namespace Solrovan.Actions
                 table.Rows.InsertAt(dr, index - 1);
                 table.Rows[index - 1].ItemArray = values;
                 // Swaps the two adjacent operations to match the row swap.
-                Action.Operations.Reverse(index - 1, 2);
+                SwapOperations(table.Rows[index - 1], table.Rows[index]);
                 // Cleared before changing selection so SelectionChanged updates the move buttons.
                 isMoveRecord = false;
 
@@ -313,13 +332,15 @@ namespace Solrovan.Actions
             {
                 DataGridViewRow nextrow = grdOperations.Rows[selected.Index + 1];
                 int index = selected.Index;
+                // Mono's grid keeps no cells for a current row that is taken out and put back.
+                grdOperations.CurrentCell = null;
                 DataRow dr = table.Rows[index];
                 object[] values = table.Rows[index].ItemArray;
                 table.Rows.RemoveAt(index);
                 table.Rows.InsertAt(dr, index + 1);
                 table.Rows[index + 1].ItemArray = values;
                 // Swaps the selected operation with the one after it.
-                Action.Operations.Reverse(index, 2);
+                SwapOperations(table.Rows[index], table.Rows[index + 1]);
                 isMoveRecord = false;
 
                 grdOperations.Rows[index].Selected = false;

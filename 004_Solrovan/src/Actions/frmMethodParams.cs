@@ -71,6 +71,7 @@ namespace Solrovan.Actions
             value.Dock = DockStyle.Fill;
             sources.Add(source);
             values.Add(value);
+            tblParams.RowCount = row + 1;
             tblParams.RowStyles.Add(new RowStyle(SizeType.Absolute, 28F));
             tblParams.Controls.Add(name, 0, row);
             tblParams.Controls.Add(source, 1, row);
@@ -174,12 +175,13 @@ namespace Solrovan.Actions
             // 
             // tblParams
             // 
-            this.tblParams.AutoScroll = true;
+            this.tblParams.AutoSize = true;
+            this.tblParams.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.tblParams.ColumnCount = 3;
             this.tblParams.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 40F));
             this.tblParams.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 90F));
             this.tblParams.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 60F));
-            this.tblParams.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tblParams.Dock = System.Windows.Forms.DockStyle.Top;
             this.tblParams.Name = "tblParams";
             this.tblParams.Padding = new System.Windows.Forms.Padding(4);
             this.tblParams.TabIndex = 0;
@@ -218,6 +220,7 @@ namespace Solrovan.Actions
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(426, 220);
+            this.AutoScroll = true;
             this.Controls.Add(this.tblParams);
             this.Controls.Add(this.panButtons);
             this.MinimizeBox = false;

@@ -6,7 +6,7 @@ namespace Solrovan.Conditions
 {
     public class BooleanCalcExpressionUserControl : OperatorCalcExpressionUserControl
     {
-        private ComboBox cmbValue = new ComboBox();
+        private ComboBox cmbValue = new ComboBox { Name = "cmbValue" };
 
         public BooleanCalcExpressionUserControl()
         {
@@ -76,7 +76,7 @@ namespace Solrovan.Conditions
     /// </summary>
     public class EnumCalcExpressionUserControl : OperatorCalcExpressionUserControl
     {
-        private ComboBox cmbValue = new ComboBox();
+        private ComboBox cmbValue = new ComboBox { Name = "cmbValue" };
         private Type enumType = null;
 
         public EnumCalcExpressionUserControl()
