@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -35,23 +34,22 @@ namespace MediaPlanner
 		}
 
 		/// <summary>
-		/// Makes the report through its dialog; returns the files made.
+		/// Makes the report through its dialog.
 		/// </summary>
-		private List<string> ShowReport(ReportTypes type, IReportParams reportParams)
+		private void ShowReport(ReportTypes type, IReportParams reportParams)
 		{
 			using ((Form)reportParams)
-				return ReportHelper.GenerateWithProgressReport(new ReportSettings { Component = this, ReportType = type, ReportParams = reportParams });
+				ReportHelper.GenerateWithProgressReport(new ReportSettings { Component = this, ReportType = type, ReportParams = reportParams });
 		}
 
 		/// <summary>
 		/// The report of the media plan selected on the plans' page.
 		/// </summary>
-		private List<string> ShowMediaPlanReport()
+		private void ShowMediaPlanReport()
 		{
 			MediaPlan mediaPlan = Selected<MediaPlan>(mediaPlansGrid);
-			if (mediaPlan == null)
-				return new List<string>();
-			return ShowReport(ReportTypes.MediaPlan, new MediaPlanReportForm(this, DataAccessor.GetMediaPlan(mediaPlan.Id), ReportTypes.MediaPlan));
+			if (mediaPlan != null)
+				ShowReport(ReportTypes.MediaPlan, new MediaPlanReportForm(this, DataAccessor.GetMediaPlan(mediaPlan.Id), ReportTypes.MediaPlan));
 		}
 
 		/// <summary>
@@ -84,19 +82,19 @@ namespace MediaPlanner
 			}
 		}
 
-		private List<string> ShowScheduleReport()
+		private void ShowScheduleReport()
 		{
-			return ShowReport(ReportTypes.Schedule, new ScheduleReportForm(this));
+			ShowReport(ReportTypes.Schedule, new ScheduleReportForm(this));
 		}
 
-		private List<string> ShowTechnicalReport()
+		private void ShowTechnicalReport()
 		{
-			return ShowReport(ReportTypes.Technical, new TechnicalReportForm(this));
+			ShowReport(ReportTypes.Technical, new TechnicalReportForm(this));
 		}
 
-		private List<string> ShowCovenanteeBalanceReport()
+		private void ShowCovenanteeBalanceReport()
 		{
-			return ShowReport(ReportTypes.CovenanteeBalance, new CovenanteeBalansReportForm(this));
+			ShowReport(ReportTypes.CovenanteeBalance, new CovenanteeBalansReportForm(this));
 		}
 	}
 }

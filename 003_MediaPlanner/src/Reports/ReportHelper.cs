@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -32,18 +31,17 @@ namespace MediaPlanner.Reports
 		/// Makes the report of the settings: the template of the report's name (settings.ReportName,
 		/// else the name of its type), the parameters' dialog, then a file per table in the
 		/// report catalog, the data beside it as XML. The files are opened when ShowReportView is
-		/// set. Returns the files made (none when the dialog is cancelled).
+		/// set.
 		/// </summary>
-		public static List<string> GenerateWithProgressReport(ReportSettings settings)
+		public static void GenerateWithProgressReport(ReportSettings settings)
 		{
-			List<string> files = new List<string>();
 			IMediaPlannerComponent component = settings.Component;
 			string name = string.IsNullOrEmpty(settings.ReportName) ? AvailableReports.GetReportByType(settings.ReportType).Name : settings.ReportName;
 			ReportTemplate template = component.DataAccessor.GetReportTemplates().Find(t => t.Name == name);
 			if (template == null)
 			{
 				MessageBox.Show(Resources.Str_ReportCreateError + ": " + name, Resources.Str_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
-				return files;
+				return;
 			}
 			Report report = new Report(null, template.LoadXslt(), settings.ReportParams, template.Name);
 			IDialogReportParams dialog = settings.ReportParams as IDialogReportParams;
@@ -51,7 +49,7 @@ namespace MediaPlanner.Reports
 			{
 				settings.ReportParams.UpdateWindowParams(report);
 				if (dialog.ShowDialog() != DialogResult.OK)
-					return files;
+					return;
 			}
 			XslCompiledTransform transform = new XslCompiledTransform();
 			transform.Load(report.XSLTTemplate);
@@ -70,11 +68,9 @@ namespace MediaPlanner.Reports
 				path += template.ActiveApplication.Extension;
 				using (XmlWriter writer = XmlWriter.Create(path, transform.OutputSettings))
 					transform.Transform(table.Value, writer);
-				files.Add(path);
 				if (settings.ShowReportView)
 					template.ActiveApplication.Open(path);
 			}
-			return files;
 		}
 
 		/// <summary>

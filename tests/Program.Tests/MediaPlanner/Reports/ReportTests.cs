@@ -19,34 +19,41 @@ namespace Program.Tests.MediaPlanner.Reports
     public class ReportTests
     {
         /// <summary>
-        /// Runs the planner's report command, filling the dialog; returns the report's data (the
-        /// XML saved beside the output file) after checking that the output file holds it.
+        /// Runs the command on a started planner, filling and accepting each report dialog that
+        /// it opens; returns the report's data (the XML saved beside the output file) after
+        /// checking that the output file shows the text.
         /// </summary>
-        private static XmlDocument MakeReport(string command, Action<Form> fill, Func<XmlDocument, string> shownText = null)
+        private static XmlDocument MakeReport(Action<MediaPlannerControl> command, Action<Form> fill, string shownText)
         {
             PluginHost host;
             MediaPlannerControl planner = Start("admin", out host);
+            string folder = Path.Combine(Path.GetTempPath(), "mp-reports-" + Guid.NewGuid().ToString("N"));
             try
             {
-                planner.Settings.ReportCatalog = Path.Combine(Path.GetTempPath(), "mp-reports-" + Guid.NewGuid().ToString("N"));
-                List<string> files = null;
-                Run(() => files = (List<string>)Call(planner, command), form =>
+                planner.Settings.ReportCatalog = folder;
+                Run(() => command(planner), form =>
                 {
                     fill(form);
                     Call(form, "acceptButton_Click", null, EventArgs.Empty);
                 });
-                string output = Assert.Single(files);
-                Assert.True(File.Exists(output));
-                XmlDocument data = new XmlDocument();
-                data.Load(Path.ChangeExtension(output, ".xml"));
-                if (shownText != null)
-                    Assert.Contains(shownText(data), File.ReadAllText(output));
-                return data;
+                string data = Assert.Single(Directory.GetFiles(folder, "*.xml"));
+                string output = Assert.Single(Directory.GetFiles(folder).Where(f => f != data));
+                Assert.Contains(shownText, File.ReadAllText(output));
+                XmlDocument doc = new XmlDocument();
+                doc.Load(data);
+                return doc;
             }
             finally
             {
                 host.Shutdown();
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
             }
+        }
+
+        private static XmlDocument MakeReport(string command, Action<Form> fill, string shownText)
+        {
+            return MakeReport(planner => Call(planner, command), fill, shownText);
         }
 
         private static void Select<T>(Form form, string comboBox, Func<T, bool> match)
@@ -66,8 +73,7 @@ namespace Program.Tests.MediaPlanner.Reports
         public void ContractorBalanceGivesEachBillPaidLessSum()
         {
             XmlDocument data = MakeReport("ShowCovenanteeBalanceReport",
-                form => Select<Covenantee>(form, "covenanteeComboBox", c => c.Name == "Contoso Foods"),
-                doc => "R-101");
+                form => Select<Covenantee>(form, "covenanteeComboBox", c => c.Name == "Contoso Foods"), "R-101");
             XmlNode bill = data.SelectSingleNode("/t:tract-data/report-data/t:item[accountNumber = 'R-101']", Tractt(data));
             Assert.Equal("Contoso Foods LLC", bill["juridicalPerson"].InnerText);
             Assert.Equal("Contoso breakfast", bill.SelectSingleNode("mediaplans/t:mp_item/mediaPlan", Tractt(data)).InnerText);
@@ -86,7 +92,7 @@ namespace Program.Tests.MediaPlanner.Reports
                 Select<Schedule>(form, "schedulesComboBox", s => s.Name == "Moscow 101.1");
                 Get<ComboBox>(form, "showVersions").SelectedIndex = 1;
                 Get<DateTimePicker>(form, "datePicker").Value = new DateTime(2027, 1, 11);
-            }, doc => "Northwind: spring prices");
+            }, "Northwind: spring prices");
             XmlNamespaceManager ns = Tractt(data);
             // Plan 1's three positions of the day in version 1: the morning one released, the noon
             // one not, the evening one released by the schedule's own mark (listed last).
@@ -106,7 +112,7 @@ namespace Program.Tests.MediaPlanner.Reports
                 Get<DateTimePicker>(form, "endDatePicker").Value = new DateTime(2027, 1, 13);
                 Get<DateTimePicker>(form, "beginDatePicker").Value = new DateTime(2027, 1, 11);
                 Get<CheckBox>(form, "freeSecondsInfoCheck").Checked = true;
-            });
+            }, "150");
             XmlNamespaceManager ns = Tractt(data);
             // The first plan of the schedule, version 1: a 30 s spot in each 180 s block of the
             // 11th and 12th, none on the 13th.
