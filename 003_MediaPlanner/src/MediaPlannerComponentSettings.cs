@@ -6,7 +6,7 @@ namespace MediaPlanner
 	/// <summary>
 	/// The planner's settings common to all its users, read from the database (mp_settings).
 	/// </summary>
-	public class MediaPlannerComponentSettings
+	public partial class MediaPlannerComponentSettings
 	{
 		public MediaPlannerComponentSettings()
 		{

@@ -66,7 +66,7 @@ namespace MediaPlanner.DataAccess
 		/// </summary>
 		public List<Phonogram> GetPhonograms(MediaPlan mediaPlan)
 		{
-			return connector.Query("SELECT ph.id, ph.text, ph.duration, ph.plan_number, ph.ddb_id, " +
+			return LoadSpotDetails(connector.Query("SELECT ph.id, ph.text, ph.duration, ph.plan_number, ph.ddb_id, " +
 				"(SELECT COUNT(*)::int FROM mp_positions pos WHERE pos.phonogram_id = ph.id AND pos.version = @version) AS spots_count " +
 				"FROM mp_phonograms ph WHERE ph.mediaplan_id = @mediaplan ORDER BY ph.plan_number, ph.id",
 				r => new Phonogram
@@ -79,7 +79,7 @@ namespace MediaPlanner.DataAccess
 					DDB_ID = N<int>(r["ddb_id"]),
 					SpotsCount = (int)r["spots_count"]
 				},
-				P("@mediaplan", mediaPlan.Id, "@version", mediaPlan.Status >= MediaPlanStatus.Approved ? 1 : 0));
+				P("@mediaplan", mediaPlan.Id, "@version", mediaPlan.Status >= MediaPlanStatus.Approved ? 1 : 0)));
 		}
 
 		/// <summary>
@@ -111,8 +111,13 @@ namespace MediaPlanner.DataAccess
 					Name = S(r["name"])
 				},
 				P("@schedule", schedule.Id, "@begin", begin.Date, "@end", end.Date)).ToDictionary(b => b.Id);
-			connector.Query("SELECT pos.id, pos.block_id, pos.version, pos.bonus, pos.released, pos.release_date, ph.id AS ph_id, ph.text, ph.duration, ph.plan_number, ph.mediaplan_id " +
+			connector.Query("SELECT pos.id, pos.block_id, pos.version, pos.bonus, pos.released, pos.release_date, pos.placement, pos.placement_method, " +
+				"ph.id AS ph_id, ph.text, ph.duration, ph.plan_number, ph.mediaplan_id, ph.ddb_id, ph.is_federal, ph.type_id, " +
+				"mp.name AS mediaplan_name, mp.status, mp.covenantee_id, c.name AS covenantee_name, " +
+				"r.id AS r_id, r.released AS r_released, r.release_date AS r_release_date " +
 				"FROM mp_positions pos JOIN mp_phonograms ph ON ph.id = pos.phonogram_id JOIN mp_grid_blocks b ON b.id = pos.block_id " +
+				"JOIN mp_mediaplans mp ON mp.id = ph.mediaplan_id LEFT JOIN mp_covenantees c ON c.id = mp.covenantee_id " +
+				"LEFT JOIN mp_position_replacement r ON r.position_id = pos.id AND r.schedule_id = b.schedule_id " +
 				"WHERE b.schedule_id = @schedule AND b.date BETWEEN @begin AND @end ORDER BY pos.id",
 				r =>
 				{
@@ -122,16 +127,37 @@ namespace MediaPlanner.DataAccess
 						Text = S(r["text"]),
 						Duration = (int)r["duration"],
 						PlanNumber = (int)r["plan_number"],
-						MediaPlan = new MediaPlan(this) { Id = (int)r["mediaplan_id"] }
+						DDB_ID = N<int>(r["ddb_id"]),
+						IsFederalSpot = (bool)r["is_federal"],
+						Type = GetSpotShowType(N<int>(r["type_id"])),
+						CovenanteeID = N<int>(r["covenantee_id"]) ?? -1,
+						CurrentSchedule = schedule,
+						MediaPlan = new MediaPlan(this) { Id = (int)r["mediaplan_id"], Name = (string)r["mediaplan_name"], Status = (MediaPlanStatus)(int)r["status"] }
 					};
+					if (phonogram.CovenanteeID >= 0)
+						phonogram.Covenantee = phonogram.MediaPlan.Covenantee = new Covenantee { Id = phonogram.CovenanteeID, Name = (string)r["covenantee_name"] };
 					PositionAttribute attributes = new PositionAttribute
 					{
 						PositionId = (int)r["id"],
 						Bonus = (bool)r["bonus"],
 						Released = N<bool>(r["released"]),
-						ReleaseDate = N<DateTime>(r["release_date"])
+						ReleaseDate = N<DateTime>(r["release_date"]),
+						Placement = (PositionAttribute.PlacementType)(int)r["placement"],
+						PlacementMethod = (TrailerPlacementMethod)(int)r["placement_method"]
 					};
-					blocks[(int)r["block_id"]].Phonograms.Add(new ReferenceSet<Phonogram>.ReferenceItem(phonogram, (int)r["version"], attributes, (int)r["id"]));
+					ReferenceSet<Phonogram>.ReferenceItem phRef = new ReferenceSet<Phonogram>.ReferenceItem(phonogram, (int)r["version"], attributes, (int)r["id"]) { Id = (int)r["id"] };
+					if (!(r["r_id"] is DBNull))
+						phRef[schedule.Id] = new PositionAttribute
+						{
+							Id = (int)r["r_id"],
+							PositionId = attributes.PositionId,
+							Bonus = attributes.Bonus,
+							Released = N<bool>(r["r_released"]),
+							ReleaseDate = N<DateTime>(r["r_release_date"]),
+							Placement = attributes.Placement,
+							PlacementMethod = attributes.PlacementMethod
+						};
+					blocks[(int)r["block_id"]].Phonograms.Add(phRef);
 					return phonogram;
 				},
 				P("@schedule", schedule.Id, "@begin", begin.Date, "@end", end.Date));

@@ -6,7 +6,7 @@ namespace MediaPlanner.ObjectModel
 	/// <summary>
 	/// An advertising block of a schedule on one day, and the spots placed in it.
 	/// </summary>
-	public class GridBlock
+	public partial class GridBlock
 	{
 		public GridBlock()
 		{

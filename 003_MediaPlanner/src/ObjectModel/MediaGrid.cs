@@ -8,7 +8,7 @@ namespace MediaPlanner.ObjectModel
 	/// A network's advertising grid: the blocks of one of its schedules by day, read from the
 	/// database as the days are asked for.
 	/// </summary>
-	public class MediaGrid
+	public partial class MediaGrid
 	{
 		private readonly MediaPlanDBAccessor dataAccessor;
 		private readonly SortedDictionary<DateTime, GridBlockList> blocks = new SortedDictionary<DateTime, GridBlockList>();

@@ -73,7 +73,7 @@ namespace MediaPlanner.ObjectModel
 			Dictionary<Phonogram, int> counts = new Dictionary<Phonogram, int>();
 			foreach (DateTime day in days)
 				foreach (GridBlock block in MediaGrid.Blocks[day])
-					foreach (ReferenceSet<Phonogram>.ReferenceItem phRef in block.Phonograms.Items)
+					foreach (ReferenceSet<Phonogram>.ReferenceItem phRef in block.Phonograms.References)
 						if (phRef.Version == CurrentVersion && phRef.Version >= minVersion && phRef.Version <= maxVersion
 							&& phRef.PublicParams.Bonus == true)
 						{

@@ -7,7 +7,7 @@ namespace MediaPlanner.ObjectModel
 	/// <summary>
 	/// A contractor's media plan: its spots placed in a schedule's blocks over a period.
 	/// </summary>
-	public class MediaPlan : Entity
+	public partial class MediaPlan : Entity
 	{
 		private readonly MediaPlanDBAccessor dataAccessor;
 		private List<Phonogram> phonograms;

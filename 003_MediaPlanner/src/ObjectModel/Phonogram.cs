@@ -3,10 +3,19 @@ namespace MediaPlanner.ObjectModel
 	/// <summary>
 	/// A spot of a media plan.
 	/// </summary>
-	public class Phonogram : Entity
+	public partial class Phonogram : Entity
 	{
+		private string text;
+
 		public MediaPlan MediaPlan { get; set; }
-		public string Text { get; set; }
+		/// <summary>
+		/// The spot's name; a spot without one is named after its items.
+		/// </summary>
+		public string Text
+		{
+			get { return string.IsNullOrEmpty(text) ? GetPhonogramItemText() : text; }
+			set { text = value; }
+		}
 		/// <summary>Seconds.</summary>
 		public int Duration { get; set; }
 		/// <summary>The spot's number in its plan.</summary>

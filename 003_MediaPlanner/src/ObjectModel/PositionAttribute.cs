@@ -5,7 +5,7 @@ namespace MediaPlanner.ObjectModel
 	/// <summary>
 	/// The attributes of a spot's position in a block.
 	/// </summary>
-	public class PositionAttribute
+	public partial class PositionAttribute
 	{
 		public int? PositionId { get; set; }
 		public bool? Bonus { get; set; }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace MediaPlanner.ObjectModel
 {
@@ -10,28 +11,51 @@ namespace MediaPlanner.ObjectModel
 	public class ReferenceSet<T>
 	{
 		/// <summary>
-		/// One reference: the referenced object, the position's Id, the plan version it belongs to
-		/// and the position's attributes.
+		/// One reference: the referenced object, its number in the set, the Id of the row that
+		/// holds it (a position, an item of a spot), the plan version it belongs to and the
+		/// position's attributes, with those of each schedule that has its own.
 		/// </summary>
 		public class ReferenceItem
 		{
-			public ReferenceItem(T value, int version, PositionAttribute publicParams, int id)
+			private readonly Dictionary<int, PositionAttribute> scheduleParams = new Dictionary<int, PositionAttribute>();
+
+			public ReferenceItem(T value, int? version, PositionAttribute publicParams, int number)
 			{
 				Value = value;
-				Version = version;
+				Version = version ?? 0;
 				PublicParams = publicParams;
-				Id = id;
+				Number = number;
+				Id = -1;
 			}
 
 			public T Value { get; set; }
 			public int Id { get; set; }
+			public int Number { get; set; }
 			public int Version { get; set; }
 			public PositionAttribute PublicParams { get; set; }
+
+			/// <summary>
+			/// The position's attributes in a schedule: its own there (a federal spot's position
+			/// in a local schedule), else the common ones.
+			/// </summary>
+			public PositionAttribute this[int scheduleId]
+			{
+				get
+				{
+					PositionAttribute attributes;
+					return scheduleParams.TryGetValue(scheduleId, out attributes) ? attributes : PublicParams;
+				}
+				set { scheduleParams[scheduleId] = value; }
+			}
 		}
 
 		private readonly List<ReferenceItem> items = new List<ReferenceItem>();
 
-		public IList<ReferenceItem> Items { get { return items; } }
+		/// <summary>The references, in their order.</summary>
+		public IList<ReferenceItem> References { get { return items; } }
+
+		/// <summary>The referenced objects, in their order.</summary>
+		public IEnumerable<T> Items { get { return items.Select(item => item.Value); } }
 
 		public int Count { get { return items.Count; } }
 
@@ -40,6 +64,25 @@ namespace MediaPlanner.ObjectModel
 		public void Add(ReferenceItem item)
 		{
 			items.Add(item);
+		}
+
+		/// <summary>
+		/// Adds a reference to the value under the next number.
+		/// </summary>
+		public void Add(int? version, PositionAttribute publicParams, T value)
+		{
+			items.Add(new ReferenceItem(value, version, publicParams, GetNewNumber()));
+		}
+
+		/// <summary>
+		/// A number that no reference of the set has.
+		/// </summary>
+		public int GetNewNumber()
+		{
+			int number = 0;
+			foreach (ReferenceItem item in items)
+				number = Math.Max(number, item.Number);
+			return number + 1;
 		}
 
 		public void Clear()
