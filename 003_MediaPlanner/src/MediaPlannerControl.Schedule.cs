@@ -44,7 +44,7 @@ namespace MediaPlanner
 
 		private void ShowAdvertisingSchedule()
 		{
-			using (AdvertisingScheduleForm form = new AdvertisingScheduleForm(this))
+			using (AdvertisingScheduleForm form = new AdvertisingScheduleForm(this, Selected<MediaPlan>(mediaPlansGrid)))
 				form.ShowDialog(this);
 			RefreshAll();
 		}
