@@ -96,7 +96,7 @@ INSERT INTO mp_external_phonograms (id, name, id_number, duration, file_name) VA
     (1101, 'Northwind spring 30s', 'NW-001', 30, '003_MediaPlanner/sql/audio/northwind.wav'),
     (1102, 'Jingle 10s', 'JG-010', 10, '003_MediaPlanner/sql/audio/jingle.wav'),
     (1103, 'Contoso breakfast 15s', 'CT-015', 15, '003_MediaPlanner/sql/audio/jingle.wav'),
-    (1104, 'Fabrikam local 10s', 'FB-010', 10, '003_MediaPlanner/sql/audio/jingle.wav')
+    (1104, 'Northwind Moscow 10s', 'NW-010', 10, '003_MediaPlanner/sql/audio/jingle.wav')
 ON CONFLICT DO NOTHING;
 
 UPDATE mp_phonograms SET type_id = 1 WHERE type_id IS NULL AND id < 1100;
@@ -125,12 +125,17 @@ INSERT INTO mp_positions (id, phonogram_id, block_id, version, bonus, placement_
     (1108, 1, 3, 1, false, 0), (1109, 1, 3, 1, false, 0)
 ON CONFLICT DO NOTHING;
 
+-- A news block that the Moscow schedule has on the 12th only.
+INSERT INTO mp_grid_blocks (id, schedule_id, date, day_offset, duration, type, name) VALUES
+    (1101, 1, '2027-01-12', '09:00', 120000, 2, 'News')
+ON CONFLICT DO NOTHING;
+
 INSERT INTO mp_closed_days (schedule_id, date) VALUES (1, '2027-01-13') ON CONFLICT DO NOTHING;
 
--- Plays of the spring spot (recording 1101): one for position 1 by its Id, one near the noon
--- block, one outside any block.
+-- Plays of the spring spot (recording 1101): one for position 1 by its Id (ten minutes late),
+-- one near the noon block, one outside any block.
 INSERT INTO PH_PLAY_HISTORY (id, ph_id, mp_pos_id, PlayTime, sch_id, playerId) VALUES
-    (1101, 1101, 1, '2027-01-11 08:02:00', 1, NULL),
+    (1101, 1101, 1, '2027-01-11 08:10:00', 1, NULL),
     (1102, 1101, NULL, '2027-01-11 12:01:30', 1, NULL),
     (1103, 1101, NULL, '2027-01-11 15:00:00', 1, NULL)
 ON CONFLICT DO NOTHING;
@@ -140,7 +145,7 @@ DO $$
 DECLARE t text;
 BEGIN
     FOREACH t IN ARRAY ARRAY['mp_spot_show_types', 'mp_tariff_scales', 'mp_external_phonograms', 'mp_mediaplans', 'mp_phonograms', 'mp_phonogram_items',
-        'mp_positions', 'mp_spot_replacements', 'mp_position_replacement', 'ph_play_history'] LOOP
+        'mp_positions', 'mp_grid_blocks', 'mp_spot_replacements', 'mp_position_replacement', 'ph_play_history'] LOOP
         EXECUTE format('SELECT setval(pg_get_serial_sequence(%L, ''id''), COALESCE((SELECT MAX(id) FROM %I), 0) + 1, false)', t, t);
     END LOOP;
 END $$;

@@ -344,6 +344,7 @@ namespace SourceGrid
 		private static int Offset(int index, int fixedCount, int first, int count, Func<int, int> size)
 		{
 			int offset = 0;
+			fixedCount = Math.Min(fixedCount, count);
 			for (int i = 0; i < Math.Min(index, fixedCount); i++)
 				offset += size(i);
 			if (index <= fixedCount)
@@ -451,6 +452,7 @@ namespace SourceGrid
 		/// </summary>
 		private static int Find(int coordinate, int count, int fixedCount, Func<int, int> start, Func<int, int> size)
 		{
+			fixedCount = Math.Min(fixedCount, count);
 			bool inFixed = coordinate < start(fixedCount);
 			for (int i = inFixed ? 0 : fixedCount; i < (inFixed ? fixedCount : count); i++)
 				if (size(i) > 0 && coordinate >= start(i) && coordinate < start(i) + size(i))

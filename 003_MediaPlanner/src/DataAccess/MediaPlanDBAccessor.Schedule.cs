@@ -123,7 +123,7 @@ namespace MediaPlanner.DataAccess
 					return spot;
 				}, P("@ids", ids));
 			foreach (ReplacementSpot spot in spots.SelectMany(ph => ph.SubstSpots))
-				spot.Spot = GetSimpleSpot(spot.NewSpotId);
+				spot.Spot = byId.ContainsKey(spot.NewSpotId) ? byId[spot.NewSpotId] : GetSimpleSpot(spot.NewSpotId);
 			return spots;
 		}
 

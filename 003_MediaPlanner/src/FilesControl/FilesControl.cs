@@ -45,7 +45,7 @@ namespace FilesControl
 						PH_ID_Number = recording.IdNumber,
 						PH_Name = recording.Name,
 						PH_Duration = recording.Duration,
-						PH_Runtime = GetRuntime(recording.FileName),
+						PH_Runtime = File.Exists(recording.FileName ?? string.Empty) ? GetRuntime(recording.FileName) : 0,
 						MP_Name = spot.MediaPlan.Name,
 						MP_Status = (int)spot.MediaPlan.Status,
 						CovenanteesName = spot.Covenantee == null ? null : spot.Covenantee.Name,
@@ -83,8 +83,8 @@ namespace FilesControl
 		{
 			reason = null;
 			string fileName = spot.FileName == null ? string.Empty : spot.FileName.Trim();
-			int runtime = GetRuntime(fileName);
-			if (fileName.Length == 0 || !File.Exists(fileName))
+			int runtime = fileName.Length == 0 || !File.Exists(fileName) ? -1 : GetRuntime(fileName);
+			if (runtime < 0)
 				reason = Resources.Str_FileNotFound + ": " + fileName;
 			else if (runtime == 0)
 				reason = Resources.Str_RuntimeIsNil;

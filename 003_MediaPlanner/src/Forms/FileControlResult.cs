@@ -297,7 +297,7 @@ namespace MediaPlanner.Forms
 				//забираем себе результаты проверки из форма контрола.
 				foreach(Phonogram ph in mp.Phonograms)
 				{
-					foreach(ExternalPhonogram spot in ph.InnerPhonograms.Items)
+					foreach(ExternalPhonogram spot in System.Linq.Enumerable.OfType<ExternalPhonogram>(ph.InnerPhonograms.Items))
 					{
 						string reason = null;
 						// Rows are matched by spot.Id against DB_ID, not spot_ID. A spot that now
@@ -325,7 +325,7 @@ namespace MediaPlanner.Forms
 				ph = PhonogramInput.CallTrailerProperties(_component, ph, this);
 				if(ph != null)
 				{
-					foreach(ExternalPhonogram spot in ph.InnerPhonograms.Items)
+					foreach(ExternalPhonogram spot in System.Linq.Enumerable.OfType<ExternalPhonogram>(ph.InnerPhonograms.Items))
 					{
 						string reason = null;
 						if(FilesControl.FilesControl.PhIsCorrect(spot, out reason))
