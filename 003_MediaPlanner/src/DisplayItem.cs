@@ -3,15 +3,19 @@ using System.Drawing;
 namespace MediaPlanner
 {
 	/// <summary>
-	/// An element of the planner's look that the settings edit: its colours and font flags. Each
-	/// change is handed on to the object that the item edits.
+	/// A setting as the settings dialog edits it: its colours and font flags. Each change is
+	/// passed on to the object edited (UpdateEditingObject); ResetSettings goes back to the
+	/// defaults. Which of the colours and the font an item has is up to its kind.
 	/// </summary>
 	public abstract class DisplayItem
 	{
 		private Color foreColor;
+		private Color backColor;
 		private bool? bold;
 		private bool? italic;
 		private bool? underline;
+
+		public string Name { get; set; }
 
 		public Color ForeColor
 		{
@@ -19,6 +23,13 @@ namespace MediaPlanner
 			set { foreColor = value; UpdateEditingObject(); }
 		}
 
+		public Color BackColor
+		{
+			get { return backColor; }
+			set { backColor = value; UpdateEditingObject(); }
+		}
+
+		/// <summary>Null: the font's own.</summary>
 		public bool? Bold
 		{
 			get { return bold; }
@@ -37,18 +48,24 @@ namespace MediaPlanner
 			set { underline = value; UpdateEditingObject(); }
 		}
 
-		/// <summary>Writes the item's values to the object it edits.</summary>
-		protected abstract void UpdateEditingObject();
+		public virtual bool HasForeColor { get { return false; } }
+		public virtual bool HasBackColor { get { return false; } }
+		public virtual bool HasFont { get { return false; } }
 
-		/// <summary>Gives the item its default values back.</summary>
+		public virtual Color DefaultForeColorBase { get { return Color.Empty; } }
+		public virtual Color DefaultBackColorBase { get { return Color.Empty; } }
+		/// <summary>The colour that a sample of the default is drawn with.</summary>
+		public virtual Color DefaultForeColorRepr { get { return DefaultForeColorBase; } }
+
 		public abstract void ResetSettings();
 
-		public abstract bool HasForeColor { get; }
-		public abstract bool HasBackColor { get; }
-		public abstract bool HasFont { get; }
-		public abstract Color DefaultForeColorBase { get; }
-		public abstract Color DefaultBackColorBase { get; }
-		/// <summary>The colour that shows the default fore colour in a sample.</summary>
-		public abstract Color DefaultForeColorRepr { get; }
+		protected virtual void UpdateEditingObject()
+		{
+		}
+
+		public override string ToString()
+		{
+			return Name;
+		}
 	}
 }

@@ -29,10 +29,10 @@ namespace MediaPlanner
 		private void AddScheduleCommands()
 		{
 			toolStrip.Items.Add(new ToolStripSeparator());
-			toolStrip.Items.Add(new ToolStripButton("Advertising schedule", Resources.air, (s, e) => ShowAdvertisingSchedule()));
-			toolStrip.Items.Add(new ToolStripButton("Open media plan", Resources.edit_mp, (s, e) => OpenSelectedMediaPlan()));
-			toolStrip.Items.Add(new ToolStripButton("Move media plan", Resources.move_mp, (s, e) => MoveSelectedMediaPlan()));
-			toolStrip.Items.Add(new ToolStripButton("Release check", Resources.spot_status, (s, e) => ShowDialog(new ReleasedForm(this))));
+			toolStrip.Items.Add(new ToolStripButton("Schedule", Resources.air, (s, e) => ShowAdvertisingSchedule()));
+			toolStrip.Items.Add(new ToolStripButton("Open plan", Resources.edit_mp, (s, e) => OpenSelectedMediaPlan()));
+			toolStrip.Items.Add(new ToolStripButton("Move plan", Resources.move_mp, (s, e) => MoveSelectedMediaPlan()));
+			toolStrip.Items.Add(new ToolStripButton("Releases", Resources.spot_status, (s, e) => ShowDialog(new ReleasedForm(this))));
 			toolStrip.Items.Add(new ToolStripButton("File control", Resources.spot_play, (s, e) => ShowDialog(new SetPeriodFilesControl(this))));
 		}
 

@@ -196,7 +196,7 @@ namespace MediaPlanner
 
 		#region The lists and their commands
 
-		private static DataGridView CreateGrid()
+		internal static DataGridView CreateGrid()
 		{
 			return new DataGridView
 			{

@@ -15,17 +15,7 @@ namespace MediaPlanner.Forms
 		private readonly MediaPlannerControl component;
 		private readonly MediaPlan mediaPlan;
 		private readonly bool readOnly;
-		private readonly DataGridView spotsGrid = new DataGridView
-		{
-			Dock = DockStyle.Fill,
-			AutoGenerateColumns = false,
-			ReadOnly = true,
-			AllowUserToAddRows = false,
-			AllowUserToDeleteRows = false,
-			MultiSelect = false,
-			SelectionMode = DataGridViewSelectionMode.FullRowSelect,
-			AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill
-		};
+		private readonly DataGridView spotsGrid = MediaPlannerControl.CreateGrid();
 
 		public MediaPlanForm(MediaPlannerControl component, MediaPlan mediaPlan, bool readOnly)
 		{

@@ -22,7 +22,7 @@ namespace Program.Tests.MediaPlanner.Spots
         [Fact]
         public void CompositeSpotEditedInItsPlanIsSaved()
         {
-            Click("Open media plan", 1101, (planner, form) =>
+            Click("Open plan", 1101, (planner, form) =>
             {
                 if (form is PhonogramForm2)
                 {
@@ -49,7 +49,7 @@ namespace Program.Tests.MediaPlanner.Spots
         [Fact]
         public void PlanMovedToAnotherScheduleTakesTheBlocksAtItsTimes()
         {
-            List<string> messages = Click("Move media plan", 3, (planner, form) =>
+            List<string> messages = Click("Move plan", 3, (planner, form) =>
             {
                 ComboBox schedules = Get<ComboBox>(form, "schedulesComboBox");
                 schedules.SelectedItem = schedules.Items.Cast<Schedule>().Single(s => s.Name == "Moscow 101.1");
@@ -75,7 +75,7 @@ namespace Program.Tests.MediaPlanner.Spots
         [Fact]
         public void ReleasesMatchedToThePlayHistoryAreWritten()
         {
-            Click("Release check", 1, (planner, form) =>
+            Click("Releases", 1, (planner, form) =>
             {
                 if (form is Progress)
                     return;

@@ -21,7 +21,7 @@ namespace Program.Tests.MediaPlanner.Spots
     /// </summary>
     public class ScheduleTests
     {
-        private const string Schedule = "Advertising schedule";
+        private const string Schedule = "Schedule";
 
         [Fact]
         public void ScheduleShowsTheBlocksByDayAndTheSpotsOfTheChosenDay()
