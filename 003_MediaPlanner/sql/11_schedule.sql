@@ -45,9 +45,8 @@ CREATE TABLE IF NOT EXISTS mp_phonogram_items (
     text text,
     duration int NOT NULL DEFAULT 0);
 
--- placement: PositionAttribute.PlacementType; placement_method: TrailerPlacementMethod.
+-- placement: TrailerPlacementMethod.
 ALTER TABLE mp_positions ADD COLUMN IF NOT EXISTS placement int NOT NULL DEFAULT 0;
-ALTER TABLE mp_positions ADD COLUMN IF NOT EXISTS placement_method int NOT NULL DEFAULT 0;
 
 -- The local spot that replaces a federal one in a schedule.
 CREATE TABLE IF NOT EXISTS mp_spot_replacements (
@@ -96,7 +95,8 @@ INSERT INTO mp_external_phonograms (id, name, id_number, duration, file_name) VA
     (1101, 'Northwind spring 30s', 'NW-001', 30, '003_MediaPlanner/sql/audio/northwind.wav'),
     (1102, 'Jingle 10s', 'JG-010', 10, '003_MediaPlanner/sql/audio/jingle.wav'),
     (1103, 'Contoso breakfast 15s', 'CT-015', 15, '003_MediaPlanner/sql/audio/jingle.wav'),
-    (1104, 'Northwind Moscow 10s', 'NW-010', 10, '003_MediaPlanner/sql/audio/jingle.wav')
+    (1104, 'Northwind Moscow 10s', 'NW-010', 10, '003_MediaPlanner/sql/audio/jingle.wav'),
+    (1105, 'Northwind spring sale 10s', 'NW-011', 10, '003_MediaPlanner/sql/audio/jingle.wav')
 ON CONFLICT DO NOTHING;
 
 UPDATE mp_phonograms SET type_id = 1 WHERE type_id IS NULL AND id < 1100;
@@ -109,35 +109,41 @@ ON CONFLICT DO NOTHING;
 INSERT INTO mp_mediaplan_owners (mediaplan_id, user_id) VALUES (1101, 1) ON CONFLICT DO NOTHING;
 
 INSERT INTO mp_phonograms (id, mediaplan_id, text, duration, plan_number, ddb_id, type_id, is_federal) VALUES
-    (1101, 1101, 'Northwind presents', 15, 1, 1102, 2, true)
+    (1101, 1101, 'Northwind presents', 15, 1, 1102, 2, true),
+    (1102, 1, 'Northwind: spring sale', 10, 2, 1105, 1, false)
 ON CONFLICT DO NOTHING;
 
 INSERT INTO mp_phonogram_items (id, phonogram_id, number, external_id, text, duration) VALUES
     (1101, 1, 1, 1101, NULL, 30), (1102, 2, 1, 1102, NULL, 10), (1103, 3, 1, 1103, NULL, 15),
-    (1104, 1101, 1, 1102, NULL, 10), (1105, 1101, 2, NULL, 'Northwind presents the news', 5)
+    (1104, 1101, 1, 1102, NULL, 10), (1105, 1101, 2, NULL, 'Northwind presents the news', 5),
+    (1106, 1102, 1, 1105, NULL, 10)
+ON CONFLICT DO NOTHING;
+
+-- A news block that the Moscow schedule has on the 12th only, and the blocks of the 14th.
+INSERT INTO mp_grid_blocks (id, schedule_id, date, day_offset, duration, type, name) VALUES
+    (1101, 1, '2027-01-12', '09:00', 120000, 2, 'News'),
+    (1102, 1, '2027-01-14', '08:00', 180000, 0, 'Morning'), (1103, 1, '2027-01-14', '12:00', 180000, 0, 'Noon'),
+    (1104, 1, '2027-01-14', '18:00', 180000, 0, 'Evening')
 ON CONFLICT DO NOTHING;
 
 -- The federal spot in the morning, noon and evening blocks of 11 January, the morning one first
--- in block; the evening block of the 11th overflows with plan 1's spot.
-INSERT INTO mp_positions (id, phonogram_id, block_id, version, bonus, placement_method) VALUES
+-- in block; the evening block of the 11th overflows with plan 1's spot. The spring sale spot in the
+-- blocks of the 14th.
+INSERT INTO mp_positions (id, phonogram_id, block_id, version, bonus, placement) VALUES
     (1101, 1101, 1, 1, false, 2), (1102, 1101, 2, 1, false, 0), (1103, 1101, 3, 1, false, 0),
     (1104, 1, 3, 1, false, 0), (1105, 1, 3, 1, false, 0), (1106, 1, 3, 1, false, 0), (1107, 1, 3, 1, false, 0),
-    (1108, 1, 3, 1, false, 0), (1109, 1, 3, 1, false, 0)
-ON CONFLICT DO NOTHING;
-
--- A news block that the Moscow schedule has on the 12th only.
-INSERT INTO mp_grid_blocks (id, schedule_id, date, day_offset, duration, type, name) VALUES
-    (1101, 1, '2027-01-12', '09:00', 120000, 2, 'News')
+    (1108, 1, 3, 1, false, 0), (1109, 1, 3, 1, false, 0),
+    (1110, 1102, 1102, 1, false, 0), (1111, 1102, 1103, 1, false, 0), (1112, 1102, 1104, 1, false, 0)
 ON CONFLICT DO NOTHING;
 
 INSERT INTO mp_closed_days (schedule_id, date) VALUES (1, '2027-01-13') ON CONFLICT DO NOTHING;
 
--- Plays of the spring spot (recording 1101): one for position 1 by its Id (ten minutes late),
--- one near the noon block, one outside any block.
+-- Plays of the spring sale spot (recording 1105) on the 14th: one for the morning position by its
+-- Id (ten minutes late), one 90 s into the noon block, none in the evening, one outside any block.
 INSERT INTO PH_PLAY_HISTORY (id, ph_id, mp_pos_id, PlayTime, sch_id, playerId) VALUES
-    (1101, 1101, 1, '2027-01-11 08:10:00', 1, NULL),
-    (1102, 1101, NULL, '2027-01-11 12:01:30', 1, NULL),
-    (1103, 1101, NULL, '2027-01-11 15:00:00', 1, NULL)
+    (1101, 1105, 1110, '2027-01-14 08:10:00', 1, NULL),
+    (1102, 1105, NULL, '2027-01-14 12:01:30', 1, NULL),
+    (1103, 1105, NULL, '2027-01-14 15:00:00', 1, NULL)
 ON CONFLICT DO NOTHING;
 
 -- The serials go on after the rows given here.

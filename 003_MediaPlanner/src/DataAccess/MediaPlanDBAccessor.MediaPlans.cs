@@ -111,7 +111,7 @@ namespace MediaPlanner.DataAccess
 					Name = S(r["name"])
 				},
 				P("@schedule", schedule.Id, "@begin", begin.Date, "@end", end.Date)).ToDictionary(b => b.Id);
-			connector.Query("SELECT pos.id, pos.block_id, pos.version, pos.bonus, pos.released, pos.release_date, pos.placement, pos.placement_method, " +
+			connector.Query("SELECT pos.id, pos.block_id, pos.version, pos.bonus, pos.released, pos.release_date, pos.placement, " +
 				"ph.id AS ph_id, ph.text, ph.duration, ph.plan_number, ph.mediaplan_id, ph.ddb_id, ph.is_federal, ph.type_id, " +
 				"mp.name AS mediaplan_name, mp.status, mp.covenantee_id, c.name AS covenantee_name, " +
 				"r.id AS r_id, r.released AS r_released, r.release_date AS r_release_date " +
@@ -142,20 +142,18 @@ namespace MediaPlanner.DataAccess
 						Bonus = (bool)r["bonus"],
 						Released = N<bool>(r["released"]),
 						ReleaseDate = N<DateTime>(r["release_date"]),
-						Placement = (PositionAttribute.PlacementType)(int)r["placement"],
-						PlacementMethod = (TrailerPlacementMethod)(int)r["placement_method"]
+						Placement = (TrailerPlacementMethod)(int)r["placement"]
 					};
 					ReferenceSet<Phonogram>.ReferenceItem phRef = new ReferenceSet<Phonogram>.ReferenceItem(phonogram, (int)r["version"], attributes, (int)r["id"]) { Id = (int)r["id"] };
 					if (!(r["r_id"] is DBNull))
-						phRef[schedule.Id] = new PositionAttribute
+						phRef.PrivateParams[schedule.Id] = new PositionAttribute
 						{
 							Id = (int)r["r_id"],
 							PositionId = attributes.PositionId,
 							Bonus = attributes.Bonus,
 							Released = N<bool>(r["r_released"]),
 							ReleaseDate = N<DateTime>(r["r_release_date"]),
-							Placement = attributes.Placement,
-							PlacementMethod = attributes.PlacementMethod
+							Placement = attributes.Placement
 						};
 					blocks[(int)r["block_id"]].Phonograms.Add(phRef);
 					return phonogram;

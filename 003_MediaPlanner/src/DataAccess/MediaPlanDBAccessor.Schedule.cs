@@ -219,8 +219,8 @@ namespace MediaPlanner.DataAccess
 		public void UpdatePositions(List<PositionAttribute> positions)
 		{
 			foreach (PositionAttribute position in positions)
-				connector.Execute("UPDATE mp_positions SET bonus = @bonus, released = @released, release_date = @date, placement_method = @method WHERE id = @id",
-					P("@id", position.PositionId, "@bonus", position.Bonus ?? false, "@released", position.Released, "@date", position.ReleaseDate, "@method", (int)position.PlacementMethod));
+				connector.Execute("UPDATE mp_positions SET bonus = @bonus, released = @released, release_date = @date, placement = @placement WHERE id = @id",
+					P("@id", position.PositionId, "@bonus", position.Bonus ?? false, "@released", position.Released, "@date", position.ReleaseDate, "@placement", (int)position.Placement));
 		}
 
 		public void MovePosition(int positionId, int blockId)

@@ -43,10 +43,10 @@ namespace MediaPlanner.ObjectModel
 				if (end > Duration)
 					conflicts[phRef].Add(Conflicts.MaxBlockLengthOverflow);
 			}
-			AddShared(conflicts, positions, phRef => phRef.PublicParams.PlacementMethod == TrailerPlacementMethod.FirstInBlock, Conflicts.MoreThenOneFirstTrailer);
-			AddShared(conflicts, positions, phRef => phRef.PublicParams.PlacementMethod == TrailerPlacementMethod.SecondInBlock, Conflicts.MoreThenOneSecondTrailer);
-			AddShared(conflicts, positions, phRef => phRef.PublicParams.PlacementMethod == TrailerPlacementMethod.ThirdInBlock, Conflicts.MoreThenOneThirdTrailer);
-			AddShared(conflicts, positions, phRef => phRef.PublicParams.PlacementMethod == TrailerPlacementMethod.LastInBlock, Conflicts.MoreThenOneLastTrailer);
+			AddShared(conflicts, positions, phRef => phRef.PublicParams.Placement == TrailerPlacementMethod.FirstInBlock, Conflicts.MoreThenOneFirstTrailer);
+			AddShared(conflicts, positions, phRef => phRef.PublicParams.Placement == TrailerPlacementMethod.SecondInBlock, Conflicts.MoreThenOneSecondTrailer);
+			AddShared(conflicts, positions, phRef => phRef.PublicParams.Placement == TrailerPlacementMethod.ThirdInBlock, Conflicts.MoreThenOneThirdTrailer);
+			AddShared(conflicts, positions, phRef => phRef.PublicParams.Placement == TrailerPlacementMethod.LastInBlock, Conflicts.MoreThenOneLastTrailer);
 			foreach (IGrouping<int, ReferenceSet<Phonogram>.ReferenceItem> client in positions.GroupBy(phRef => phRef.Value.CovenanteeID))
 				AddShared(conflicts, client.ToList(), phRef => true, Conflicts.MoreThenOneSpotInBlockForClient);
 			return conflicts;

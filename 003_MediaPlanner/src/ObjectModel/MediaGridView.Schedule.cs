@@ -120,7 +120,7 @@ namespace MediaPlanner.ObjectModel
 
 		public void SetSpotPlacement(int column, int row, int number, TrailerPlacementMethod placement, bool refresh)
 		{
-			Change(column, row, number, (position, block) => position.PlacementMethod = placement, refresh);
+			Change(column, row, number, (position, block) => position.Placement = placement, refresh);
 		}
 
 		/// <summary>

@@ -8,17 +8,15 @@ namespace MediaPlanner.ObjectModel
 	/// References to objects, each with the data of the place where it is referenced: for spots,
 	/// their positions in a block.
 	/// </summary>
-	public class ReferenceSet<T>
+	public partial class ReferenceSet<T>
 	{
 		/// <summary>
 		/// One reference: the referenced object, its number in the set, the Id of the row that
 		/// holds it (a position, an item of a spot), the plan version it belongs to and the
-		/// position's attributes, with those of each schedule that has its own.
+		/// position's attributes.
 		/// </summary>
-		public class ReferenceItem
+		public partial class ReferenceItem
 		{
-			private readonly Dictionary<int, PositionAttribute> scheduleParams = new Dictionary<int, PositionAttribute>();
-
 			public ReferenceItem(T value, int? version, PositionAttribute publicParams, int number)
 			{
 				Value = value;
@@ -33,20 +31,6 @@ namespace MediaPlanner.ObjectModel
 			public int Number { get; set; }
 			public int Version { get; set; }
 			public PositionAttribute PublicParams { get; set; }
-
-			/// <summary>
-			/// The position's attributes in a schedule: its own there (a federal spot's position
-			/// in a local schedule), else the common ones.
-			/// </summary>
-			public PositionAttribute this[int scheduleId]
-			{
-				get
-				{
-					PositionAttribute attributes;
-					return scheduleParams.TryGetValue(scheduleId, out attributes) ? attributes : PublicParams;
-				}
-				set { scheduleParams[scheduleId] = value; }
-			}
 		}
 
 		private readonly List<ReferenceItem> items = new List<ReferenceItem>();

@@ -29,7 +29,7 @@ namespace MediaPlanner.ObjectModel.GridCells
 				View.BackColor = statusColor;
 			if (phRef.PublicParams.Bonus == true)
 				View.ForeColor = Color.Blue;
-			ToolTipText = string.Format("{0}\n{1} ({2})\n{3} s, {4}", spot.Text, spot.PlanIdentifier, spot.Covenantee, spot.Duration, phRef.PublicParams.PlacementMethod)
+			ToolTipText = string.Format("{0}\n{1} ({2})\n{3} s, {4}", spot.Text, spot.PlanIdentifier, spot.Covenantee, spot.Duration, phRef.PublicParams.Placement)
 				+ string.Concat(Conflicts.Select(conflict => "\n" + MediaPlannerUtils.ConflictToString(conflict)));
 		}
 

@@ -68,37 +68,46 @@ namespace Program.Tests.MediaPlanner.Spots
         }
 
         /// <summary>
-        /// The spring spot's recording on the 11th: position 1 played ten minutes late (matched by
-        /// its Id), position 2 played 90 s into the noon block (matched within 180 s), the
-        /// evening ones not played, and a play at 15:00 outside the plan.
+        /// The spring sale spot's recording on the 14th: the morning position played ten minutes
+        /// late (matched by its Id), the noon one played 90 s into its block (matched within
+        /// 180 s), the evening one not played, and a play at 15:00 outside the plan.
         /// </summary>
         [Fact]
         public void ReleasesMatchedToThePlayHistoryAreWritten()
         {
+            int detailsShown = 0;
             Click("Releases", 1, (planner, form) =>
             {
                 if (form is Progress)
                     return;
+                if (form is ReleasedInfo)
+                {
+                    List<ReleasedForm.DateReleased> dates = (List<ReleasedForm.DateReleased>)Get<DataGridView>(form, "infoGridView").DataSource;
+                    Assert.Equal(new DateTime?[] { new DateTime(2027, 1, 14, 8, 10, 0), new DateTime(2027, 1, 14, 12, 1, 30), null, new DateTime(2027, 1, 14, 15, 0, 0) },
+                        dates.Select(d => d.ReleasedDate));
+                    detailsShown++;
+                    form.DialogResult = DialogResult.OK;
+                    return;
+                }
                 Get<ComboBox>(form, "SchedulesList").SelectedIndex = 0;
-                Get<DateTimePicker>(form, "beginDateTimePicker").Value = new DateTime(2027, 1, 11);
-                Get<DateTimePicker>(form, "endDateTimePicker").Value = new DateTime(2027, 1, 11);
+                Get<DateTimePicker>(form, "beginDateTimePicker").Value = new DateTime(2027, 1, 14);
+                Get<DateTimePicker>(form, "endDateTimePicker").Value = new DateTime(2027, 1, 14);
                 Later(form, () =>
                 {
                     Call(form, "selectReleasedBtn_Click", null, EventArgs.Empty);
                     DataGridView grid = Get<DataGridView>(form, "releasedGridView");
-                    DataGridViewRow spring = grid.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells["SpotId"].Value == 1101);
-                    Assert.Equal(9, spring.Cells["ScheduledCount"].Value);
-                    Assert.Equal(2, spring.Cells["Released"].Value);
-                    Assert.Equal(7, spring.Cells["ActualRelease"].Value);
-                    Assert.Equal(1, spring.Cells["UnScheduled"].Value);
-                    Assert.Equal(3, spring.Cells["Count"].Value);
+                    DataGridViewRow sale = grid.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells["SpotId"].Value == 1105);
+                    Assert.Equal(new object[] { 3, 2, 1, 1, 3 }, new[] { "ScheduledCount", "Released", "ActualRelease", "UnScheduled", "Count" }.Select(c => sale.Cells[c].Value));
+                    grid.CurrentCell = sale.Cells["SpotName"];
+                    Call(form, "OnShowMoreInfo", null, EventArgs.Empty);
                     Call(form, "Apply_Click", null, EventArgs.Empty);
                 });
             });
-            DataTable positions = Query("SELECT id, released, release_date FROM mp_positions WHERE id IN (1, 2, 3) ORDER BY id");
+            Assert.Equal(1, detailsShown);
+            DataTable positions = Query("SELECT id, released, release_date FROM mp_positions WHERE id IN (1110, 1111, 1112) ORDER BY id");
             Assert.Equal(new object[] { true, true, false }, positions.Rows.Cast<DataRow>().Select(r => r["released"]));
-            Assert.Equal(new DateTime(2027, 1, 11, 8, 10, 0), positions.Rows[0]["release_date"]);
-            Assert.Equal(new DateTime(2027, 1, 11, 12, 1, 30), positions.Rows[1]["release_date"]);
+            Assert.Equal(new DateTime(2027, 1, 14, 8, 10, 0), positions.Rows[0]["release_date"]);
+            Assert.Equal(new DateTime(2027, 1, 14, 12, 1, 30), positions.Rows[1]["release_date"]);
             Assert.Equal(DBNull.Value, positions.Rows[2]["release_date"]);
         }
 

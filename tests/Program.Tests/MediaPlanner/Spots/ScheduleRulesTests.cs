@@ -16,7 +16,7 @@ namespace Program.Tests.MediaPlanner.Spots
         private static ReferenceSet<Phonogram>.ReferenceItem Position(GridBlock block, int covenantee, int seconds, TrailerPlacementMethod placement, int version = 1)
         {
             ReferenceSet<Phonogram>.ReferenceItem phRef = new ReferenceSet<Phonogram>.ReferenceItem(new Phonogram { Duration = seconds, CovenanteeID = covenantee },
-                version, new PositionAttribute { PlacementMethod = placement }, block.Phonograms.GetNewNumber());
+                version, new PositionAttribute { Placement = placement }, block.Phonograms.GetNewNumber());
             block.Phonograms.Add(phRef);
             return phRef;
         }
