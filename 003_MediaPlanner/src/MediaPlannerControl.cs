@@ -70,6 +70,7 @@ namespace MediaPlanner
 			toolStrip.Items.Add(new ToolStripButton("Delete bill", Resources.bill_delete, (s, e) => DeleteAccount()));
 			toolStrip.Items.Add(new ToolStripSeparator());
 			toolStrip.Items.Add(new ToolStripButton("Opened media plans", Resources.mp, (s, e) => ShowOpenedMediaPlans()));
+			AddScheduleCommands();
 			Controls.Add(tabControl);
 			Controls.Add(toolStrip);
 		}
@@ -195,7 +196,7 @@ namespace MediaPlanner
 
 		#region The lists and their commands
 
-		private static DataGridView CreateGrid()
+		internal static DataGridView CreateGrid()
 		{
 			return new DataGridView
 			{
