@@ -18,21 +18,10 @@ ON CONFLICT DO NOTHING;
 -- Milliseconds of a block's own fixed content (jingles).
 ALTER TABLE mp_grid_blocks ADD COLUMN IF NOT EXISTS run_time int NOT NULL DEFAULT 0;
 
--- A schedule's own released marks of positions (a replacement spot goes on air in one schedule).
-CREATE TABLE IF NOT EXISTS mp_position_replacement (
-    id serial PRIMARY KEY,
-    position_id int NOT NULL REFERENCES mp_positions ON DELETE CASCADE,
-    schedule_id int NOT NULL REFERENCES mp_schedules ON DELETE CASCADE,
-    released boolean,
-    release_date timestamp);
-
--- Plan 1 on 2027-01-11 (schedule 1, version 1): the morning spot went on air, the noon one did
--- not, the evening one is marked released by the schedule itself.
-UPDATE mp_positions SET released = true, release_date = '2027-01-11 08:00:20' WHERE id = 1 AND released IS NULL;
-UPDATE mp_positions SET released = false WHERE id = 2 AND released IS NULL;
-INSERT INTO mp_position_replacement (id, position_id, schedule_id, released, release_date) VALUES
-    (1, 3, 1, true, '2027-01-11 18:00:00')
-ON CONFLICT DO NOTHING;
+-- Plan 3 on 2027-01-11 (schedule 2, version 0): the morning spot went on air; the evening one has
+-- no mark of its own, and the schedule's mark says it did not.
+UPDATE mp_positions SET released = true, release_date = '2027-01-11 09:00:20' WHERE id = 13 AND released IS NULL;
+INSERT INTO mp_position_replacement (position_id, schedule_id, released) VALUES (14, 2, false) ON CONFLICT DO NOTHING;
 
 -- How a plan is paid for (the price lists name the ways, mp_payment_types).
 CREATE TABLE IF NOT EXISTS mp_payment_types (
@@ -69,7 +58,7 @@ ON CONFLICT DO NOTHING;
 DO $$
 DECLARE t text;
 BEGIN
-    FOREACH t IN ARRAY ARRAY['mp_report_templates', 'mp_position_replacement', 'mp_phonogram_attributes', 'mp_phonogram_attribute_values', 'mp_accounts', 'mp_account_mediaplans', 'mp_payments'] LOOP
+    FOREACH t IN ARRAY ARRAY['mp_report_templates', 'mp_phonogram_attributes', 'mp_phonogram_attribute_values', 'mp_accounts', 'mp_account_mediaplans', 'mp_payments'] LOOP
         EXECUTE format('SELECT setval(pg_get_serial_sequence(%L, ''id''), COALESCE((SELECT MAX(id) FROM %I), 0) + 1, false)', t, t);
     END LOOP;
 END $$;

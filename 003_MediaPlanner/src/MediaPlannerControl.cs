@@ -71,6 +71,7 @@ namespace MediaPlanner
 			toolStrip.Items.Add(new ToolStripSeparator());
 			toolStrip.Items.Add(new ToolStripButton("Opened media plans", Resources.mp, (s, e) => ShowOpenedMediaPlans()));
 			AddReportCommands();
+			AddScheduleCommands();
 			Controls.Add(tabControl);
 			Controls.Add(toolStrip);
 		}
@@ -196,7 +197,7 @@ namespace MediaPlanner
 
 		#region The lists and their commands
 
-		private static DataGridView CreateGrid()
+		internal static DataGridView CreateGrid()
 		{
 			return new DataGridView
 			{

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MediaPlanner.ObjectModel;
+using MediaPlanner.ReportTemplates;
 
 namespace MediaPlanner.DataAccess
 {
@@ -104,23 +105,6 @@ namespace MediaPlanner.DataAccess
 				position.MediaPlan = mediaPlan;
 			}
 			return positions;
-		}
-
-		/// <summary>
-		/// The released marks that the schedule keeps of its own for positions of the version
-		/// (mp_position_replacement): Id is the mark's, PositionId the position's.
-		/// </summary>
-		public List<PositionAttribute> GetPositions(int scheduleId, int version)
-		{
-			return connector.Query("SELECT pr.id, pr.position_id, pr.released, pr.release_date FROM mp_position_replacement pr " +
-				"JOIN mp_positions pos ON pos.id = pr.position_id WHERE pr.schedule_id = @schedule AND pos.version = @version ORDER BY pr.id",
-				r => new PositionAttribute
-				{
-					Id = (int)r["id"],
-					PositionId = (int)r["position_id"],
-					Released = N<bool>(r["released"]),
-					ReleaseDate = N<DateTime>(r["release_date"])
-				}, P("@schedule", scheduleId, "@version", version));
 		}
 	}
 }

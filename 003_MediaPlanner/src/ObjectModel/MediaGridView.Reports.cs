@@ -59,7 +59,7 @@ namespace MediaPlanner.ObjectModel
 		/// </summary>
 		public IEnumerable<Phonogram> GetPhonograms(GridBlock block, bool allMediaPlans)
 		{
-			return block.Phonograms.Items.Where(InVersionRange).Select(phRef => phRef.Value).Where(ph => allMediaPlans || OfMediaPlan(ph));
+			return block.Phonograms.References.Where(InVersionRange).Select(phRef => phRef.Value).Where(ph => allMediaPlans || OfMediaPlan(ph));
 		}
 
 		/// <summary>

@@ -4,14 +4,7 @@ namespace MediaPlanner.ObjectModel
 {
 	public partial class Phonogram
 	{
-		private readonly List<ReplacementSpot> substSpots = new List<ReplacementSpot>();
 		private readonly Dictionary<PhonogramAttribute, List<PhonogramAttributeValue>> attributes = new Dictionary<PhonogramAttribute, List<PhonogramAttributeValue>>();
-
-		/// <summary>The local spots that replace this one, a schedule each.</summary>
-		public List<ReplacementSpot> SubstSpots
-		{
-			get { return substSpots; }
-		}
 
 		/// <summary>The spot's attributes, each with the spot's values of it.</summary>
 		public Dictionary<PhonogramAttribute, List<PhonogramAttributeValue>> Attributes

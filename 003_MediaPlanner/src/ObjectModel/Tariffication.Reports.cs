@@ -9,7 +9,7 @@ namespace MediaPlanner.ObjectModel
 		public decimal GetBlockPureCost(GridBlock block, bool withBonus)
 		{
 			decimal cost = 0;
-			foreach (ReferenceSet<Phonogram>.ReferenceItem phRef in block.Phonograms.Items)
+			foreach (ReferenceSet<Phonogram>.ReferenceItem phRef in block.Phonograms.References)
 				if (phRef.Value.MediaPlan.Id == MediaPlan.Id && MediaGridView.InVersionRange(phRef)
 					&& (withBonus || phRef.PublicParams.Bonus != true))
 					cost += GetSpotCost(block, phRef);

@@ -89,17 +89,17 @@ namespace Program.Tests.MediaPlanner.Reports
             XmlDocument data = MakeReport("ShowTechnicalReport", form =>
             {
                 Select<Network>(form, "networks\u0421omboBox", n => n.Name == "Radio Alpha");
-                Select<Schedule>(form, "schedulesComboBox", s => s.Name == "Moscow 101.1");
-                Get<ComboBox>(form, "showVersions").SelectedIndex = 1;
+                Select<Schedule>(form, "schedulesComboBox", s => s.Name == "St. Petersburg 98.6");
+                Get<ComboBox>(form, "showVersions").SelectedIndex = 0;
                 Get<DateTimePicker>(form, "datePicker").Value = new DateTime(2027, 1, 11);
-            }, "Northwind: spring prices");
+            }, "Contoso: breakfast");
             XmlNamespaceManager ns = Tractt(data);
-            // Plan 1's three positions of the day in version 1: the morning one released, the noon
-            // one not, the evening one released by the schedule's own mark (listed last).
-            Assert.Equal(new[] { "True", "False", "True" }, data.SelectNodes("/t:tract-data/report-data/t:item/released", ns).Cast<XmlNode>().Select(n => n.InnerText));
-            Assert.Equal("2", data.SelectSingleNode("/t:tract-data/t:header/total-released", ns).InnerText);
+            // Plan 3's two positions of the day: the morning one released; the evening one has no
+            // mark of its own, and the schedule's mark (which comes last) says it was not.
+            Assert.Equal(new[] { "True", "False" }, data.SelectNodes("/t:tract-data/report-data/t:item/released", ns).Cast<XmlNode>().Select(n => n.InnerText));
+            Assert.Equal("1", data.SelectSingleNode("/t:tract-data/t:header/total-released", ns).InnerText);
             Assert.Equal("1", data.SelectSingleNode("/t:tract-data/t:header/total-not-released", ns).InnerText);
-            Assert.Equal("Moscow 101.1", data.SelectSingleNode("/t:tract-data/t:header/schedule", ns).InnerText);
+            Assert.Equal("St. Petersburg 98.6", data.SelectSingleNode("/t:tract-data/t:header/schedule", ns).InnerText);
         }
 
         [Fact]
@@ -112,17 +112,21 @@ namespace Program.Tests.MediaPlanner.Reports
                 Get<DateTimePicker>(form, "endDatePicker").Value = new DateTime(2027, 1, 13);
                 Get<DateTimePicker>(form, "beginDatePicker").Value = new DateTime(2027, 1, 11);
                 Get<CheckBox>(form, "freeSecondsInfoCheck").Checked = true;
-            }, "150");
+            }, "135");
             XmlNamespaceManager ns = Tractt(data);
-            // The first plan of the schedule, version 1: a 30 s spot in each 180 s block of the
-            // 11th and 12th, none on the 13th.
+            // Every plan's spots of the schedule in version 1: in the 180 s morning block of the
+            // 11th the federal 15 s spot and plan 1's 30 s one, on the 12th plan 1's alone, none on
+            // the 13th; the evening block of the 11th is overbooked (seven 30 s spots and 15 s).
             XmlNode morning = data.SelectSingleNode("/t:tract-data/report-data/t:row[cut_time = '08:00:00']", ns);
-            Assert.Equal(new[] { "30", "30", "0" }, new[] { "day1", "day2", "day3" }.Select(d => morning[d].GetAttribute("occupied")));
-            Assert.Equal(new[] { "150", "150", "180" }, new[] { "day1", "day2", "day3" }.Select(d => morning[d].GetAttribute("text")));
+            Assert.Equal(new[] { "45", "30", "0" }, new[] { "day1", "day2", "day3" }.Select(d => morning[d].GetAttribute("occupied")));
+            Assert.Equal(new[] { "135", "150", "180" }, new[] { "day1", "day2", "day3" }.Select(d => morning[d].GetAttribute("text")));
             Assert.Equal("180", morning["day1"].GetAttribute("duration"));
-            Assert.Equal("2", morning["translation-count"].InnerText);
-            Assert.Equal(3, data.SelectNodes("/t:tract-data/report-data/t:row[cut_time]", ns).Count);
-            Assert.Equal("6", data.SelectSingleNode("/t:tract-data/t:header/released-count", ns).InnerText);
+            XmlNode evening = data.SelectSingleNode("/t:tract-data/report-data/t:row[cut_time = '18:00:00']", ns);
+            Assert.Equal("-45", evening["day1"].GetAttribute("text"));
+            // The news block of the 12th makes a row of its own, empty on the other days.
+            XmlNode news = data.SelectSingleNode("/t:tract-data/report-data/t:row[cut_time = '09:00:00']", ns);
+            Assert.Equal(new[] { "true", "false", "true" }, new[] { "day1", "day2", "day3" }.Select(d => news[d].GetAttribute("empty_block")));
+            Assert.Equal("3", data.SelectSingleNode("/t:tract-data/t:header/released-count", ns).InnerText);
         }
     }
 }

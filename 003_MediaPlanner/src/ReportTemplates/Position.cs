@@ -1,10 +1,11 @@
 using System;
+using MediaPlanner.ObjectModel;
 
-namespace MediaPlanner.ObjectModel
+namespace MediaPlanner.ReportTemplates
 {
 	/// <summary>
-	/// A spot's position in a block, as a schedule's day sees it: when the block starts, which
-	/// spot of which plan, and whether it went on air.
+	/// A spot's position in a block as the technical report reads it: when the block starts,
+	/// which spot of which plan, and whether it went on air.
 	/// </summary>
 	public class Position
 	{
