@@ -27,6 +27,7 @@ INSERT INTO mp_position_replacement (position_id, schedule_id, released) VALUES 
 CREATE TABLE IF NOT EXISTS mp_payment_types (
     id serial PRIMARY KEY,
     name text NOT NULL);
+INSERT INTO mp_payment_types (id, name) VALUES (1, 'Bank transfer'), (2, 'Cash'), (3, 'Barter') ON CONFLICT DO NOTHING;
 ALTER TABLE mp_mediaplans ADD COLUMN IF NOT EXISTS payment_type_id int NOT NULL DEFAULT 1;
 
 -- The properties that spots are described by, their values, and the spots' values.

@@ -21,6 +21,7 @@ namespace MediaPlanner
 		{
 			ToolStripDropDownButton reports = new ToolStripDropDownButton("Reports", Resources.report_mp);
 			reports.DropDownItems.Add("Media plan report", null, (s, e) => ShowMediaPlanReport());
+			reports.DropDownItems.Add("Extended report", null, (s, e) => ShowExtendedReport());
 			reports.DropDownItems.Add("Grid occupancy", null, (s, e) => ShowScheduleReport());
 			reports.DropDownItems.Add("Technical report", null, (s, e) => ShowTechnicalReport());
 			reports.DropDownItems.Add("Contractor balance", null, (s, e) => ShowCovenanteeBalanceReport());
@@ -80,6 +81,14 @@ namespace MediaPlanner
 			{
 				return Resources.Str_ReportCreateError + ": " + e.Message;
 			}
+		}
+
+		/// <summary>
+		/// The spots of a network's schedules over a period (the custom report's dialog).
+		/// </summary>
+		private void ShowExtendedReport()
+		{
+			ShowReport(ReportTypes.CustomReport, new ExtendedReport(this, ReportTypes.CustomReport) { PathToSaveReports = Settings.ReportCatalog });
 		}
 
 		private void ShowScheduleReport()

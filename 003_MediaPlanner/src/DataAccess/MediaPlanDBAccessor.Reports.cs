@@ -32,6 +32,20 @@ namespace MediaPlanner.DataAccess
 				r => new PaymentType { Id = (int)r["id"], Name = (string)r["name"] }, P("@id", mediaPlan.Id)).Find(t => true);
 		}
 
+		public List<PaymentType> GetPaymentTypes()
+		{
+			return connector.Query("SELECT id, name FROM mp_payment_types ORDER BY id", r => new PaymentType { Id = (int)r["id"], Name = (string)r["name"] }, null);
+		}
+
+		/// <summary>
+		/// When the play history first has each of the positions played, by position.
+		/// </summary>
+		public Dictionary<int, DateTime> GetPlayTimes(int[] positionIds)
+		{
+			return connector.Query("SELECT mp_pos_id, MIN(PlayTime) AS play_time FROM PH_PLAY_HISTORY WHERE mp_pos_id = ANY(@positions) GROUP BY mp_pos_id",
+				r => new KeyValuePair<int, DateTime>((int)r["mp_pos_id"], (DateTime)r["play_time"]), P("@positions", positionIds)).ToDictionary(p => p.Key, p => p.Value);
+		}
+
 		/// <summary>
 		/// The bills that the plan is on.
 		/// </summary>

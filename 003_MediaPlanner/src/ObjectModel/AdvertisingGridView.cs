@@ -8,7 +8,7 @@ namespace MediaPlanner.ObjectModel
 	/// A schedule's grid over a period with the positions of every plan in one version: a column
 	/// per day, a row per block start time. Days that the broadcast has closed take no changes.
 	/// </summary>
-	public class AdvertisingGridView : MediaGridView
+	public partial class AdvertisingGridView : MediaGridView
 	{
 		private readonly HashSet<DateTime> closedDays;
 

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace MediaPlanner.ObjectModel
 {
@@ -10,6 +12,18 @@ namespace MediaPlanner.ObjectModel
 		public Dictionary<PhonogramAttribute, List<PhonogramAttributeValue>> Attributes
 		{
 			get { return attributes; }
+		}
+
+		/// <summary>When the play history has the spot's position played.</summary>
+		public DateTime? ReleaseDate { get; set; }
+
+		/// <summary>
+		/// The recording that the spot is bound to in the audio database (its DDB_ID), among its
+		/// items; null for a spot without one.
+		/// </summary>
+		public ExternalPhonogram GetExternalPhonogram()
+		{
+			return InnerPhonograms.Items.OfType<ExternalPhonogram>().FirstOrDefault(item => item.Id == DDB_ID);
 		}
 
 		public string MediaPlanName

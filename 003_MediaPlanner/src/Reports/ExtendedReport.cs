@@ -621,7 +621,7 @@ namespace MediaPlanner.Reports
 					if (phonogram == null) continue;
 
 					// Если выделен конкретный менеджер - пропускаем ролики других менеджеров
-					if (userFilter.Id > 0 && phonogram.Covenantee != null && phonogram.Covenantee.ResponsibleManager != userFilter) continue;
+					if (userFilter.Id > 0 && phonogram.Covenantee != null && !userFilter.Equals(phonogram.Covenantee.ResponsibleManager)) continue;
 
 					// A Local plan must belong to this grid's schedule, and a MultiLocal plan must
 					// list it. Other plan types pass.

@@ -128,5 +128,32 @@ namespace Program.Tests.MediaPlanner.Reports
             Assert.Equal(new[] { "true", "false", "true" }, new[] { "day1", "day2", "day3" }.Select(d => news[d].GetAttribute("empty_block")));
             Assert.Equal("3", data.SelectSingleNode("/t:tract-data/t:header/released-count", ns).InnerText);
         }
+
+        [Fact]
+        public void ExtendedReportListsEachDaysSpotsWithTheirTimesAndRecordings()
+        {
+            XmlDocument data = MakeReport("ShowExtendedReport", form =>
+            {
+                Select<Network>(form, "NetworksList", n => n.Name == "Radio Alpha");
+                TreeView schedules = Get<TreeView>(form, "SchedulesTree");
+                schedules.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "St. Petersburg 98.6").Checked = false;
+                Get<DateTimePicker>(form, "endDatePicker").Value = new DateTime(2027, 1, 12);
+                Get<DateTimePicker>(form, "beginDatePicker").Value = new DateTime(2027, 1, 11);
+                // Northwind's responsible manager.
+                Select<User>(form, "ManagersList", u => u.FullName == "Anna Admin");
+            }, "northwind.wav");
+            XmlNode schedule = data.SelectSingleNode("/report/schedule[name = 'Moscow 101.1']");
+            Assert.Equal("admin", schedule["user_name"].InnerText);
+            Assert.Equal("Anna Admin", schedule["manager"].InnerText);
+            // The morning block of the 11th: plan 1's 30 s spot, then the federal spot (or the local
+            // one that the schedule replaces it with) right after it.
+            XmlNodeList morning = schedule.SelectNodes("date[1]/mediaplan/spot[block_time = '08:00:00']");
+            Assert.Equal(new[] { "08:00:00", "08:00:30" }, morning.Cast<XmlNode>().Select(s => s.SelectSingleNode("out_time/begin").InnerText));
+            Assert.Equal("08:00:30", morning[0].SelectSingleNode("out_time/end").InnerText);
+            Assert.Equal("003_MediaPlanner/sql/audio/northwind.wav", morning[0].SelectSingleNode("out_time/attach").InnerText);
+            Assert.Equal("Voice", morning[0].SelectSingleNode("attributes/attribute/name").InnerText);
+            XmlNode national = schedule.SelectSingleNode("date[1]/mediaplan[name = 'Northwind national']");
+            Assert.Equal("30000", national.SelectSingleNode("cost/debt").InnerText);
+        }
     }
 }
