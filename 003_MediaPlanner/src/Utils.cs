@@ -151,6 +151,8 @@ namespace MediaPlanner
 			{
 				case MediaPlanStatus.None:
 					return Resources.Str_MediaPlanNoneStatus;
+				case MediaPlanStatus.WorkingVariant:
+					return Resources.ResourceManager.GetString("Str_MediaPlanWorkingVariantStatus", Resources.Culture);
 				case MediaPlanStatus.Agreed:
 					return Resources.Str_MediaPlanAgreedStatus;
 				case MediaPlanStatus.Approved:
