@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using MediaPlanner;
+using MediaPlanner.Forms;
 using MediaPlanner.ObjectModel;
 using Xunit;
 using static Program.Tests.MediaPlanner.PlannerFixture;
@@ -121,6 +122,10 @@ namespace Program.Tests.MediaPlanner.Reports
             Assert.Equal(new[] { "45", "30", "0" }, new[] { "day1", "day2", "day3" }.Select(d => morning[d].GetAttribute("occupied")));
             Assert.Equal(new[] { "135", "150", "180" }, new[] { "day1", "day2", "day3" }.Select(d => morning[d].GetAttribute("text")));
             Assert.Equal("180", morning["day1"].GetAttribute("duration"));
+            // The first plan of the schedule (the federal one) feeds the row's translations: one
+            // 15 s sponsorship a show, at 2000 by the price list.
+            Assert.Equal("1", morning["translation-count"].InnerText);
+            Assert.Equal(2000m, decimal.Parse(morning["total"].InnerText));
             XmlNode evening = data.SelectSingleNode("/t:tract-data/report-data/t:row[cut_time = '18:00:00']", ns);
             Assert.Equal("-45", evening["day1"].GetAttribute("text"));
             // The news block of the 12th makes a row of its own, empty on the other days.
@@ -154,6 +159,63 @@ namespace Program.Tests.MediaPlanner.Reports
             Assert.Equal("Voice", morning[0].SelectSingleNode("attributes/attribute/name").InnerText);
             XmlNode national = schedule.SelectSingleNode("date[1]/mediaplan[name = 'Northwind national']");
             Assert.Equal("30000", national.SelectSingleNode("cost/debt").InnerText);
+        }
+
+        [Fact]
+        public void RequestOnAccountFromTheBillPricesEachSpotOfItsPlans()
+        {
+            XmlDocument data = MakeReport(planner =>
+            {
+                using (BillForm bill = new BillForm(planner, planner.DataAccessor.GetAccount(1), planner))
+                {
+                    bill.Show();
+                    Call(bill, "RequestOnAccountBtn_Click", null, EventArgs.Empty);
+                }
+            }, form => Assert.Equal("1", ((Account)Get<ComboBox>(form, "accountsComboBox").SelectedItem).Number), "Spot production");
+            XmlNamespaceManager ns = Tractt(data);
+            XmlNode header = data.SelectSingleNode("/t:tract-data/t:header", ns);
+            // Bill 1: 120000 for 6 spots, VAT 0.2, to Northwind Trading LLC with its details.
+            Assert.Equal(20000m, decimal.Parse(header["rollPrice"].InnerText));
+            Assert.Equal(144000m, decimal.Parse(header["TotalPriceWithVat"].InnerText));
+            Assert.Equal("Northwind Trading LLC", header["contractor"].InnerText);
+            Assert.Equal("INN 7701234567;Bank First Bank, BIC 044525000;", header["juridicalDetails"].InnerText);
+            // Plan 1's 30 s spot in version 1 by the price list (50, 30 and 40 a second by the
+            // hour; the bonus is free), a block each: 1500 + 900 + 1200 + 1500 + 900; less its 10 %.
+            XmlNode spot = data.SelectSingleNode("/t:tract-data/report-data[@tableName = 'spotsInfo']/t:Spot[PlanNumber = '1']", ns);
+            Assert.Equal(6000m, decimal.Parse(spot["Cost"].InnerText));
+            Assert.Equal(5400m, decimal.Parse(spot["DiscountCost"].InnerText));
+            Assert.Equal(7200m, decimal.Parse(spot["CostWithVat"].InnerText));
+            Assert.Equal("1", spot["BonusCount"].InnerText);
+            Assert.Equal(5000m, decimal.Parse(data.SelectSingleNode("/t:tract-data/report-data[@tableName = 'additionServiceInfo']/t:AccountService/ServiceCost", ns).InnerText));
+        }
+
+        [Fact]
+        public void MediaPlanReportGivesThePlansGridAndItsCost()
+        {
+            XmlDocument data = MakeReport(planner =>
+            {
+                DataGridView plans = Get<DataGridView>(planner, "mediaPlansGrid");
+                MediaPlannerControl.SetCurrentGridRow(plans, plans.Rows.Cast<DataGridViewRow>().First(r => ((MediaPlan)r.DataBoundItem).Id == 1).Index);
+                Call(planner, "ShowMediaPlanReport");
+            }, form =>
+            {
+                Assert.Equal(1, Get<ComboBox>(form, "showVersions").SelectedIndex);
+                Get<CheckBox>(form, "addRollInfoCheckBox").Checked = true;
+                Get<CheckBox>(form, "viewEmptyRows").Checked = true;
+            }, "Northwind: spring sale");
+            XmlNamespaceManager ns = Tractt(data);
+            XmlNode header = data.SelectSingleNode("/t:tract-data/t:header", ns);
+            // Plan 1, version 1, 11 to 17 January: 15 positions; the evening block of the 11th holds
+            // seven of the 30 s spot (40 a second), the bonus one of the 12th is free.
+            Assert.Equal("15", header["total-count"].InnerText);
+            Assert.Equal(14400m, decimal.Parse(header["total-cost"].InnerText));
+            Assert.Equal(12960m, decimal.Parse(header["total-with-discount"].InnerText));
+            XmlNode evening = data.SelectSingleNode("/t:tract-data/report-data[not(@tableName)]/t:row[time = '18:00:00']", ns);
+            Assert.Equal(new[] { "7", "1", "0", "1" }, new[] { "day1", "day2", "day3", "day4" }.Select(d => evening[d].InnerText));
+            Assert.Equal(8400m, decimal.Parse(evening["day1"].GetAttribute("cost")));
+            // Empty rows are left out: the 09:00 news block has none of the plan's spots.
+            Assert.Null(data.SelectSingleNode("/t:tract-data/report-data[not(@tableName)]/t:row[time = '09:00:00']", ns));
+            Assert.Equal("12", data.SelectSingleNode("/t:tract-data/report-data[@tableName = 'spots']/t:spot[number = '1']/count", ns).InnerText);
         }
     }
 }
