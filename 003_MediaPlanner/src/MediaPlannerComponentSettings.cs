@@ -6,7 +6,7 @@ namespace MediaPlanner
 	/// <summary>
 	/// The planner's settings common to all its users, read from the database (mp_settings).
 	/// </summary>
-	public class MediaPlannerComponentSettings
+	public partial class MediaPlannerComponentSettings
 	{
 		public MediaPlannerComponentSettings()
 		{
@@ -29,6 +29,7 @@ namespace MediaPlanner
 			string currency;
 			if (values.TryGetValue("CurrencyName", out currency))
 				CurrencyName = currency;
+			LoadDisplay(values);
 		}
 
 		private static bool GetBool(Dictionary<string, string> values, string name, bool defaultValue)

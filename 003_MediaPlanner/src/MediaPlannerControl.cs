@@ -70,6 +70,7 @@ namespace MediaPlanner
 			toolStrip.Items.Add(new ToolStripButton("Delete bill", Resources.bill_delete, (s, e) => DeleteAccount()));
 			toolStrip.Items.Add(new ToolStripSeparator());
 			toolStrip.Items.Add(new ToolStripButton("Opened media plans", Resources.mp, (s, e) => ShowOpenedMediaPlans()));
+			AddPriceListCommands();
 			Controls.Add(tabControl);
 			Controls.Add(toolStrip);
 		}

@@ -3,7 +3,7 @@ namespace MediaPlanner.ObjectModel
 	/// <summary>
 	/// A kind of discount of the price lists.
 	/// </summary>
-	public class DiscountType : Entity
+	public partial class DiscountType : Entity
 	{
 		public string Name { get; set; }
 		/// <summary>Whether discounts of this kind are listed in the reports.</summary>

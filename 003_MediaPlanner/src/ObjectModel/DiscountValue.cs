@@ -3,7 +3,7 @@ namespace MediaPlanner.ObjectModel
 	/// <summary>
 	/// A discount that a price list offers, of a kind.
 	/// </summary>
-	public class DiscountValue : Entity
+	public partial class DiscountValue : Entity
 	{
 		public string Name { get; set; }
 		public DiscountType Type { get; set; }

@@ -1,0 +1,13 @@
+// Namespaces that Forms/TariffScaleSelectForm.cs imports without using anything from them.
+
+namespace Solrovan.Controls
+{
+}
+
+namespace Solrovan.MP.Core
+{
+}
+
+namespace Elvero.Utilities.ObjectModel
+{
+}
