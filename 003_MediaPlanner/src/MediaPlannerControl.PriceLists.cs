@@ -42,7 +42,7 @@ namespace MediaPlanner
 		}
 
 		/// <summary>
-		/// The managers of the selected plan: those ticked become its owners; at least one must be.
+		/// The managers of the selected plan: those ticked become its owners; none is refused.
 		/// </summary>
 		private void EditMediaPlanManagers()
 		{
@@ -53,21 +53,19 @@ namespace MediaPlanner
 			{
 				foreach (User user in DataAccessor.GetUsers())
 					form.LBox.Items.Add(user, mediaPlan.ContainsOwner(user.Id));
-				while (form.ShowDialog(this) == DialogResult.OK)
+				if (form.ShowDialog(this) != DialogResult.OK)
+					return;
+				List<int> owners = form.LBox.CheckedItems.Cast<User>().Select(u => u.Id).ToList();
+				if (owners.Count == 0)
 				{
-					List<int> owners = form.LBox.CheckedItems.Cast<User>().Select(u => u.Id).ToList();
-					if (owners.Count == 0)
-					{
-						MessageBox.Show(this, Resources.Str_EmptyResponsableManagersList, Resources.Str_Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-						continue;
-					}
-					DataAccessor.SetMediaPlanOwners(mediaPlan, owners);
-					WriteLog(string.Format("@ Change media plan managers @ MediaPlan={0}({1}), Managers={2}", mediaPlan.Id, mediaPlan.Name, string.Join(",", owners)),
-						Actions.CHANGE_MANAGER);
-					RefreshAll();
-					break;
+					MessageBox.Show(this, Resources.Str_EmptyResponsableManagersList, Resources.Str_Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
 				}
+				DataAccessor.SetMediaPlanOwners(mediaPlan, owners);
+				WriteLog(string.Format("@ Change media plan managers @ MediaPlan={0}({1}), Managers={2}", mediaPlan.Id, mediaPlan.Name, string.Join(",", owners)),
+					Actions.CHANGE_MANAGER);
 			}
+			RefreshAll();
 		}
 
 		private void ShowSettings()
@@ -97,14 +95,20 @@ namespace MediaPlanner
 			Settings.Save(DataAccessor, SettingsNode);
 			WriteLog("@ Media plans columns order was changed", Actions.MediaPlannerSettings);
 			ApplyMediaPlanColumnsOrder();
+			RefreshAll();
 		}
 
+		/// <summary>
+		/// Puts the columns in the order of the settings (those it does not name last), by adding
+		/// them again: Mono's grid does not move a column for its DisplayIndex.
+		/// </summary>
 		private void ApplyMediaPlanColumnsOrder()
 		{
 			List<string> order = Settings.MediaPlanColumnsOrder;
-			foreach (DataGridViewColumn column in mediaPlansGrid.Columns)
-				if (order.Contains(column.DataPropertyName))
-					column.DisplayIndex = order.IndexOf(column.DataPropertyName);
+			DataGridViewColumn[] columns = mediaPlansGrid.Columns.Cast<DataGridViewColumn>()
+				.OrderBy(c => order.Contains(c.DataPropertyName) ? order.IndexOf(c.DataPropertyName) : order.Count).ToArray();
+			mediaPlansGrid.Columns.Clear();
+			mediaPlansGrid.Columns.AddRange(columns);
 		}
 	}
 }

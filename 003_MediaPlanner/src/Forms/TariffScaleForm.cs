@@ -300,12 +300,6 @@ namespace MediaPlanner.Forms
 
             string max_bonus_spots = maxBonusSpotsTextBox.Text.Trim();
 
-            // Discounts removed in the grid are only queued until now; they are deleted here.
-            foreach (DiscountValue discountValue in _deletedDiscountValues)
-            {
-                _component.DataAccessor.DeleteDiscountValue(discountValue);
-            }
-
             if (_component.DataAccessor.IsTariffScaleUsed(_tariffScale))
             {
                 // Копия
@@ -389,6 +383,12 @@ namespace MediaPlanner.Forms
             }
             else
             {
+                // Discounts removed in the grid are only queued until now; they are deleted here.
+                foreach (DiscountValue discountValue in _deletedDiscountValues)
+                {
+                    _component.DataAccessor.DeleteDiscountValue(discountValue);
+                }
+
                 // Редактирунем прайс из прайсов
                 _tariffScale.BeginDate = beginDatePicker.Value.Date;
                 _tariffScale.ExchangeRate = Decimal.Parse(exchangeRateTextBox.Text);
@@ -425,7 +425,7 @@ namespace MediaPlanner.Forms
                     buffer.AppendFormat("TariffScale={0}({1}), ", _tariffScale.Id, _tariffScale.Name);
                     buffer.AppendFormat("From={0}, ", _tariffScale.BeginDate.ToString());
                     buffer.AppendFormat("To={0}", _tariffScale.EndDate.ToString());
-                    _component.WriteLog(buffer.ToString(), Actions.CreatePrice);
+                    _component.WriteLog(buffer.ToString(), Actions.ChangeTariffScale);
                 }
 
                 foreach (DiscountValue discountValue in _discountValues)
@@ -495,7 +495,7 @@ namespace MediaPlanner.Forms
                 buffer.AppendFormat("TariffScale={0}({1}), ", _tariffScale.Id, _tariffScale.Name);
                 buffer.AppendFormat("From={0}, ", _tariffScale.BeginDate.ToString());
                 buffer.AppendFormat("To={0}", _tariffScale.EndDate.ToString());
-                _component.WriteLog(buffer.ToString(), Actions.CreatePrice);
+                _component.WriteLog(buffer.ToString(), Actions.ChangeTariffScale);
 
                 DialogResult = DialogResult.OK;
             }

@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using MediaPlanner;
+using MediaPlanner.Forms;
+using MediaPlanner.ObjectModel;
+using storm.controls;
+using Xunit;
+using static Program.Tests.MediaPlanner.PlannerFixture;
+using static Program.Tests.MediaPlanner.PriceLists.PriceListTests;
+
+namespace Program.Tests.MediaPlanner.PriceLists
+{
+    /// <summary>
+    /// The planner's settings, impossible conflicts, columns order and managers, from
+    /// MediaPlannerControl's Settings menu; what is changed is there again in a restarted planner.
+    /// </summary>
+    public class SettingsTests
+    {
+        [Fact]
+        public void PlannerSettingsAreSavedAndShownAfterRestart()
+        {
+            Session(planner => Run(() => Call(planner, "ShowSettings"), form =>
+            {
+                Get<ComboBox>(form, "defaultPeriodList").SelectedIndex = 2;
+                Get<CheckBox>(form, "TimeColumnVisibleCheck").Checked = false;
+                Get<CheckBox>(form, "VerticalOccupationTimeColumnCheck").Checked = true;
+                Get<TextBox>(form, "VerticalGridWidthTextEdit").Text = "150";
+                Get<RadioButton>(form, "PlaySpotCheckBox").Checked = true;
+                Get<CheckedListBox>(form, "CommitedOperationsCheckedList").SetItemChecked(1, false);
+                // The first cell colour and the first status (on air) are selected.
+                Get<ColorComboBox>(form, "selectColorComboBox").Color = Color.Red;
+                Get<CheckBox>(form, "underlineCheckBox").CheckState = CheckState.Checked;
+                Call(form, "ApplyBtn_Click", null, EventArgs.Empty);
+            }));
+
+            MediaPlannerComponentSettings settings = Session(p => p.Settings);
+            Assert.Equal(3, settings.MediaPlanDefaultPeriodView);
+            Assert.False(settings.GetHorizontalGridColumnByType(HorizontalGridColumn.TimeColumn).Visible);
+            Assert.True(settings.GetVerticalGridColumnByType(VerticalGridColumn.OccupationTimeColumn).Visible);
+            Assert.Equal(150, settings.AdvertisingVerticalGridCellWidth);
+            Assert.Equal(DoubleClickActions.SpotPlayAction, settings.GetActiveDoubleClickAction());
+            Assert.Equal(new[] { true, false, true, true }, settings.CommitedOperationGroup.Select(o => o.OperationUsed));
+            Assert.Equal(Color.Red, settings.HGPartialCellColor);
+            Assert.True(settings.OnAirMpStyle.Underline);
+            Assert.Equal(settings.DefaultOnAirMpStyle.Color, settings.OnAirMpStyle.Color);
+            Session(planner => Run(() => Call(planner, "ShowSettings"), form =>
+            {
+                Assert.Equal("3", Get<ComboBox>(form, "defaultPeriodList").SelectedItem);
+                Assert.True(Get<RadioButton>(form, "PlaySpotCheckBox").Checked);
+                Assert.Equal(Color.Red, Get<ColorComboBox>(form, "selectColorComboBox").Color);
+                form.Close();
+            }));
+        }
+
+        [Fact]
+        public void ImpossibleConflictsAreSavedAndShownAfterRestart()
+        {
+            Func<Form, NamedConflictValue> spotIsAbsent = form =>
+                ((List<NamedConflictValue>)Get<DataGridView>(form, "DataGridVisibleConflicts").DataSource).Single(c => c.Conflict == Conflicts.SpotIsAbsent);
+            Session(planner => Run(() => Call(planner, "ShowVisibleConflicts"), form =>
+            {
+                spotIsAbsent(form).Checked = true;
+                Call(form, "ApplyButton_Click", null, EventArgs.Empty);
+                form.Close();
+            }));
+
+            Assert.True(Session(p => p.Settings.VisibleConflicts.Single(c => c.Conflict == Conflicts.SpotIsAbsent).Checked));
+            bool shown = false;
+            Session(planner => Run(() => Call(planner, "ShowVisibleConflicts"), form =>
+            {
+                shown = spotIsAbsent(form).Checked;
+                form.Close();
+            }));
+            Assert.True(shown);
+        }
+
+        [Fact]
+        public void MediaPlanColumnsKeepTheOrderGivenAfterRestart()
+        {
+            Session(planner => Run(() => Call(planner, "SortMediaPlanColumns"), form =>
+            {
+                // The third column (network) is moved up once.
+                Get<ListBox>(form, "sortedListBox").SelectedIndex = 2;
+                Call(form, "UpButton_Click", null, EventArgs.Empty);
+                form.DialogResult = DialogResult.OK;
+            }));
+
+            Dictionary<string, int> order = Session(p => Get<DataGridView>(p, "mediaPlansGrid").Columns.Cast<DataGridViewColumn>()
+                .ToDictionary(c => c.DataPropertyName, c => c.DisplayIndex));
+            Assert.Equal(new[] { "Name", "Network", "Covenantee" }, order.OrderBy(c => c.Value).Take(3).Select(c => c.Key));
+        }
+
+        [Fact]
+        public void ManagersAreListedByTheirRoles()
+        {
+            List<User> users = Session(p => p.DataAccessor.GetUsers());
+            List<int> counts = new List<int>();
+            Session(planner => Run(() => Call(planner, "ShowManagers"), form =>
+            {
+                DataGridView grid = Get<DataGridView>(form, "managersDataGridView");
+                foreach (string filter in new[] { "salesManagersRadioButton", "trafficManagersRadioButton", "seniorManagersRadioButton", "allRadioButton" })
+                {
+                    Get<RadioButton>(form, filter).Checked = true;
+                    counts.Add(grid.Rows.Count);
+                }
+                form.Close();
+            }));
+            Assert.Equal(new[] { users.Count(u => u.IsSalesManager), users.Count(u => u.IsTrafficManager), users.Count(u => u.IsChiefManager), users.Count }, counts);
+        }
+
+        [Fact]
+        public void PlanManagersAreSavedAndNoneIsRefused()
+        {
+            Func<MediaPlannerControl, Action<CheckedListBox>, List<string>> edit = (planner, tick) =>
+            {
+                Select(Get<DataGridView>(planner, "mediaPlansGrid"), mp => ((MediaPlan)mp).Id == 2);
+                return Run(() => Call(planner, "EditMediaPlanManagers"), form =>
+                {
+                    CheckedListBox managers = ((ManagersEditor)form).LBox;
+                    for (int i = 0; i < managers.Items.Count; i++)
+                        managers.SetItemChecked(i, false);
+                    tick(managers);
+                    Call(form, "but_ok_Click", null, EventArgs.Empty);
+                });
+            };
+            List<string> warnings = null;
+            Session(planner =>
+            {
+                warnings = edit(planner, managers => { });
+                edit(planner, managers =>
+                {
+                    for (int i = 0; i < managers.Items.Count; i++)
+                        managers.SetItemChecked(i, ((User)managers.Items[i]).Login == "ivanov" || ((User)managers.Items[i]).Login == "admin");
+                });
+                return 0;
+            });
+
+            Assert.Single(warnings);
+            Assert.Equal(new[] { 1, 2 }, Session(p => p.DataAccessor.GetMediaPlan(2).Owners.OrderBy(id => id).ToArray()));
+        }
+    }
+}
