@@ -105,8 +105,12 @@ namespace Program.Tests.MediaPlanner.PriceLists
         {
             decimal[] costs = Session(planner =>
             {
-                int sponsorship = (int)planner.DataAccessor.Select("INSERT INTO mp_phonograms (mediaplan_id, text, duration, type_id) VALUES (1, 'Sponsor', 15, 2) RETURNING id", null).Rows[0][0];
-                Tariffication tariffication = new Tariffication(planner) { MediaPlan = planner.DataAccessor.GetMediaPlan(1) };
+                // A plan of its own in the first schedule, with a sponsorship spot.
+                int plan = (int)planner.DataAccessor.Select("INSERT INTO mp_mediaplans (name, network_id, schedule_id, begin_date, end_date) " +
+                    "VALUES ('Priced plan', 1, 1, '2027-01-11', '2027-01-17') RETURNING id", null).Rows[0][0];
+                int sponsorship = (int)planner.DataAccessor.Select("INSERT INTO mp_phonograms (mediaplan_id, text, duration, type_id) VALUES (@plan, 'Sponsor', 15, 2) RETURNING id",
+                    new Dictionary<string, object> { { "plan", plan } }).Rows[0][0];
+                Tariffication tariffication = new Tariffication(planner) { MediaPlan = planner.DataAccessor.GetMediaPlan(plan) };
                 Func<DateTime, int, int, int, bool, decimal> cost = (day, hour, spot, duration, bonus) => tariffication.GetSpotCost(
                     new GridBlock { Date = day, DayOffset = TimeSpan.FromHours(hour) },
                     new ReferenceSet<Phonogram>.ReferenceItem(new Phonogram { Id = spot, Duration = duration }, 1, new PositionAttribute { Bonus = bonus }, 0));

@@ -51,8 +51,22 @@ namespace Program.Tests.MediaPlanner.PriceLists
                 Assert.Equal("3", Get<ComboBox>(form, "defaultPeriodList").SelectedItem);
                 Assert.True(Get<RadioButton>(form, "PlaySpotCheckBox").Checked);
                 Assert.Equal(Color.Red, Get<ColorComboBox>(form, "selectColorComboBox").Color);
-                form.Close();
+                // Reset gives the defaults back, and the other tests find them.
+                Call(form, "ResetSettingsButton_Click", null, EventArgs.Empty);
+                Call(form, "ApplyBtn_Click", null, EventArgs.Empty);
             }));
+            settings = Session(p => p.Settings);
+            Assert.Equal(7, settings.MediaPlanDefaultPeriodView);
+            Assert.Equal(settings.DefaultHGPartialCellColor, settings.HGPartialCellColor);
+            Assert.Equal(DoubleClickActions.AddSpotAction, settings.GetActiveDoubleClickAction());
+        }
+
+        /// <summary>
+        /// Drops a setting that a test stored, so that the other tests find its default.
+        /// </summary>
+        private static void Forget(string setting)
+        {
+            Session(p => p.DataAccessor.Select("DELETE FROM mp_settings WHERE name = @name RETURNING name", new Dictionary<string, object> { { "name", setting } }));
         }
 
         [Fact]
@@ -75,6 +89,7 @@ namespace Program.Tests.MediaPlanner.PriceLists
                 form.Close();
             }));
             Assert.True(shown);
+            Forget("ImpossibleConflicts");
         }
 
         [Fact]
@@ -91,6 +106,7 @@ namespace Program.Tests.MediaPlanner.PriceLists
             Dictionary<string, int> order = Session(p => Get<DataGridView>(p, "mediaPlansGrid").Columns.Cast<DataGridViewColumn>()
                 .ToDictionary(c => c.DataPropertyName, c => c.DisplayIndex));
             Assert.Equal(new[] { "Name", "Network", "Covenantee" }, order.OrderBy(c => c.Value).Take(3).Select(c => c.Key));
+            Forget("MediaPlanColumnsOrder");
         }
 
         [Fact]
@@ -114,9 +130,10 @@ namespace Program.Tests.MediaPlanner.PriceLists
         [Fact]
         public void PlanManagersAreSavedAndNoneIsRefused()
         {
+            int plan = 0;
             Func<MediaPlannerControl, Action<CheckedListBox>, List<string>> edit = (planner, tick) =>
             {
-                Select(Get<DataGridView>(planner, "mediaPlansGrid"), mp => ((MediaPlan)mp).Id == 2);
+                Select(Get<DataGridView>(planner, "mediaPlansGrid"), mp => ((MediaPlan)mp).Id == plan);
                 return Run(() => Call(planner, "EditMediaPlanManagers"), form =>
                 {
                     CheckedListBox managers = ((ManagersEditor)form).LBox;
@@ -129,17 +146,20 @@ namespace Program.Tests.MediaPlanner.PriceLists
             List<string> warnings = null;
             Session(planner =>
             {
+                plan = (int)planner.DataAccessor.Select("INSERT INTO mp_mediaplans (name, begin_date, end_date) VALUES (@name, '2027-03-01', '2027-03-31') RETURNING id",
+                    new Dictionary<string, object> { { "name", NewName("Managed plan") } }).Rows[0][0];
+                planner.RefreshAll();
                 warnings = edit(planner, managers => { });
                 edit(planner, managers =>
                 {
                     for (int i = 0; i < managers.Items.Count; i++)
-                        managers.SetItemChecked(i, ((User)managers.Items[i]).Login == "ivanov" || ((User)managers.Items[i]).Login == "admin");
+                        managers.SetItemChecked(i, ((User)managers.Items[i]).Login != "ivanov");
                 });
                 return 0;
             });
 
             Assert.Single(warnings);
-            Assert.Equal(new[] { 1, 2 }, Session(p => p.DataAccessor.GetMediaPlan(2).Owners.OrderBy(id => id).ToArray()));
+            Assert.Equal(new[] { 1, 3 }, Session(p => p.DataAccessor.GetMediaPlan(plan).Owners.OrderBy(id => id).ToArray()));
         }
     }
 }
