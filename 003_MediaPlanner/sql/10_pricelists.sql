@@ -83,9 +83,6 @@ CREATE TABLE IF NOT EXISTS mp_step_tariffing (
     max_duration numeric(9,2) NOT NULL,
     ratio numeric(9,3) NOT NULL);
 
--- A spot's kind, which its price depends on (no kind: the first).
-ALTER TABLE mp_phonograms ADD COLUMN IF NOT EXISTS type_id int REFERENCES mp_spot_show_types;
-
 INSERT INTO mp_payment_types (id, name) VALUES (1, 'Bank transfer'), (2, 'Cash'), (3, 'Barter') ON CONFLICT DO NOTHING;
 
 INSERT INTO mp_spot_show_types (id, name) VALUES (1, 'Spot'), (2, 'Sponsorship'), (3, 'Announcement') ON CONFLICT DO NOTHING;

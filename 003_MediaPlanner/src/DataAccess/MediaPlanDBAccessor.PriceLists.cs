@@ -289,16 +289,11 @@ namespace MediaPlanner.DataAccess
 
 		#endregion
 
-		#region Payment and spot types, base costs and steps
+		#region Payment types, base costs and steps
 
 		public List<PaymentType> GetPaymentTypes()
 		{
 			return connector.Query("SELECT id, name FROM mp_payment_types ORDER BY id", r => new PaymentType { Id = (int)r["id"], Name = (string)r["name"] }, null);
-		}
-
-		public List<SpotShowType> GetSpotShowTypes()
-		{
-			return connector.Query("SELECT id, name FROM mp_spot_show_types ORDER BY id", r => new SpotShowType { Id = (int)r["id"], Name = (string)r["name"] }, null);
 		}
 
 		/// <summary>
@@ -355,15 +350,6 @@ namespace MediaPlanner.DataAccess
 					"@begins", costs.Select(c => c.BeginTime).ToArray(), "@ends", costs.Select(c => c.EndTime).ToArray(),
 					"@costs", costs.Select(c => c.Cost).ToArray(), "@mins", steps.Select(s => s.MinDuration).ToArray(),
 					"@maxs", steps.Select(s => s.MaxDuration).ToArray(), "@ratios", steps.Select(s => s.Ratio).ToArray()));
-		}
-
-		/// <summary>
-		/// The kind of each spot, by the spot's Id; a spot of no kind is of the first.
-		/// </summary>
-		public Dictionary<int, int> GetPhonogramShowTypeIds(int[] phonogramIds)
-		{
-			return connector.Query("SELECT id, COALESCE(type_id, (SELECT MIN(id) FROM mp_spot_show_types)) AS type_id FROM mp_phonograms WHERE id = ANY(@ids)",
-				r => new KeyValuePair<int, int>((int)r["id"], (int)r["type_id"]), P("@ids", phonogramIds)).ToDictionary(p => p.Key, p => p.Value);
 		}
 
 		/// <summary>

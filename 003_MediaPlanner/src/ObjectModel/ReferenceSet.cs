@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace MediaPlanner.ObjectModel
 {
@@ -7,31 +8,38 @@ namespace MediaPlanner.ObjectModel
 	/// References to objects, each with the data of the place where it is referenced: for spots,
 	/// their positions in a block.
 	/// </summary>
-	public class ReferenceSet<T>
+	public partial class ReferenceSet<T>
 	{
 		/// <summary>
-		/// One reference: the referenced object, the position's Id, the plan version it belongs to
-		/// and the position's attributes.
+		/// One reference: the referenced object, its number in the set, the Id of the row that
+		/// holds it (a position, an item of a spot), the plan version it belongs to and the
+		/// position's attributes.
 		/// </summary>
-		public class ReferenceItem
+		public partial class ReferenceItem
 		{
-			public ReferenceItem(T value, int version, PositionAttribute publicParams, int id)
+			public ReferenceItem(T value, int? version, PositionAttribute publicParams, int number)
 			{
 				Value = value;
-				Version = version;
+				Version = version ?? 0;
 				PublicParams = publicParams;
-				Id = id;
+				Number = number;
+				Id = -1;
 			}
 
 			public T Value { get; set; }
 			public int Id { get; set; }
+			public int Number { get; set; }
 			public int Version { get; set; }
 			public PositionAttribute PublicParams { get; set; }
 		}
 
 		private readonly List<ReferenceItem> items = new List<ReferenceItem>();
 
-		public IList<ReferenceItem> Items { get { return items; } }
+		/// <summary>The references, in their order.</summary>
+		public IList<ReferenceItem> References { get { return items; } }
+
+		/// <summary>The referenced objects, in their order.</summary>
+		public IEnumerable<T> Items { get { return items.Select(item => item.Value); } }
 
 		public int Count { get { return items.Count; } }
 
@@ -40,6 +48,25 @@ namespace MediaPlanner.ObjectModel
 		public void Add(ReferenceItem item)
 		{
 			items.Add(item);
+		}
+
+		/// <summary>
+		/// Adds a reference to the value under the next number.
+		/// </summary>
+		public void Add(int? version, PositionAttribute publicParams, T value)
+		{
+			items.Add(new ReferenceItem(value, version, publicParams, GetNewNumber()));
+		}
+
+		/// <summary>
+		/// A number that no reference of the set has.
+		/// </summary>
+		public int GetNewNumber()
+		{
+			int number = 0;
+			foreach (ReferenceItem item in items)
+				number = Math.Max(number, item.Number);
+			return number + 1;
 		}
 
 		public void Clear()

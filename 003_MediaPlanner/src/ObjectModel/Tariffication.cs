@@ -18,7 +18,6 @@ namespace MediaPlanner.ObjectModel
 		private List<ScheduleTariffScale> scheduleTariffScales;
 		private readonly Dictionary<int, List<BaseCost>> baseCosts = new Dictionary<int, List<BaseCost>>();
 		private readonly Dictionary<Tuple<int, int>, List<StepTariffingItem>> steps = new Dictionary<Tuple<int, int>, List<StepTariffingItem>>();
-		private readonly Dictionary<int, int> showTypeIds = new Dictionary<int, int>();
 
 		public Tariffication(MediaPlannerControl component)
 		{
@@ -52,7 +51,7 @@ namespace MediaPlanner.ObjectModel
 		public decimal GetBlockPureCost(GridBlock block, bool withBonus)
 		{
 			decimal cost = 0m;
-			foreach (ReferenceSet<Phonogram>.ReferenceItem phRef in block.Phonograms.Items)
+			foreach (ReferenceSet<Phonogram>.ReferenceItem phRef in block.Phonograms.References)
 				if ((MediaGridView == null || phRef.Version == MediaGridView.CurrentVersion) && (withBonus || !IsBonus(phRef)) &&
 					(MediaPlan == null || phRef.Value.MediaPlan == null || phRef.Value.MediaPlan.Id == MediaPlan.Id))
 					cost += GetPrice(block, phRef.Value);
@@ -71,7 +70,8 @@ namespace MediaPlanner.ObjectModel
 			TariffScale scale = FindTariffScale(network, schedule, block.Date);
 			if (scale == null)
 				return 0m;
-			int showTypeId = GetShowTypeId(block, phonogram);
+			// A spot of no kind is of the planner's first.
+			int showTypeId = (phonogram.Type ?? component.SpotShowTypes[0]).Id;
 			BaseCost baseCost = GetBaseCosts(scale).FirstOrDefault(c => c.ShowType.Id == showTypeId && c.Contains(block.DayOffset));
 			if (baseCost == null)
 				return 0m;
@@ -102,20 +102,6 @@ namespace MediaPlanner.ObjectModel
 			if (!baseCosts.TryGetValue(scale.Id, out costs))
 				baseCosts[scale.Id] = costs = component.DataAccessor.GetBaseCosts(scale);
 			return costs;
-		}
-
-		/// <summary>
-		/// The kind of the spot, read with those of the block's other spots.
-		/// </summary>
-		private int GetShowTypeId(GridBlock block, Phonogram phonogram)
-		{
-			if (!showTypeIds.ContainsKey(phonogram.Id))
-			{
-				int[] ids = block.Phonograms.Items.Select(r => r.Value.Id).Concat(new[] { phonogram.Id }).Where(id => !showTypeIds.ContainsKey(id)).Distinct().ToArray();
-				foreach (KeyValuePair<int, int> type in component.DataAccessor.GetPhonogramShowTypeIds(ids))
-					showTypeIds[type.Key] = type.Value;
-			}
-			return showTypeIds[phonogram.Id];
 		}
 
 		private TariffScale FindTariffScale(Network network, Schedule schedule, DateTime date)

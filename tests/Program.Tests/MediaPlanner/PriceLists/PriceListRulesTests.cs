@@ -105,25 +105,22 @@ namespace Program.Tests.MediaPlanner.PriceLists
         {
             decimal[] costs = Session(planner =>
             {
-                // A plan of its own in the first schedule, with a sponsorship spot.
-                int plan = (int)planner.DataAccessor.Select("INSERT INTO mp_mediaplans (name, network_id, schedule_id, begin_date, end_date) " +
-                    "VALUES ('Priced plan', 1, 1, '2027-01-11', '2027-01-17') RETURNING id", null).Rows[0][0];
-                int sponsorship = (int)planner.DataAccessor.Select("INSERT INTO mp_phonograms (mediaplan_id, text, duration, type_id) VALUES (@plan, 'Sponsor', 15, 2) RETURNING id",
-                    new Dictionary<string, object> { { "plan", plan } }).Rows[0][0];
-                Tariffication tariffication = new Tariffication(planner) { MediaPlan = planner.DataAccessor.GetMediaPlan(plan) };
-                Func<DateTime, int, int, int, bool, decimal> cost = (day, hour, spot, duration, bonus) => tariffication.GetSpotCost(
+                // Plan 1 is in the first schedule, which no list is mapped to.
+                Tariffication tariffication = new Tariffication(planner) { MediaPlan = planner.DataAccessor.GetMediaPlan(1) };
+                SpotShowType sponsorship = planner.SpotShowTypes.Single(t => t.Name == "Sponsorship");
+                Func<DateTime, int, SpotShowType, int, bool, decimal> cost = (day, hour, type, duration, bonus) => tariffication.GetSpotCost(
                     new GridBlock { Date = day, DayOffset = TimeSpan.FromHours(hour) },
-                    new ReferenceSet<Phonogram>.ReferenceItem(new Phonogram { Id = spot, Duration = duration }, 1, new PositionAttribute { Bonus = bonus }, 0));
+                    new ReferenceSet<Phonogram>.ReferenceItem(new Phonogram { Type = type, Duration = duration }, 1, new PositionAttribute { Bonus = bonus }, 0));
                 DateTime january = new DateTime(2027, 1, 11);
                 return new[]
                 {
-                    // The network's default list: a spot (of the first kind) by the second, dearer in the morning.
-                    cost(january, 8, 1, 30, false), cost(january, 12, 1, 30, false), cost(january, 18, 1, 30, false),
-                    cost(january, 8, 1, 30, true),
+                    // The network's default list: a spot (of no kind: the first) by the second, dearer in the morning.
+                    cost(january, 8, null, 30, false), cost(january, 12, null, 30, false), cost(january, 18, null, 30, false),
+                    cost(january, 8, null, 30, true),
                     // A sponsorship by the show, at its duration step's ratio (0.6 up to 10 s, 1 up to 30 s, then 1.5).
                     cost(january, 8, sponsorship, 5, false), cost(january, 8, sponsorship, 15, false), cost(january, 8, sponsorship, 40, false),
                     // In 2025 the list then in force prices a spot by the show.
-                    cost(new DateTime(2025, 6, 1), 8, 1, 30, false)
+                    cost(new DateTime(2025, 6, 1), 8, null, 30, false)
                 };
             });
             Assert.Equal(new[] { 1500m, 900m, 1200m, 0m, 1200m, 2000m, 3000m, 900m }, costs);
