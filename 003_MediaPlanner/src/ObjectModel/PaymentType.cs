@@ -1,7 +1,7 @@
 namespace MediaPlanner.ObjectModel
 {
 	/// <summary>
-	/// A way a plan is paid for; a price list names the one that its plans take by default.
+	/// A way a plan is paid for.
 	/// </summary>
 	public class PaymentType : Entity
 	{

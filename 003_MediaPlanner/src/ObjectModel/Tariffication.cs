@@ -44,20 +44,6 @@ namespace MediaPlanner.ObjectModel
 			return IsBonus(phRef) ? 0m : GetPrice(block, phRef.Value);
 		}
 
-		/// <summary>
-		/// What the plan's positions in the block cost without discounts, in the view's version;
-		/// withBonus prices the bonus positions too.
-		/// </summary>
-		public decimal GetBlockPureCost(GridBlock block, bool withBonus)
-		{
-			decimal cost = 0m;
-			foreach (ReferenceSet<Phonogram>.ReferenceItem phRef in block.Phonograms.References)
-				if ((MediaGridView == null || phRef.Version == MediaGridView.CurrentVersion) && (withBonus || !IsBonus(phRef)) &&
-					(MediaPlan == null || phRef.Value.MediaPlan == null || phRef.Value.MediaPlan.Id == MediaPlan.Id))
-					cost += GetPrice(block, phRef.Value);
-			return cost;
-		}
-
 		private static bool IsBonus(ReferenceSet<Phonogram>.ReferenceItem phRef)
 		{
 			return phRef.PublicParams != null && phRef.PublicParams.Bonus == true;
