@@ -83,6 +83,13 @@ CREATE TABLE IF NOT EXISTS mp_step_tariffing (
     max_duration numeric(9,2) NOT NULL,
     ratio numeric(9,3) NOT NULL);
 
+-- The reports' templates (the reports' own file fills them): the price lists' settings name them.
+CREATE TABLE IF NOT EXISTS mp_report_templates (
+    id serial PRIMARY KEY,
+    name text NOT NULL UNIQUE,
+    file_name text NOT NULL,
+    application text NOT NULL);
+
 INSERT INTO mp_payment_types (id, name) VALUES (1, 'Bank transfer'), (2, 'Cash'), (3, 'Barter') ON CONFLICT DO NOTHING;
 
 INSERT INTO mp_spot_show_types (id, name) VALUES (1, 'Spot'), (2, 'Sponsorship'), (3, 'Announcement') ON CONFLICT DO NOTHING;

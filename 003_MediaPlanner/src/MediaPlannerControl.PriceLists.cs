@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using MediaPlanner.Forms;
@@ -24,6 +25,9 @@ namespace MediaPlanner
 			settings.DropDownItems.Add("Planner settings...", null, (s, e) => ShowSettings());
 			settings.DropDownItems.Add("Impossible conflicts...", null, (s, e) => ShowVisibleConflicts());
 			settings.DropDownItems.Add(Resources.Str_VG_ColumnSort + "...", null, (s, e) => SortMediaPlanColumns());
+			settings.DropDownItems.Add(new ToolStripSeparator());
+			settings.DropDownItems.Add("New report template...", null, (s, e) => NameReportTemplate(true));
+			settings.DropDownItems.Add("Rename report template...", null, (s, e) => NameReportTemplate(false));
 			toolStrip.Items.Add(settings);
 			// The settings are read once the plugin is configured, before it is shown.
 			ParentChanged += (s, e) => ApplyMediaPlanColumnsOrder();
@@ -96,6 +100,33 @@ namespace MediaPlanner
 			WriteLog("@ Media plans columns order was changed", Actions.MediaPlannerSettings);
 			ApplyMediaPlanColumnsOrder();
 			RefreshAll();
+		}
+
+		/// <summary>
+		/// Names a report template anew: a copy of the template chosen under a new name, or the
+		/// template chosen renamed. The name must be another template's in no case.
+		/// </summary>
+		private void NameReportTemplate(bool copy)
+		{
+			BindingList<ReportTemplate> templates = new BindingList<ReportTemplate>(DataAccessor.GetReportTemplates());
+			ReportTemplate template;
+			using (SelectStringItemForm select = new SelectStringItemForm(templates.Select(t => new KeyValuePair<int, string>(t.Id, t.Name)).ToList(), null, "Report templates"))
+			{
+				if (select.ShowDialog(this) != DialogResult.OK || select.SelectedItemId == null)
+					return;
+				template = templates.First(t => t.Id == select.SelectedItemId);
+			}
+			using (ReportEditor editor = copy ? new ReportEditor(templates) : new ReportEditor(template.Name, templates))
+			{
+				if (editor.ShowDialog(this) != DialogResult.OK)
+					return;
+				string name = editor.ReportName.Trim();
+				if (copy)
+					DataAccessor.CopyReportTemplate(template, name);
+				else
+					DataAccessor.RenameReportTemplate(template, name);
+				WriteLog(string.Format("@ {0} report template @ Template={1}({2}), Name={3}", copy ? "Copy" : "Rename", template.Id, template.Name, name), Actions.Edit);
+			}
 		}
 
 		/// <summary>

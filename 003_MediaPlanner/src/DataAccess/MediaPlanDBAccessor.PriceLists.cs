@@ -362,6 +362,24 @@ namespace MediaPlanner.DataAccess
 
 		#endregion
 
+		#region Report templates' names
+
+		/// <summary>
+		/// A new template under the name, made from the template given (its file and application).
+		/// </summary>
+		public void CopyReportTemplate(ReportTemplate template, string name)
+		{
+			connector.Execute("INSERT INTO mp_report_templates (name, file_name, application) SELECT @name, file_name, application FROM mp_report_templates WHERE id = @id",
+				P("@id", template.Id, "@name", name));
+		}
+
+		public void RenameReportTemplate(ReportTemplate template, string name)
+		{
+			connector.Execute("UPDATE mp_report_templates SET name = @name WHERE id = @id", P("@id", template.Id, "@name", name));
+		}
+
+		#endregion
+
 		#region Settings and managers
 
 		/// <summary>

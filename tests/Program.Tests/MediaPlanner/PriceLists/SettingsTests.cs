@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -160,6 +161,61 @@ namespace Program.Tests.MediaPlanner.PriceLists
 
             Assert.Single(warnings);
             Assert.Equal(new[] { 1, 3 }, Session(p => p.DataAccessor.GetMediaPlan(plan).Owners.OrderBy(id => id).ToArray()));
+        }
+    
+        [Fact]
+        public void ReportTemplateIsCopiedUnderANewNameAndRenamed()
+        {
+            string source = NewName("Template");
+            Action<MediaPlannerControl, bool, string, string> name = (planner, copy, template, newName) =>
+                Run(() => Call(planner, "NameReportTemplate", copy), form =>
+                {
+                    if (form is SelectStringItemForm select)
+                    {
+                        ListBox templates = Get<ListBox>(select, "itemsListBox");
+                        templates.SelectedIndex = templates.Items.Cast<KeyValuePair<int, string>>().ToList().FindIndex(t => t.Value == template);
+                        select.DialogResult = DialogResult.OK;
+                    }
+                    else
+                    {
+                        ((ReportEditor)form).ReportName = newName;
+                        Call(form, "EditReportButton_Click", null, EventArgs.Empty);
+                    }
+                });
+            Session(planner =>
+            {
+                planner.DataAccessor.Select("INSERT INTO mp_report_templates (name, file_name, application) VALUES (@name, 'MediaPlan.xslt', 'Excel') RETURNING id",
+                    new Dictionary<string, object> { { "name", source } });
+                name(planner, true, source, " " + source + " copy ");
+                name(planner, false, source + " copy", source + " renamed");
+                return 0;
+            });
+
+            Assert.Equal(new[] { source, source + " renamed" }, Session(p => p.DataAccessor.GetReportTemplates().Select(t => t.Name).Where(n => n.StartsWith(source)).OrderBy(n => n).ToArray()));
+            Assert.Equal("MediaPlan.xslt", Session(p => p.DataAccessor.Select("SELECT file_name FROM mp_report_templates WHERE name = @name",
+                new Dictionary<string, object> { { "name", source + " renamed" } }).Rows[0][0]));
+        }
+
+        [Fact]
+        public void ReportTemplateNameIsGivenAndNoOtherTemplatesButItsOwn()
+        {
+            BindingList<ReportTemplate> templates = new BindingList<ReportTemplate> { new ReportTemplate { Name = "Sales" }, new ReportTemplate { Name = "Plan" } };
+            Func<ReportEditor, string, bool> accepted = (editor, name) =>
+            {
+                using (editor)
+                {
+                    editor.ReportName = name;
+                    Run(() => Call(editor, "EditReportButton_Click", null, EventArgs.Empty), box => { });
+                    return editor.DialogResult == DialogResult.OK;
+                }
+            };
+            Assert.False(accepted(new ReportEditor(templates), "Sales"));
+            Assert.False(accepted(new ReportEditor(templates), " Plan "));
+            Assert.False(accepted(new ReportEditor(templates), "  "));
+            Assert.True(accepted(new ReportEditor(templates), "sales"));
+            // Renamed, a template may keep its own name but take no other's.
+            Assert.True(accepted(new ReportEditor("Sales", templates), "Sales"));
+            Assert.False(accepted(new ReportEditor("Sales", templates), "Plan"));
         }
     }
 }
