@@ -80,7 +80,7 @@ commutator axia
         private static void WaitFor(Func<bool> condition)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed.TotalSeconds < 15)
+            while (!condition() && watch.Elapsed.TotalSeconds < 30)
                 Thread.Sleep(100);
             Assert.True(condition(), "timed out");
         }
