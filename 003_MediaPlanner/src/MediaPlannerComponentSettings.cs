@@ -29,6 +29,7 @@ namespace MediaPlanner
 			string currency;
 			if (values.TryGetValue("CurrencyName", out currency))
 				CurrencyName = currency;
+			LoadDisplay(values);
 		}
 
 		private static bool GetBool(Dictionary<string, string> values, string name, bool defaultValue)

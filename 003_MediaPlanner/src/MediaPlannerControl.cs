@@ -71,6 +71,7 @@ namespace MediaPlanner
 			toolStrip.Items.Add(new ToolStripSeparator());
 			toolStrip.Items.Add(new ToolStripButton("Opened media plans", Resources.mp, (s, e) => ShowOpenedMediaPlans()));
 			AddScheduleCommands();
+			AddPriceListCommands();
 			Controls.Add(tabControl);
 			Controls.Add(toolStrip);
 		}
