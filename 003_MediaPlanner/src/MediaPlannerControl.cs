@@ -72,6 +72,7 @@ namespace MediaPlanner
 			toolStrip.Items.Add(new ToolStripButton("Opened media plans", Resources.mp, (s, e) => ShowOpenedMediaPlans()));
 			AddReportCommands();
 			AddScheduleCommands();
+			AddPriceListCommands();
 			Controls.Add(tabControl);
 			Controls.Add(toolStrip);
 		}

@@ -32,11 +32,6 @@ namespace MediaPlanner.DataAccess
 				r => new PaymentType { Id = (int)r["id"], Name = (string)r["name"] }, P("@id", mediaPlan.Id)).Find(t => true);
 		}
 
-		public List<PaymentType> GetPaymentTypes()
-		{
-			return connector.Query("SELECT id, name FROM mp_payment_types ORDER BY id", r => new PaymentType { Id = (int)r["id"], Name = (string)r["name"] }, null);
-		}
-
 		/// <summary>
 		/// When the play history first has each of the positions played, by position.
 		/// </summary>

@@ -56,8 +56,8 @@ public class PlanNameProcessor : IReportProcessor
                 Assert.Contains(reports.DropDownItems.Cast<ToolStripItem>(), item => item.Text == "PlanName");
                 // The processor runs on the selected plan, in the plan's version (1: approved).
                 DataGridView plans = Get<DataGridView>(planner, "mediaPlansGrid");
-                MediaPlannerControl.SetCurrentGridRow(plans, plans.Rows.Cast<DataGridViewRow>().First(r => ((MediaPlan)r.DataBoundItem).Id == 1).Index);
-                Assert.Equal("Northwind spring prices v1", Call(planner, "RunReportProcessor", "PlanName"));
+                MediaPlannerControl.SetCurrentGridRow(plans, plans.Rows.Cast<DataGridViewRow>().First(r => ((MediaPlan)r.DataBoundItem).Id == 1201).Index);
+                Assert.Equal("Fabrikam A v1", Call(planner, "RunReportProcessor", "PlanName"));
                 // An assembly without a processor is refused, and the user is told why.
                 Assert.Contains("IReportProcessor", (string)Call(planner, "RunReportProcessor", "Empty"));
             }

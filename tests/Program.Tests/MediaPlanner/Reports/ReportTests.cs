@@ -14,8 +14,9 @@ namespace Program.Tests.MediaPlanner.Reports
 {
     /// <summary>
     /// The reports, made through MediaPlannerControl's report commands (and the bill form) on the
-    /// seeded test database: each dialog is filled as a user would, and the report's XML and
-    /// output file are read back.
+    /// reports' own sample of the test database (sql/12_reports.sql: the network Radio Report, from
+    /// 1 March 2027): each dialog is filled as a user would, and the report's XML and output file
+    /// are read back.
     /// </summary>
     public class ReportTests
     {
@@ -74,14 +75,16 @@ namespace Program.Tests.MediaPlanner.Reports
         public void ContractorBalanceGivesEachBillPaidLessSum()
         {
             XmlDocument data = MakeReport("ShowCovenanteeBalanceReport",
-                form => Select<Covenantee>(form, "covenanteeComboBox", c => c.Name == "Contoso Foods"), "R-101");
-            XmlNode bill = data.SelectSingleNode("/t:tract-data/report-data/t:item[accountNumber = 'R-101']", Tractt(data));
-            Assert.Equal("Contoso Foods LLC", bill["juridicalPerson"].InnerText);
-            Assert.Equal("Contoso breakfast", bill.SelectSingleNode("mediaplans/t:mp_item/mediaPlan", Tractt(data)).InnerText);
-            Assert.Equal(60000m, decimal.Parse(bill["accountSum"].InnerText));
-            Assert.Equal(35000m, decimal.Parse(bill["paymentsSum"].InnerText));
-            Assert.Equal(-25000m, decimal.Parse(bill["balanceSum"].InnerText));
-            Assert.Equal("Contoso Foods", data.SelectSingleNode("/t:tract-data/t:header/covenantee", Tractt(data)).InnerText);
+                form => Select<Covenantee>(form, "covenanteeComboBox", c => c.Name == "Fabrikam Reports"), "R-1201");
+            XmlNamespaceManager ns = Tractt(data);
+            XmlNode bill = data.SelectSingleNode("/t:tract-data/report-data/t:item[accountNumber = 'R-1201']", ns);
+            Assert.Equal("Fabrikam Reports LLC", bill["juridicalPerson"].InnerText);
+            Assert.Equal("Fabrikam A", bill.SelectSingleNode("mediaplans/t:mp_item/mediaPlan", ns).InnerText);
+            // Billed 300, paid 100 and 50.
+            Assert.Equal(300m, decimal.Parse(bill["accountSum"].InnerText));
+            Assert.Equal(150m, decimal.Parse(bill["paymentsSum"].InnerText));
+            Assert.Equal(-150m, decimal.Parse(bill["balanceSum"].InnerText));
+            Assert.Equal("Fabrikam Reports", data.SelectSingleNode("/t:tract-data/t:header/covenantee", ns).InnerText);
         }
 
         [Fact]
@@ -89,18 +92,18 @@ namespace Program.Tests.MediaPlanner.Reports
         {
             XmlDocument data = MakeReport("ShowTechnicalReport", form =>
             {
-                Select<Network>(form, "networks\u0421omboBox", n => n.Name == "Radio Alpha");
-                Select<Schedule>(form, "schedulesComboBox", s => s.Name == "St. Petersburg 98.6");
-                Get<ComboBox>(form, "showVersions").SelectedIndex = 0;
-                Get<DateTimePicker>(form, "datePicker").Value = new DateTime(2027, 1, 11);
-            }, "Contoso: breakfast");
+                Select<Network>(form, "networks\u0421omboBox", n => n.Name == "Radio Report");
+                Get<ComboBox>(form, "showVersions").SelectedIndex = 1;
+                Get<DateTimePicker>(form, "datePicker").Value = new DateTime(2027, 3, 1);
+            }, "Fabrikam: twenty");
             XmlNamespaceManager ns = Tractt(data);
-            // Plan 3's two positions of the day: the morning one released; the evening one has no
-            // mark of its own, and the schedule's mark (which comes last) says it was not.
-            Assert.Equal(new[] { "True", "False" }, data.SelectNodes("/t:tract-data/report-data/t:item/released", ns).Cast<XmlNode>().Select(n => n.InnerText));
+            // 1 March, version 1: the morning spot A released, the noon one not, the noon spot B
+            // unmarked; the morning spot B has no mark of its own and the schedule's mark (which
+            // comes last) says it was not released.
+            Assert.Equal(new[] { "True", "False", "null", "False" }, data.SelectNodes("/t:tract-data/report-data/t:item/released", ns).Cast<XmlNode>().Select(n => n.InnerText));
             Assert.Equal("1", data.SelectSingleNode("/t:tract-data/t:header/total-released", ns).InnerText);
-            Assert.Equal("1", data.SelectSingleNode("/t:tract-data/t:header/total-not-released", ns).InnerText);
-            Assert.Equal("St. Petersburg 98.6", data.SelectSingleNode("/t:tract-data/t:header/schedule", ns).InnerText);
+            Assert.Equal("2", data.SelectSingleNode("/t:tract-data/t:header/total-not-released", ns).InnerText);
+            Assert.Equal("Report FM 100.0", data.SelectSingleNode("/t:tract-data/t:header/schedule", ns).InnerText);
         }
 
         [Fact]
@@ -108,29 +111,26 @@ namespace Program.Tests.MediaPlanner.Reports
         {
             XmlDocument data = MakeReport("ShowScheduleReport", form =>
             {
-                Select<Network>(form, "networks\u0421omboBox", n => n.Name == "Radio Alpha");
-                Assert.Equal("Moscow 101.1", ((Schedule)Get<ComboBox>(form, "schedulesComboBox").SelectedItem).Name);
-                Get<DateTimePicker>(form, "endDatePicker").Value = new DateTime(2027, 1, 13);
-                Get<DateTimePicker>(form, "beginDatePicker").Value = new DateTime(2027, 1, 11);
+                Select<Network>(form, "networks\u0421omboBox", n => n.Name == "Radio Report");
+                Assert.Equal("Report FM 100.0", ((Schedule)Get<ComboBox>(form, "schedulesComboBox").SelectedItem).Name);
+                Get<DateTimePicker>(form, "endDatePicker").Value = new DateTime(2027, 3, 2);
+                Get<DateTimePicker>(form, "beginDatePicker").Value = new DateTime(2027, 3, 1);
                 Get<CheckBox>(form, "freeSecondsInfoCheck").Checked = true;
-            }, "135");
+            }, "Report FM 100.0");
             XmlNamespaceManager ns = Tractt(data);
-            // Every plan's spots of the schedule in version 1: in the 180 s morning block of the
-            // 11th the federal 15 s spot and plan 1's 30 s one, on the 12th plan 1's alone, none on
-            // the 13th; the evening block of the 11th is overbooked (seven 30 s spots and 15 s).
+            // Every plan's spots, version 1: spots A (20 s) and B (10 s) in the 120 s morning block of
+            // the 1st, A alone on the 2nd; both in the 20 s noon block of the 1st, which overflows.
             XmlNode morning = data.SelectSingleNode("/t:tract-data/report-data/t:row[cut_time = '08:00:00']", ns);
-            Assert.Equal(new[] { "45", "30", "0" }, new[] { "day1", "day2", "day3" }.Select(d => morning[d].GetAttribute("occupied")));
-            Assert.Equal(new[] { "135", "150", "180" }, new[] { "day1", "day2", "day3" }.Select(d => morning[d].GetAttribute("text")));
-            Assert.Equal("180", morning["day1"].GetAttribute("duration"));
-            // The first plan of the schedule (the federal one) feeds the row's translations: one
-            // 15 s sponsorship a show, at 2000 by the price list.
-            Assert.Equal("1", morning["translation-count"].InnerText);
-            Assert.Equal(2000m, decimal.Parse(morning["total"].InnerText));
-            XmlNode evening = data.SelectSingleNode("/t:tract-data/report-data/t:row[cut_time = '18:00:00']", ns);
-            Assert.Equal("-45", evening["day1"].GetAttribute("text"));
-            // The news block of the 12th makes a row of its own, empty on the other days.
-            XmlNode news = data.SelectSingleNode("/t:tract-data/report-data/t:row[cut_time = '09:00:00']", ns);
-            Assert.Equal(new[] { "true", "false", "true" }, new[] { "day1", "day2", "day3" }.Select(d => news[d].GetAttribute("empty_block")));
+            Assert.Equal(new[] { "30", "20" }, new[] { "day1", "day2" }.Select(d => morning[d].GetAttribute("occupied")));
+            Assert.Equal(new[] { "90", "100" }, new[] { "day1", "day2" }.Select(d => morning[d].GetAttribute("text")));
+            Assert.Equal("120", morning["day1"].GetAttribute("duration"));
+            XmlNode noon = data.SelectSingleNode("/t:tract-data/report-data/t:row[cut_time = '12:00:00']", ns);
+            Assert.Equal("-10", noon["day1"].GetAttribute("text"));
+            Assert.Equal("true", noon["day2"].GetAttribute("empty_block"));
+            // The first plan (A) feeds the translations: its two positions in the morning, the bonus
+            // one free, 20 s at 10 a second.
+            Assert.Equal("2", morning["translation-count"].InnerText);
+            Assert.Equal(200m, decimal.Parse(morning["total"].InnerText));
             Assert.Equal("3", data.SelectSingleNode("/t:tract-data/t:header/released-count", ns).InnerText);
         }
 
@@ -139,26 +139,26 @@ namespace Program.Tests.MediaPlanner.Reports
         {
             XmlDocument data = MakeReport("ShowExtendedReport", form =>
             {
-                Select<Network>(form, "NetworksList", n => n.Name == "Radio Alpha");
-                TreeView schedules = Get<TreeView>(form, "SchedulesTree");
-                schedules.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "St. Petersburg 98.6").Checked = false;
-                Get<DateTimePicker>(form, "endDatePicker").Value = new DateTime(2027, 1, 12);
-                Get<DateTimePicker>(form, "beginDatePicker").Value = new DateTime(2027, 1, 11);
-                // Northwind's responsible manager.
+                Select<Network>(form, "NetworksList", n => n.Name == "Radio Report");
+                Get<DateTimePicker>(form, "endDatePicker").Value = new DateTime(2027, 3, 2);
+                Get<DateTimePicker>(form, "beginDatePicker").Value = new DateTime(2027, 3, 1);
+                // Fabrikam's responsible manager.
                 Select<User>(form, "ManagersList", u => u.FullName == "Anna Admin");
-            }, "northwind.wav");
-            XmlNode schedule = data.SelectSingleNode("/report/schedule[name = 'Moscow 101.1']");
-            Assert.Equal("admin", schedule["user_name"].InnerText);
+            }, "fabrikam-20.wav");
+            XmlNode schedule = data.SelectSingleNode("/report/schedule[name = 'Report FM 100.0']");
+            Assert.Equal("report", schedule["user_name"].InnerText);
             Assert.Equal("Anna Admin", schedule["manager"].InnerText);
-            // The morning block of the 11th: plan 1's 30 s spot, then the federal spot (or the local
-            // one that the schedule replaces it with) right after it.
+            // The morning block of the 1st: spot A (20 s) from 08:00:00, then B (10 s).
             XmlNodeList morning = schedule.SelectNodes("date[1]/mediaplan/spot[block_time = '08:00:00']");
-            Assert.Equal(new[] { "08:00:00", "08:00:30" }, morning.Cast<XmlNode>().Select(s => s.SelectSingleNode("out_time/begin").InnerText));
-            Assert.Equal("08:00:30", morning[0].SelectSingleNode("out_time/end").InnerText);
-            Assert.Equal("003_MediaPlanner/sql/audio/northwind.wav", morning[0].SelectSingleNode("out_time/attach").InnerText);
+            Assert.Equal(new[] { "08:00:00-08:00:20", "08:00:20-08:00:30" }, morning.Cast<XmlNode>().Select(s => s.SelectSingleNode("out_time/begin").InnerText + "-" + s.SelectSingleNode("out_time/end").InnerText));
+            Assert.Equal(new[] { "fabrikam-20.wav", "fabrikam-10.wav" }, morning.Cast<XmlNode>().Select(s => s.SelectSingleNode("out_time/attach").InnerText));
             Assert.Equal("Voice", morning[0].SelectSingleNode("attributes/attribute/name").InnerText);
-            XmlNode national = schedule.SelectSingleNode("date[1]/mediaplan[name = 'Northwind national']");
-            Assert.Equal("30000", national.SelectSingleNode("cost/debt").InnerText);
+            // Spot A's exits in the period: three, one a bonus, one released.
+            Assert.Equal(new[] { "3", "1", "1" }, new[] { "exit_count", "bonus_count", "exit_in_play_list" }.Select(n => morning[0][n].InnerText));
+            // Plan A costs 1200, paid 150; paid by cash.
+            XmlNode planA = schedule.SelectSingleNode("date[1]/mediaplan[name = 'Fabrikam A']");
+            Assert.Equal("1050", planA.SelectSingleNode("cost/debt").InnerText);
+            Assert.Equal("Cash", planA["payment_type"].InnerText);
         }
 
         [Fact]
@@ -166,27 +166,27 @@ namespace Program.Tests.MediaPlanner.Reports
         {
             XmlDocument data = MakeReport(planner =>
             {
-                using (BillForm bill = new BillForm(planner, planner.DataAccessor.GetAccount(1), planner))
+                using (BillForm bill = new BillForm(planner, planner.DataAccessor.GetAccount(1201), planner))
                 {
                     bill.Show();
                     Call(bill, "RequestOnAccountBtn_Click", null, EventArgs.Empty);
                 }
-            }, form => Assert.Equal("1", ((Account)Get<ComboBox>(form, "accountsComboBox").SelectedItem).Number), "Spot production");
+            }, form => Assert.Equal("R-1201", ((Account)Get<ComboBox>(form, "accountsComboBox").SelectedItem).Number), "Voice-over");
             XmlNamespaceManager ns = Tractt(data);
             XmlNode header = data.SelectSingleNode("/t:tract-data/t:header", ns);
-            // Bill 1: 120000 for 6 spots, VAT 0.2, to Northwind Trading LLC with its details.
-            Assert.Equal(20000m, decimal.Parse(header["rollPrice"].InnerText));
-            Assert.Equal(144000m, decimal.Parse(header["TotalPriceWithVat"].InnerText));
-            Assert.Equal("Northwind Trading LLC", header["contractor"].InnerText);
-            Assert.Equal("INN 7701234567;Bank First Bank, BIC 044525000;", header["juridicalDetails"].InnerText);
-            // Plan 1's 30 s spot in version 1 by the price list (50, 30 and 40 a second by the
-            // hour; the bonus is free), a block each: 1500 + 900 + 1200 + 1500 + 900; less its 10 %.
+            // Bill R-1201: 300 for 3 spots, VAT 0.2, to Fabrikam Reports LLC with its details.
+            Assert.Equal(100m, decimal.Parse(header["rollPrice"].InnerText));
+            Assert.Equal(360m, decimal.Parse(header["TotalPriceWithVat"].InnerText));
+            Assert.Equal("Fabrikam Reports LLC", header["contractor"].InnerText);
+            Assert.Equal("INN 7701000012;", header["juridicalDetails"].InnerText);
+            // Plan A's spot by the price list: 200 in the morning, 100 at noon, the bonus free; less
+            // its 10 % discount.
             XmlNode spot = data.SelectSingleNode("/t:tract-data/report-data[@tableName = 'spotsInfo']/t:Spot[PlanNumber = '1']", ns);
-            Assert.Equal(6000m, decimal.Parse(spot["Cost"].InnerText));
-            Assert.Equal(5400m, decimal.Parse(spot["DiscountCost"].InnerText));
-            Assert.Equal(7200m, decimal.Parse(spot["CostWithVat"].InnerText));
-            Assert.Equal("1", spot["BonusCount"].InnerText);
-            Assert.Equal(5000m, decimal.Parse(data.SelectSingleNode("/t:tract-data/report-data[@tableName = 'additionServiceInfo']/t:AccountService/ServiceCost", ns).InnerText));
+            Assert.Equal(new[] { "3", "1" }, new[] { "Count", "BonusCount" }.Select(n => spot[n].InnerText));
+            Assert.Equal(300m, decimal.Parse(spot["Cost"].InnerText));
+            Assert.Equal(270m, decimal.Parse(spot["DiscountCost"].InnerText));
+            Assert.Equal(360m, decimal.Parse(spot["CostWithVat"].InnerText));
+            Assert.Equal(1000m, decimal.Parse(data.SelectSingleNode("/t:tract-data/report-data[@tableName = 'additionServiceInfo']/t:AccountService/ServiceCost", ns).InnerText));
         }
 
         [Fact]
@@ -195,27 +195,27 @@ namespace Program.Tests.MediaPlanner.Reports
             XmlDocument data = MakeReport(planner =>
             {
                 DataGridView plans = Get<DataGridView>(planner, "mediaPlansGrid");
-                MediaPlannerControl.SetCurrentGridRow(plans, plans.Rows.Cast<DataGridViewRow>().First(r => ((MediaPlan)r.DataBoundItem).Id == 1).Index);
+                MediaPlannerControl.SetCurrentGridRow(plans, plans.Rows.Cast<DataGridViewRow>().First(r => ((MediaPlan)r.DataBoundItem).Id == 1201).Index);
                 Call(planner, "ShowMediaPlanReport");
             }, form =>
             {
                 Assert.Equal(1, Get<ComboBox>(form, "showVersions").SelectedIndex);
                 Get<CheckBox>(form, "addRollInfoCheckBox").Checked = true;
                 Get<CheckBox>(form, "viewEmptyRows").Checked = true;
-            }, "Northwind: spring sale");
+            }, "Fabrikam: twenty");
             XmlNamespaceManager ns = Tractt(data);
             XmlNode header = data.SelectSingleNode("/t:tract-data/t:header", ns);
-            // Plan 1, version 1, 11 to 17 January: 15 positions; the evening block of the 11th holds
-            // seven of the 30 s spot (40 a second), the bonus one of the 12th is free.
-            Assert.Equal("15", header["total-count"].InnerText);
-            Assert.Equal(14400m, decimal.Parse(header["total-cost"].InnerText));
-            Assert.Equal(12960m, decimal.Parse(header["total-with-discount"].InnerText));
-            XmlNode evening = data.SelectSingleNode("/t:tract-data/report-data[not(@tableName)]/t:row[time = '18:00:00']", ns);
-            Assert.Equal(new[] { "7", "1", "0", "1" }, new[] { "day1", "day2", "day3", "day4" }.Select(d => evening[d].InnerText));
-            Assert.Equal(8400m, decimal.Parse(evening["day1"].GetAttribute("cost")));
-            // Empty rows are left out: the 09:00 news block has none of the plan's spots.
-            Assert.Null(data.SelectSingleNode("/t:tract-data/report-data[not(@tableName)]/t:row[time = '09:00:00']", ns));
-            Assert.Equal("12", data.SelectSingleNode("/t:tract-data/report-data[@tableName = 'spots']/t:spot[number = '1']/count", ns).InnerText);
+            // Plan A, version 1, 1 to 7 March: three positions, 200 + 100 (the bonus is free), less
+            // its 10 % discount.
+            Assert.Equal("3", header["total-count"].InnerText);
+            Assert.Equal(300m, decimal.Parse(header["total-cost"].InnerText));
+            Assert.Equal(270m, decimal.Parse(header["total-with-discount"].InnerText));
+            XmlNode morning = data.SelectSingleNode("/t:tract-data/report-data[not(@tableName)]/t:row[time = '08:00:00']", ns);
+            Assert.Equal(new[] { "1", "1", "0" }, new[] { "day1", "day2", "day3" }.Select(d => morning[d].InnerText));
+            Assert.Equal(200m, decimal.Parse(morning["day1"].GetAttribute("cost")));
+            // Empty rows are left out: the 19:00 news block has none of the plan's spots.
+            Assert.Null(data.SelectSingleNode("/t:tract-data/report-data[not(@tableName)]/t:row[time = '19:00:00']", ns));
+            Assert.Equal(new[] { "3", "1" }, new[] { "count", "bonus" }.Select(n => data.SelectSingleNode("/t:tract-data/report-data[@tableName = 'spots']/t:spot[number = '1']/" + n, ns).InnerText));
         }
     }
 }
