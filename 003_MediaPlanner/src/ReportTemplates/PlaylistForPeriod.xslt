@@ -8,7 +8,7 @@
     <html>
       <body>
         <xsl:for-each select="schedule">
-          <h2><xsl:value-of select="name"/> (<xsl:value-of select="user_name"/>): <xsl:value-of select="/report/@from"/> - <xsl:value-of select="/report/@to"/> <xsl:value-of select="manager"/></h2>
+          <h2><xsl:value-of select="name"/> (<xsl:value-of select="user_name"/>): <xsl:value-of select="/report/@from"/> - <xsl:value-of select="/report/@to"/><xsl:if test="manager != ''">, <xsl:value-of select="manager"/></xsl:if></h2>
           <table border="1">
             <tr><th>Day</th><th>From</th><th>To</th><th>Media plan</th><th>Client</th><th>Spot</th><th>Seconds</th><th>Placement</th><th>Exits</th><th>Bonus</th><th>Attributes</th><th>File</th></tr>
             <xsl:for-each select="date">
@@ -25,7 +25,7 @@
                 <td><xsl:value-of select="position"/></td>
                 <td><xsl:value-of select="exit_count"/></td>
                 <td><xsl:value-of select="bonus_count"/></td>
-                <td><xsl:for-each select="attributes/attribute"><xsl:value-of select="name"/>: <xsl:for-each select="attr_values/attr_value"><xsl:value-of select="name"/><xsl:text> </xsl:text></xsl:for-each></xsl:for-each></td>
+                <td><xsl:for-each select="attributes/attribute"><xsl:value-of select="name"/>: <xsl:for-each select="attr_values/attr_value"><xsl:if test="position() > 1">, </xsl:if><xsl:value-of select="name"/></xsl:for-each></xsl:for-each></td>
                 <td><xsl:value-of select="out_time/attach"/></td>
               </tr>
               </xsl:for-each>

@@ -22,7 +22,7 @@
                   <xsl:for-each select="*"><th><xsl:value-of select="@text"/><xsl:value-of select="text()"/></th></xsl:for-each>
                 </xsl:when>
                 <xsl:otherwise>
-                  <td><xsl:value-of select="time"/> <xsl:value-of select="block_name"/></td>
+                  <td><xsl:value-of select="time"/>, <xsl:value-of select="block_name"/></td>
                   <xsl:for-each select="*[starts-with(name(), 'day')]">
                     <td title="{@occupied} s of {@duration} s, {@count} spots">
                       <xsl:if test="@empty_block = 'true'"><xsl:attribute name="class">disabled</xsl:attribute></xsl:if>

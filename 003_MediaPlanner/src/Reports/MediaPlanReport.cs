@@ -197,6 +197,8 @@ namespace MediaPlanner.Reports
 			title.AppendChild(ReportHelper.CreateColumn(doc, "time", Properties.Resources.Str_TimeDate));
 			for (int column = 0; column < gridView.ColumnsCount; column++)
 				title.AppendChild(ReportHelper.CreateColumn(doc, "day" + (column + 1), BeginDate.AddDays(column).ToShortDateString()));
+			title.AppendChild(ReportHelper.CreateColumn(doc, "count", Properties.Resources.Str_TranslationCount));
+			title.AppendChild(ReportHelper.CreateColumn(doc, "cost", Properties.Resources.Str_Total));
 			IList<MediaGridView.Row> rows = gridView.Rows;
 			for (int row = 0; row < gridView.RowsCount; row++)
 			{
