@@ -61,8 +61,7 @@ namespace MediaPlanner.DataAccess
 		}
 
 		/// <summary>
-		/// The plan's spots; SpotsCount counts their positions in the plan's current version
-		/// (1 from Approved on, else 0).
+		/// The plan's spots; SpotsCount counts their positions in the plan's version.
 		/// </summary>
 		public List<Phonogram> GetPhonograms(MediaPlan mediaPlan)
 		{
@@ -79,7 +78,7 @@ namespace MediaPlanner.DataAccess
 					DDB_ID = N<int>(r["ddb_id"]),
 					SpotsCount = (int)r["spots_count"]
 				},
-				P("@mediaplan", mediaPlan.Id, "@version", mediaPlan.Status >= MediaPlanStatus.Approved ? 1 : 0)));
+				P("@mediaplan", mediaPlan.Id, "@version", mediaPlan.Version)));
 		}
 
 		/// <summary>
@@ -95,28 +94,31 @@ namespace MediaPlanner.DataAccess
 		}
 
 		/// <summary>
-		/// The schedule's blocks from begin to end (whole days), each with its positions.
+		/// The schedule's blocks from begin to end (whole days), each with its positions; a
+		/// spot's plan is read once.
 		/// </summary>
 		public List<GridBlock> GetGridBlocks(Schedule schedule, DateTime begin, DateTime end)
 		{
+			Dictionary<int, MediaPlan> mediaPlans = new Dictionary<int, MediaPlan>();
 			Dictionary<int, GridBlock> blocks = connector.Query(
-				"SELECT id, date, day_offset, duration, type, name FROM mp_grid_blocks WHERE schedule_id = @schedule AND date BETWEEN @begin AND @end ORDER BY date, day_offset",
+				"SELECT id, date, day_offset, duration, run_time, type, name FROM mp_grid_blocks WHERE schedule_id = @schedule AND date BETWEEN @begin AND @end ORDER BY date, day_offset",
 				r => new GridBlock
 				{
 					Id = (int)r["id"],
 					Date = (DateTime)r["date"],
 					DayOffset = (TimeSpan)r["day_offset"],
 					Duration = (int)r["duration"],
+					RunTime = (int)r["run_time"],
 					Type = (GridBlockType)(int)r["type"],
 					Name = S(r["name"])
 				},
 				P("@schedule", schedule.Id, "@begin", begin.Date, "@end", end.Date)).ToDictionary(b => b.Id);
 			connector.Query("SELECT pos.id, pos.block_id, pos.version, pos.bonus, pos.released, pos.release_date, pos.placement, " +
 				"ph.id AS ph_id, ph.text, ph.duration, ph.plan_number, ph.mediaplan_id, ph.ddb_id, ph.is_federal, ph.type_id, " +
-				"mp.name AS mediaplan_name, mp.status, mp.covenantee_id, c.name AS covenantee_name, " +
+				"mp.covenantee_id, " +
 				"r.id AS r_id, r.released AS r_released, r.release_date AS r_release_date " +
 				"FROM mp_positions pos JOIN mp_phonograms ph ON ph.id = pos.phonogram_id JOIN mp_grid_blocks b ON b.id = pos.block_id " +
-				"JOIN mp_mediaplans mp ON mp.id = ph.mediaplan_id LEFT JOIN mp_covenantees c ON c.id = mp.covenantee_id " +
+				"JOIN mp_mediaplans mp ON mp.id = ph.mediaplan_id " +
 				"LEFT JOIN mp_position_replacement r ON r.position_id = pos.id AND r.schedule_id = b.schedule_id " +
 				"WHERE b.schedule_id = @schedule AND b.date BETWEEN @begin AND @end ORDER BY pos.id",
 				r =>
@@ -131,11 +133,13 @@ namespace MediaPlanner.DataAccess
 						IsFederalSpot = (bool)r["is_federal"],
 						Type = GetSpotShowType(N<int>(r["type_id"])),
 						CovenanteeID = N<int>(r["covenantee_id"]) ?? -1,
-						CurrentSchedule = schedule,
-						MediaPlan = new MediaPlan(this) { Id = (int)r["mediaplan_id"], Name = (string)r["mediaplan_name"], Status = (MediaPlanStatus)(int)r["status"] }
+						CurrentSchedule = schedule
 					};
-					if (phonogram.CovenanteeID >= 0)
-						phonogram.Covenantee = phonogram.MediaPlan.Covenantee = new Covenantee { Id = phonogram.CovenanteeID, Name = (string)r["covenantee_name"] };
+					MediaPlan mediaPlan;
+					if (!mediaPlans.TryGetValue((int)r["mediaplan_id"], out mediaPlan))
+						mediaPlans.Add((int)r["mediaplan_id"], mediaPlan = GetMediaPlan((int)r["mediaplan_id"]));
+					phonogram.MediaPlan = mediaPlan;
+					phonogram.Covenantee = mediaPlan.Covenantee;
 					PositionAttribute attributes = new PositionAttribute
 					{
 						PositionId = (int)r["id"],
