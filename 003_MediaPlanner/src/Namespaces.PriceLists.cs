@@ -7,7 +7,3 @@ namespace Solrovan.Controls
 namespace Solrovan.MP.Core
 {
 }
-
-namespace Elvero.Utilities.ObjectModel
-{
-}

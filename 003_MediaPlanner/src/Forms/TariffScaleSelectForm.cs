@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using Solrovan.Controls;
 using Solrovan.MP.Core;
-using Elvero.Utilities.ObjectModel;
 using MediaPlanner.DataAccess;
 using MediaPlanner.DataAccess.MSSQLAccess;
 using MediaPlanner.ObjectModel;

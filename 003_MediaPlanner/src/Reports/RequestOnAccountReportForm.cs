@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using MediaPlanner.ObjectModel;
 using System.Xml;
-using Ixvonex.Reports.ExcelUtility;
 using MediaPlanner.Controller;
 
 namespace MediaPlanner.Reports
