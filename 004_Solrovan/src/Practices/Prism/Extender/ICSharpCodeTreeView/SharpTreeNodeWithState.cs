@@ -19,15 +19,6 @@ namespace Solrovan.Practices.Prism.Extender.ICSharpCodeTreeView
 
     public class NodeStateEventArgs : EventArgs
     {
-        public NodeStateEventArgs(NodeState oldState, NodeState newState)
-        {
-            OldState = oldState;
-            NewState = newState;
-        }
-
-        public NodeState OldState { get; }
-
-        public NodeState NewState { get; }
     }
 
     /// <summary>
@@ -47,10 +38,9 @@ namespace Solrovan.Practices.Prism.Extender.ICSharpCodeTreeView
             {
                 if (_state == value)
                     return;
-                NodeState oldState = _state;
                 _state = value;
                 RaisePropertyChanged(nameof(State));
-                StateChanged?.Invoke(this, new NodeStateEventArgs(oldState, value));
+                StateChanged?.Invoke(this, new NodeStateEventArgs());
             }
         }
 
