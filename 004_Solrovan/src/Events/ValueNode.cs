@@ -20,7 +20,6 @@ namespace Solrovan.Events
 
         public string Name { get; }
         public object Value { get; set; }
-        public IEnumerable<ValueNode> Nodes => Children;
 
         public object GetValue(string path)
         {

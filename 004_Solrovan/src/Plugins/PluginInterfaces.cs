@@ -54,8 +54,7 @@ namespace Solrovan.Plugins
 
     public enum SettingsScope
     {
-        ByUser,
-        Common
+        ByUser
     }
 
     /// <summary>

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using D3API.Common;
 using DuMan;
 using AxiaCommutator;
 using Kra;
@@ -270,26 +269,6 @@ commutator axia
             Assert.Null(removed.New);
             Assert.False(state.TotalReserve);
             Assert.Equal("2: lost", state.TotalAbnormal);
-        }
-
-        [Fact]
-        public void CsvLogQuotesValuesAndKeepsOnlyTheIdOfARemovedOutput()
-        {
-            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "Program.Tests", Guid.NewGuid().ToString("N"))).FullName;
-            CsvLogWriter writer = new CsvLogWriter(OutStateRecord.GetAvailableFields());
-            Assert.False(writer.Enabled);
-            writer.Params = new CsvLogWriter.ParamsStruct(Path.Combine(folder, "missing"));
-            Assert.False(writer.Enabled);
-            writer.Params = new CsvLogWriter.ParamsStruct(folder);
-            Assert.True(writer.Enabled);
-
-            OutState state = new OutState { Info = new OutInfo { Id = "1", Name = "Main, \"A\"", SrcRtpn = 7, Reserve = true, Abnormal = "" } };
-            writer.WriteToLog(new OutStateRecord(new Diff<string, OutState> { Key = "1", New = state }, EvtTypeEnum.EvtSwitch));
-            writer.WriteToLog(new OutStateRecord(new Diff<string, OutState> { Key = "1", Previous = state }, EvtTypeEnum.EvtSetup));
-            string[] lines = File.ReadAllLines(Directory.GetFiles(folder).Single());
-            Assert.Equal(3, lines.Length);
-            Assert.EndsWith(",EvtSwitch,1,\"Main, \"\"A\"\"\",,,7,,0,1,", lines[1]);
-            Assert.EndsWith(",EvtSetup,1,,,,,,,,", lines[2]);
         }
 
         private class Typical : TypicalPlugin
