@@ -24,7 +24,7 @@ namespace MediaPlanner.Forms
 			this.nameLabel = new System.Windows.Forms.Label();
 			this.nameTextBox = new System.Windows.Forms.TextBox();
 			this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
-			this.organizationsGrid = new System.Windows.Forms.DataGridView();
+			this.organizationsGrid = new Solrovan.Helpers.NewRowDataGridView();
 			this.CovenanteeColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.organizationNameColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.covenanteesIdColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -44,7 +44,7 @@ namespace MediaPlanner.Forms
 			this.CommonTabPage = new System.Windows.Forms.TabPage();
 			this.agencyLabel = new System.Windows.Forms.Label();
 			this.agencyTextBox = new System.Windows.Forms.TextBox();
-			this.attributesGridView = new System.Windows.Forms.DataGridView();
+			this.attributesGridView = new Solrovan.Helpers.NewRowDataGridView();
 			this.OrganizationColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.IdColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.AttributeNameColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();

@@ -18,7 +18,7 @@ namespace Solrovan.Actions
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ActionEditor));
-            this.grdOperations = new System.Windows.Forms.DataGridView();
+            this.grdOperations = new Solrovan.Helpers.NewRowDataGridView();
             this.tlsMain = new System.Windows.Forms.ToolStrip();
             this.tlsMoveUp = new System.Windows.Forms.ToolStripButton();
             this.tlsMoveDown = new System.Windows.Forms.ToolStripButton();

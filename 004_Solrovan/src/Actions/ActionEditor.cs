@@ -81,6 +81,8 @@ namespace Solrovan.Actions
         public ActionEditor()
         {
             InitializeComponent();
+            colOperation.CellTemplate = new Helpers.MemberComboBoxCell();
+            colIsError.CellTemplate = new Helpers.MemberComboBoxCell();
         }
 
         public void Clear()

@@ -30,7 +30,7 @@ namespace Solrovan.Conditions
         {
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.cmbOperator = new System.Windows.Forms.ComboBox();
-            this.numValue = new System.Windows.Forms.NumericUpDown();
+            this.numValue = new Solrovan.Helpers.TypedNumericUpDown();
             this.lblType = new System.Windows.Forms.Label();
             this.tableLayoutPanel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numValue)).BeginInit();

@@ -16,8 +16,6 @@ namespace Program.Tests.MediaPlanner
     /// <summary>
     /// The planner's contractors, bills and payments, worked through MediaPlannerControl's
     /// commands on the seeded test database; each change is read again by a restarted planner.
-    /// Organizations are added to the bound lists with the grid's new row off: Mono's grid adds
-    /// rows of its own when a bound list grows under its new row.
     /// </summary>
     public class ContractorBillPaymentTests
     {
@@ -35,6 +33,18 @@ namespace Program.Tests.MediaPlanner
             }
         }
 
+        /// <summary>
+        /// Types the text into a cell as a user does: the cell made current (on the new row, that
+        /// adds the row's item), edited and committed.
+        /// </summary>
+        private static void Type(DataGridView grid, int row, string column, string text)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+        }
+
         [Fact]
         public void ContractorWithOrganizationsIsCreatedEditedAndDeleted()
         {
@@ -46,11 +56,15 @@ namespace Program.Tests.MediaPlanner
                 Run(() => Call(planner, "AddCovenantee"), form =>
                 {
                     Get<TextBox>(form, "nameTextBox").Text = name;
-                    Get<DataGridView>(form, "organizationsGrid").AllowUserToAddRows = false;
-                    Organization organization = new Organization { Name = "Fabrikam LLC" };
-                    Get<BindingList<Organization>>(form, "_organizations").Add(organization);
-                    Get<Dictionary<Organization, BindingList<OrganizationAttribute>>>(form, "_allAttributes")[organization] =
-                        new BindingList<OrganizationAttribute> { new OrganizationAttribute { Name = "INN", Value = "7700000001" } };
+                    DataGridView organizations = Get<DataGridView>(form, "organizationsGrid");
+                    DataGridView attributes = Get<DataGridView>(form, "attributesGridView");
+                    string[][] typed = { new[] { "Fabrikam LLC", "INN", "7700000001" }, new[] { "Fabrikam Media", "KPP", "770001001" } };
+                    foreach (string[] organization in typed)
+                    {
+                        Type(organizations, organizations.NewRowIndex, "organizationNameColumn", organization[0]);
+                        Type(attributes, attributes.NewRowIndex, "AttributeNameColumn", organization[1]);
+                        Type(attributes, 0, "AttributeValueColumn", organization[2]);
+                    }
                     Call(form, "OkButton_Click", null, EventArgs.Empty);
                 });
             }
@@ -61,9 +75,11 @@ namespace Program.Tests.MediaPlanner
 
             Covenantee saved = Restarted(p => p.DataAccessor.GetCovenantees().Single(c => c.Name == name));
             Assert.Equal("admin", saved.ResponsibleManager.Login);
-            Organization savedOrganization = Restarted(p => p.DataAccessor.GetOrganizations(saved).Single());
-            Assert.Equal("Fabrikam LLC", savedOrganization.Name);
+            List<Organization> savedOrganizations = Restarted(p => p.DataAccessor.GetOrganizations(saved));
+            Assert.Equal(new[] { "Fabrikam LLC", "Fabrikam Media" }, savedOrganizations.Select(o => o.Name));
+            Organization savedOrganization = savedOrganizations[0];
             Assert.Equal("7700000001", Restarted(p => p.DataAccessor.GetOrganizationAttributes(savedOrganization).Single(a => a.Name == "INN").Value));
+            Assert.Equal("770001001", Restarted(p => p.DataAccessor.GetOrganizationAttributes(savedOrganizations[1]).Single(a => a.Name == "KPP").Value));
 
             // Edit: rename, drop the organization (and so its attribute), add another.
             planner = Start("admin", out host);
@@ -77,10 +93,8 @@ namespace Program.Tests.MediaPlanner
                     DataGridView grid = Get<DataGridView>(form, "organizationsGrid");
                     DataGridViewRow row = grid.Rows[0];
                     Call(form, "OrganizationsGrid_UserDeletingRow", grid, new DataGridViewRowCancelEventArgs(row));
-                    grid.AllowUserToAddRows = false;
-                    BindingList<Organization> organizations = Get<BindingList<Organization>>(form, "_organizations");
-                    organizations.RemoveAt(0);
-                    organizations.Add(new Organization { Name = "Fabrikam Retail" });
+                    Get<BindingList<Organization>>(form, "_organizations").RemoveAt(0);
+                    Type(grid, grid.NewRowIndex, "organizationNameColumn", "Fabrikam Retail");
                     Call(form, "OkButton_Click", null, EventArgs.Empty);
                 });
             }
@@ -89,7 +103,7 @@ namespace Program.Tests.MediaPlanner
                 host.Shutdown();
             }
             Assert.Equal(name + " Ltd", Restarted(p => p.DataAccessor.GetCovenantee(saved.Id).Name));
-            Assert.Equal(new[] { "Fabrikam Retail" }, Restarted(p => p.DataAccessor.GetOrganizations(saved).Select(o => o.Name).ToArray()));
+            Assert.Equal(new[] { "Fabrikam Media", "Fabrikam Retail" }, Restarted(p => p.DataAccessor.GetOrganizations(saved).Select(o => o.Name).ToArray()));
             Assert.Empty(Restarted(p => p.DataAccessor.Select("SELECT id FROM mp_organization_attributes WHERE organization_id = @id",
                 new Dictionary<string, object> { { "id", savedOrganization.Id } }).Rows));
 
@@ -127,8 +141,8 @@ namespace Program.Tests.MediaPlanner
                 {
                     form.Show();
                     Get<TextBox>(form, "nameTextBox").Text = "NORTHWIND trading";
-                    Get<DataGridView>(form, "organizationsGrid").AllowUserToAddRows = false;
-                    Get<BindingList<Organization>>(form, "_organizations").Add(new Organization { Name = "Copy LLC" });
+                    DataGridView organizations = Get<DataGridView>(form, "organizationsGrid");
+                    Type(organizations, organizations.NewRowIndex, "organizationNameColumn", "Copy LLC");
                     Assert.False(form.Close(true, false));
                     Assert.NotEqual(string.Empty, Get<ErrorProvider>(form, "errorProvider").GetError(Get<TextBox>(form, "nameTextBox")));
                 }

@@ -53,6 +53,17 @@ namespace Program.Tests.Solrovan
             };
         }
 
+        /// <summary>The editor, shown in the form, on the block with the methods Log and Add.</summary>
+        private static ActionEditor Editor(Form form, ActionBlock block)
+        {
+            ActionEditor editor = new ActionEditor { Dock = DockStyle.Fill };
+            form.Controls.Add(editor);
+            form.Show();
+            editor.MethodDescriptions = new List<MethodDescription> { Description("Log", "Text"), Description("Add", "A", "B") };
+            editor.Action = block;
+            return editor;
+        }
+
         [Fact]
         public void ActionEditorMovesOperationsThenTheBlockExecutes()
         {
@@ -61,12 +72,7 @@ namespace Program.Tests.Solrovan
             block.Operations.Insert(0, Operation("Fail"));
             using (Form form = new Form())
             {
-                ActionEditor editor = new ActionEditor { Dock = DockStyle.Fill };
-                form.Controls.Add(editor);
-                form.Show();
-                editor.MethodDescriptions = new List<MethodDescription> { Description("Log", "Text"), Description("Add", "A", "B") };
-                editor.Action = block;
-
+                ActionEditor editor = Editor(form, block);
                 DataGridView grid = editor.Controls.OfType<DataGridView>().First();
                 grid.ClearSelection();
                 grid.Rows[1].Selected = true;
@@ -77,6 +83,44 @@ namespace Program.Tests.Solrovan
             Assert.Equal("Add method", block.Operations[1].DisplayName);
             block.Bind(Methods(3));
             Assert.Equal(new object[] { null, 5, "news" }, block.Execute(Methods(3)));
+        }
+
+        [Fact]
+        public void ActionEditorAddsOperationsInItsNewRow()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                using (Form form = new Form())
+                {
+                    ActionEditor editor = Editor(form, new ActionBlock { ID = "Block", DisplayName = "Block" });
+                    // Chosen as a user does: the cell made current, edited, its item chosen, committed.
+                    DataGridView grid = editor.Controls.OfType<DataGridView>().First();
+                    Action<int, int, string> choose = (row, column, item) =>
+                    {
+                        grid.CurrentCell = grid.Rows[row].Cells[column];
+                        grid.BeginEdit(true);
+                        ComboBox combo = (ComboBox)grid.EditingControl;
+                        combo.SelectedIndex = combo.FindStringExact(item);
+                        grid.EndEdit();
+                    };
+                    choose(grid.NewRowIndex, 0, "Add");
+                    choose(0, 3, "Break");
+                    choose(grid.NewRowIndex, 0, "Log");
+                    editor.Action.Save(file);
+
+                    editor.Action = ActionBlock.Load(file);
+                    Assert.Equal(new[] { "Add|Break", "Log|Continue" },
+                        grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].FormattedValue + "|" + r.Cells[3].FormattedValue));
+                }
+                ActionBlock loaded = ActionBlock.Load(file);
+                Assert.Equal(new[] { "Add", "Log" }, loaded.Operations.Select(o => o.ID));
+                Assert.Equal(new[] { EIfError.Break, EIfError.Continue }, loaded.Operations.Select(o => o.IfError).ToArray());
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Fact]

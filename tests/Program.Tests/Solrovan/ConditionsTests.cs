@@ -60,16 +60,23 @@ namespace Program.Tests.Solrovan
             return group.Controls.Find("tblNodes", false).First().Controls.Cast<Control>().ToArray();
         }
 
+        /// <summary>The editor, shown in the form, on the condition.</summary>
+        private static ConditionEditor Editor(Form form, Condition condition)
+        {
+            ConditionEditor editor = new ConditionEditor { Dock = DockStyle.Fill };
+            form.Controls.Add(editor);
+            form.Show();
+            editor.Condition = condition;
+            return editor;
+        }
+
         [Fact]
         public void ConditionEditorBuildsGroupsWithTypedComparisons()
         {
             Condition condition = new Condition { VarTypesTable = Table(), Group = new ConditionGroup() };
             using (Form form = new Form())
             {
-                ConditionEditor editor = new ConditionEditor { Dock = DockStyle.Fill };
-                form.Controls.Add(editor);
-                form.Show();
-                editor.Condition = condition;
+                ConditionEditor editor = Editor(form, condition);
                 GroupConditionEditor root = Find<GroupConditionEditor>(editor, "GroupConditionEditor");
 
                 Button(root, "Add condition").PerformClick();
@@ -108,6 +115,40 @@ namespace Program.Tests.Solrovan
                 Assert.Single(condition.Group.Nodes);
                 Assert.Equal(ELogicOperarions.None, condition.Group.Nodes[0].NextOperation);
                 Assert.False(Find<Button>(Header(group), "btnUp").Enabled);
+            }
+        }
+
+        [Fact]
+        public void NumberTypedOverTheValueIsCheckedAndSaved()
+        {
+            Condition condition = new Condition { VarTypesTable = Table(), Group = new ConditionGroup() };
+            string file = Path.GetTempFileName();
+            try
+            {
+                using (Form form = new Form())
+                {
+                    GroupConditionEditor root = Find<GroupConditionEditor>(Editor(form, condition), "GroupConditionEditor");
+                    Button(root, "Add condition").PerformClick();
+                    Control count = Rows(root)[0];
+                    Find<ComboBox>(count, "cmbVariables").SelectedItem = "Count";
+                    Find<ComboBox>(count, "cmbOperator").SelectedItem = ">";
+
+                    // 8 typed over the selected 0, then the focus leaves the box.
+                    NumericUpDown number = Find<NumericUpDown>(count, "numValue");
+                    number.Focus();
+                    TextBox text = number.Controls.OfType<TextBox>().First();
+                    text.SelectAll();
+                    text.SelectedText = "8";
+                    Find<ComboBox>(count, "cmbOperator").Focus();
+                }
+                Assert.False(condition.Check(Values(7, "", PlayMode.Auto, false)));
+                Assert.True(condition.Check(Values(9, "", PlayMode.Auto, false)));
+                condition.Save(file);
+                Assert.Contains("<ComparisonValue>8</ComparisonValue>", File.ReadAllText(file));
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
 
