@@ -43,7 +43,8 @@ namespace Program
 
         /// <summary>
         /// Creates each plugin, gives it its site and its configuration lines, then calls
-        /// ConfigFinished on all of them in order.
+        /// ConfigFinished on all of them in order. A plugin that can't be created or that throws on
+        /// the way is logged and left out, and its lines are lines without a plugin.
         /// </summary>
         public void Load(string configFile)
         {
@@ -53,23 +54,59 @@ namespace Program
                 string[] strings = SplitLine(line);
                 if (strings.Length == 0 || strings[0].StartsWith("#"))
                     continue;
-                if (strings[0] == "plugin" && strings.Length == 3)
+                if (strings[0] == "plugin")
                 {
-                    current = new LoadedPlugin { Site = new PluginSite(strings[1], SettingsFolder) };
-                    current.Plugin = (IBasePlugin)Activator.CreateInstance(Type.GetType(strings[2], true));
-                    current.Plugin.SetSite(current.Site);
-                    Plugins.Add(current);
+                    current = null;
+                    try
+                    {
+                        if (strings.Length != 3 || !strings[2].Contains(","))
+                            throw new FormatException("not plugin <unique id> <type>,<assembly>");
+                        LoadedPlugin loaded = new LoadedPlugin { Site = new PluginSite(strings[1], SettingsFolder) };
+                        loaded.Plugin = (IBasePlugin)Activator.CreateInstance(Type.GetType(strings[2], true));
+                        loaded.Plugin.SetSite(loaded.Site);
+                        Plugins.Add(current = loaded);
+                    }
+                    catch (Exception ex)
+                    {
+                        LeftOut(string.Join(" ", strings, 1, strings.Length - 1), ex);
+                    }
                 }
                 else if (current?.Plugin is IConfigMember member)
                 {
-                    if (!member.ProcessConfig(strings))
-                        DebugLog.DoDbgLog(DbgProfile.MAIN, current.Site.UniqueId, "Config line refused: " + line, EVT_LOG_TYPE.WARNING);
+                    try
+                    {
+                        if (!member.ProcessConfig(strings))
+                            DebugLog.DoDbgLog(DbgProfile.MAIN, current.Site.UniqueId, "Config line refused: " + line, EVT_LOG_TYPE.WARNING);
+                    }
+                    catch (Exception ex)
+                    {
+                        LeftOut(current, ex);
+                        current = null;
+                    }
                 }
                 else
                     DebugLog.DoDbgLog(DbgProfile.MAIN, "Host", "Config line without a plugin: " + line, EVT_LOG_TYPE.WARNING);
             }
-            foreach (LoadedPlugin loaded in Plugins)
-                (loaded.Plugin as IConfigPart)?.ConfigFinished();
+            foreach (LoadedPlugin loaded in Plugins.ToArray())
+                try
+                {
+                    (loaded.Plugin as IConfigPart)?.ConfigFinished();
+                }
+                catch (Exception ex)
+                {
+                    LeftOut(loaded, ex);
+                }
+        }
+
+        private void LeftOut(LoadedPlugin loaded, Exception ex)
+        {
+            Plugins.Remove(loaded);
+            LeftOut(loaded.Site.UniqueId + " " + loaded.Plugin.GetType().FullName, ex);
+        }
+
+        private static void LeftOut(string plugin, Exception ex)
+        {
+            DebugLog.DoDbgLog(DbgProfile.MAIN, "Host", "Plugin " + plugin + " left out: " + ex.GetBaseException().Message, EVT_LOG_TYPE.ERROR);
         }
 
         /// <summary>
