@@ -7,7 +7,8 @@ using Solrovan.Plugins;
 namespace Program
 {
     /// <summary>
-    /// The host side of one plugin: its id and its settings, kept per scope in an XML file.
+    /// The host side of one plugin: its id and its settings, kept per scope in an XML file that
+    /// each change of the settings writes at once.
     /// </summary>
     public class PluginSite : IPluginSite, IPluginSitePersist
     {
@@ -28,7 +29,7 @@ namespace Program
         {
             if (UserSettings == null)
                 UserSettings = File.Exists(SettingsFile) ? ValueNode.FromXml(XElement.Load(SettingsFile)) : new ValueNode(UniqueId, null);
-            return UserSettings;
+            return new SavedNode(UserSettings, this);
         }
 
         /// <summary>
@@ -39,7 +40,42 @@ namespace Program
             if (UserSettings == null)
                 return;
             Directory.CreateDirectory(SettingsFolder);
-            UserSettings.ToXml().Save(SettingsFile);
+            lock (UserSettings)
+                UserSettings.ToXml().Save(SettingsFile);
+        }
+
+        /// <summary>
+        /// A node of the settings that writes them after each change made through it.
+        /// </summary>
+        private class SavedNode : IValueContainer
+        {
+            private readonly IValueContainer Node;
+            private readonly PluginSite Site;
+
+            public SavedNode(IValueContainer node, PluginSite site)
+            {
+                Node = node;
+                Site = site;
+            }
+
+            public object GetValue(string path) => Node.GetValue(path);
+
+            public IValueContainer FindNode(string path) => Saved(Node.FindNode(path));
+
+            public void SetValue(string path, object value)
+            {
+                Node.SetValue(path, value);
+                Site.SaveSettings();
+            }
+
+            public IValueContainer CreateNode(string name, string value)
+            {
+                IValueContainer node = Saved(Node.CreateNode(name, value));
+                Site.SaveSettings();
+                return node;
+            }
+
+            private IValueContainer Saved(IValueContainer node) => node == null ? null : new SavedNode(node, Site);
         }
     }
 }

@@ -182,6 +182,8 @@ commutator axia
                     Find<TextBox>(kra, "LogFolderPath").Text = host.LogFolder;
                     Assert.Empty(ClosingMessageBoxes(Find<Button>(kra, "SaveSettings").PerformClick));
                     Assert.False(Find<TabPage>(kra, "LogPage").Enabled);
+                    // Saved at once, so a kill before Shutdown keeps them.
+                    Assert.Contains("ops@example.org", File.ReadAllText(Path.Combine(host.Folder, KraId + ".xml")));
 
                     Find<Button>(kra, "EditSettings").PerformClick();
                     Find<TextBox>(kra, "EmailEdit").Text = "other@example.org";
