@@ -1,9 +1,13 @@
-// Stand-in for the DU_MAN device manager, which drives the indicators of the studio's remote
-// control panels. Loaded by the host like a plugin under the unique id DU_MAN, it takes SWITCH_IND
-// {STR_ID, ON} and shows each indicator it was sent, red when on.
+// Stand-in for the DU_MAN device manager, the manager of the studio's remote control panels. Loaded
+// by the host like a plugin under the unique id DU_MAN, it takes SWITCH_IND {STR_ID, ON} and shows
+// each indicator it was sent, red when on. Its config lines name the panels' keys:
+//   key <label> <source id> <COM name> <command text>
+// and its page shows a button for each; a press sends DU_CMD_OUT to NOTIFY from that source
+// (SOURCE), with the command's bytes (DU_CMD) and the COM name (DU_COM_NAME).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Text;
 using System.Windows.Forms;
 using Solrovan.Events;
 using Solrovan.Plugins;
@@ -11,12 +15,14 @@ using Solrovan.Sys;
 
 namespace DuMan
 {
-    public class DuManStandIn : IBasePlugin, IEventEndPoint, IWindowPlugin
+    public class DuManStandIn : IBasePlugin, IConfigMember, IEventEndPoint, IWindowPlugin
     {
         private readonly Dictionary<string, bool> Indicators = new Dictionary<string, bool>();
+        private readonly List<string[]> Keys = new List<string[]>();
         private IPluginSite PluginSite;
         private IEventServerConnection Connection;
         private ListView IndicatorList;
+        private FlowLayoutPanel KeyPanel;
 
         public void SetSite(IPluginSite site)
         {
@@ -24,18 +30,30 @@ namespace DuMan
             Connection = EventManager.Connect(this, "DuManThread");
         }
 
+        public bool ProcessConfig(string[] strings)
+        {
+            if (strings[0] != "key" || strings.Length != 5)
+                return false;
+            Keys.Add(strings);
+            return true;
+        }
+
         public void Shutdown()
         {
             Connection?.Disconnect();
         }
 
-        /// <summary>
-        /// Whether the indicator is on; null when it was never switched.
-        /// </summary>
-        public bool? IsOn(string id)
+        private void Press(string[] key)
         {
-            lock (Indicators)
-                return Indicators.TryGetValue(id, out bool on) ? on : (bool?)null;
+            IEvent command = EventManager.CreateDigiEvent();
+            command.Type = "DU_CMD_OUT";
+            command.Sender = EventEndPointName;
+            command.Receiver = "NOTIFY";
+            command.SetValue(EventManager.SourceValue, key[2]);
+            command.SetValue("DU_COM_NAME", key[3]);
+            command.SetValue("DU_CMD", Encoding.Default.GetBytes(key[4]));
+            DebugLog.DoDbgLog(DbgProfile.MAIN, EventEndPointName, "Key " + key[1] + ": " + key[4] + " to " + key[3] + " from " + key[2], EVT_LOG_TYPE.INFO);
+            EventManager.FireEvent(command);
         }
 
         public string EventEndPointName => PluginSite.UniqueId;
@@ -67,11 +85,19 @@ namespace DuMan
 
         public bool CreateChildWnd(object parent_window)
         {
-            IndicatorList = new ListView { Dock = DockStyle.Fill, View = View.Details };
+            IndicatorList = new ListView { Name = "Indicators", Dock = DockStyle.Fill, View = View.Details };
             IndicatorList.Columns.Add("Indicator", 250);
             IndicatorList.Columns.Add("State", 100);
             IndicatorList.HandleCreated += (s, e) => ShowIndicators();
+            KeyPanel = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
+            foreach (string[] key in Keys)
+            {
+                Button button = new Button { Text = key[1], AutoSize = true };
+                button.Click += (s, e) => Press(key);
+                KeyPanel.Controls.Add(button);
+            }
             ((Control)parent_window).Controls.Add(IndicatorList);
+            ((Control)parent_window).Controls.Add(KeyPanel);
             return true;
         }
 
@@ -88,6 +114,7 @@ namespace DuMan
         {
             IndicatorList.Dispose();
             IndicatorList = null;
+            KeyPanel.Dispose();
         }
     }
 }

@@ -1,12 +1,14 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
+using DuMan;
 using Solrovan;
-using Solrovan.Events;
 using Xunit;
 
 namespace Program.Tests
@@ -82,20 +84,25 @@ metadata_elems MUSIC
         }
 
         [Fact]
-        public void DeviceCommandIsPushedAsTheTitle()
+        public void DuManKeyPushesItsCommandToTheDestinationOnly()
         {
             int port = HostFixture.FreePort();
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
-            PluginHost host = HostFixture.Start(ProStream("omnia", port, "enablecmd 1"));
+            PluginHost host = HostFixture.Start(ProStream("omnia", port, "enablecmd 1\nmaincmdsource PANEL1\ncmddestination COM3") + @"
+plugin DU_MAN DuMan.DuManStandIn,DuMan
+key Light PANEL1 COM4 LIGHT
+key Next PANEL1 COM3 NEXT
+");
             try
             {
-                IEvent command = EventManager.CreateDigiEvent();
-                command.Type = "DU_CMD_OUT";
-                command.Sender = "DU_MAN";
-                command.Receiver = "NOTIFY";
-                command.SetValue("DU_CMD", Encoding.Default.GetBytes("NEXT"));
-                EventManager.FireEvent(command);
+                using (Form form = new Form())
+                {
+                    host.Plugins.Select(p => p.Plugin).OfType<DuManStandIn>().Single().CreateChildWnd(form);
+                    form.Show();
+                    foreach (Button key in form.Controls.OfType<FlowLayoutPanel>().Single().Controls)
+                        key.PerformClick();
+                }
                 Assert.Contains("<TITLE><![CDATA[%NEXT]]></TITLE>", Receive(listener));
             }
             finally

@@ -80,7 +80,10 @@ commutator axia
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!condition() && watch.Elapsed.TotalSeconds < 30)
+            {
+                Application.DoEvents();
                 Thread.Sleep(100);
+            }
             Assert.True(condition(), "timed out");
         }
 
@@ -108,6 +111,10 @@ commutator axia
 
         private static T Find<T>(Control kra, string name) where T : Control => (T)kra.Controls.Find(name, true).Single();
 
+        // The state that the DU_MAN page shows for the indicator, null while it shows none.
+        private static string Shown(Control duMan, string id) =>
+            Find<ListView>(duMan, "Indicators").Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == id)?.SubItems[1].Text;
+
         [Fact]
         public void OutputChangeIsLoggedToCsv()
         {
@@ -126,18 +133,19 @@ commutator axia
         public void IndicatorIsOnWhileEveryOutputIsOnReserve()
         {
             using (KraHost host = new KraHost("Indic\\IndicName", "ALARM", "Logger\\Folder", "{logs}"))
+            using (Form duMan = new Form())
             {
-                DuManStandIn duMan = host.Plugin<DuManStandIn>();
+                host.Plugin<DuManStandIn>().CreateChildWnd(duMan);
+                duMan.Show();
                 AxiaCommutatorStandIn commutator = host.Plugin<AxiaCommutatorStandIn>();
-                WaitFor(() => host.Log().Length == 3);
-                Assert.False(duMan.IsOn("ALARM"));
+                WaitFor(() => host.Log().Length == 3 && Shown(duMan, "ALARM") == "off");
                 commutator.SetValue(0, "reserve", "1");
                 WaitFor(() => host.Log().Length == 4);
-                Assert.False(duMan.IsOn("ALARM"));
+                Assert.Equal("off", Shown(duMan, "ALARM"));
                 commutator.SetValue(1, "reserve", "1");
-                WaitFor(() => duMan.IsOn("ALARM") == true);
+                WaitFor(() => Shown(duMan, "ALARM") == "ON");
                 commutator.SetValue(1, "reserve", "0");
-                WaitFor(() => duMan.IsOn("ALARM") == false);
+                WaitFor(() => Shown(duMan, "ALARM") == "off");
             }
         }
 
