@@ -24,11 +24,21 @@ namespace CommonHandlers.EmailSender
         public bool EnableSsl { get; set; }
 
         /// <summary>
-        /// Returns at once; the mail goes out in the order queued. A mail that fails is logged and dropped.
+        /// Returns at once; the mail goes out in the order queued. A mail that can't be made (a bad
+        /// address) or sent is logged and dropped.
         /// </summary>
         public void Queue(string to, string subject, string body, IEnumerable<Attachment> attachments)
         {
-            MailMessage mail = new MailMessage(From, to, subject, body);
+            MailMessage mail;
+            try
+            {
+                mail = new MailMessage(From, to, subject, body);
+            }
+            catch (Exception ex)
+            {
+                Drop(subject, to, ex);
+                return;
+            }
             if (attachments != null)
                 foreach (Attachment attachment in attachments)
                     mail.Attachments.Add(attachment);
@@ -51,12 +61,17 @@ namespace CommonHandlers.EmailSender
                 }
                 catch (Exception ex)
                 {
-                    Console.Error.WriteLine("EmailSender: can't send \"{0}\" to {1}: {2}", mail.Subject, mail.To, ex.Message);
+                    Drop(mail.Subject, mail.To, ex);
                 }
                 finally
                 {
                     mail.Dispose();
                 }
+        }
+
+        private static void Drop(string subject, object to, Exception ex)
+        {
+            Console.Error.WriteLine("EmailSender: can't send \"{0}\" to {1}: {2}", subject, to, ex.Message);
         }
     }
 }

@@ -1,10 +1,12 @@
 // Stand-in for Google's sign-in servers and the YouTube Data API, which can't be had here. It is
-// loaded by the host like a plugin and listens on the address of its "prefix" line, e.g.
+// loaded by the host like a plugin and listens on the address of its "prefix" line; its
+// "category" lines give the video categories of a region:
 //   prefix http://127.0.0.1:8790/
+//   category <region code> <id> <title>
 // Sign-in consents at once: o/oauth2/auth sends the browser straight back with a code, and
 // "token" trades codes and refresh tokens for access tokens. youtube/v3/i18nRegions lists this
-// machine's regions and youtube/v3/videoCategories a few categories for each, to holders of an
-// access token that it issued.
+// machine's regions and youtube/v3/videoCategories the categories of one of them, to holders of
+// an access token that it issued.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -22,12 +24,11 @@ namespace GoogleStandIn
 {
     public class GoogleServer : IBasePlugin, IConfigMember, IConfigPart
     {
-        private static readonly string[] Categories = { "1 Film & Animation", "10 Music", "22 People & Blogs", "25 News & Politics", "27 Education" };
-
         private readonly HttpListener Listener = new HttpListener();
         private readonly ConcurrentDictionary<string, string> Codes = new ConcurrentDictionary<string, string>();
         private readonly ConcurrentDictionary<string, string> RefreshTokens = new ConcurrentDictionary<string, string>();
         private readonly ConcurrentDictionary<string, string> AccessTokens = new ConcurrentDictionary<string, string>();
+        private readonly List<string[]> Categories = new List<string[]>();
         private readonly Dictionary<string, string> Regions = CultureInfo.GetCultures(CultureTypes.SpecificCultures)
             .Select(x => { try { return new RegionInfo(x.Name); } catch (ArgumentException) { return null; } })
             .Where(x => x != null && x.TwoLetterISORegionName.All(char.IsLetter))
@@ -41,9 +42,12 @@ namespace GoogleStandIn
 
         public bool ProcessConfig(string[] strings)
         {
-            if (strings[0] != "prefix" || strings.Length != 2)
+            if (strings[0] == "category" && strings.Length == 4)
+                Categories.Add(strings);
+            else if (strings[0] == "prefix" && strings.Length == 2)
+                Listener.Prefixes.Add(strings[1]);
+            else
                 return false;
-            Listener.Prefixes.Add(strings[1]);
             return true;
         }
 
@@ -85,7 +89,7 @@ namespace GoogleStandIn
                 else if (path.EndsWith("/youtube/v3/i18nRegions"))
                     Answer(response, 200, new { items = Regions.Select(x => new { id = x.Key, snippet = new { gl = x.Key, name = x.Value } }) });
                 else if (path.EndsWith("/youtube/v3/videoCategories") && Regions.ContainsKey(request.QueryString["regionCode"] ?? ""))
-                    Answer(response, 200, new { items = Categories.Select(x => x.Split(new[] { ' ' }, 2)).Select(x => new { id = x[0], snippet = new { title = x[1], assignable = true } }) });
+                    Answer(response, 200, new { items = Categories.Where(x => x[1] == request.QueryString["regionCode"]).Select(x => new { id = x[2], snippet = new { title = x[3], assignable = true } }) });
                 else
                     Answer(response, 400, new { error = new { code = 400, message = "Bad request" } });
             }

@@ -7,6 +7,8 @@
 //   preset <id> <name> <input>:<output>... a stored set of crosspoints
 //   macro <id> <name> <preset id>...       a stored list of presets
 //   reply_delay <ms>                       how long it takes to answer, 0 by default
+//   level <input id> <P0> <P1> <R0> <R1>   the input's peak and RMS levels of its two channels in
+//                                          dB; an input without one is silent (-100)
 // Requests go to its unique id, each with a REQ_ID that the answer carries back with the LIST:
 //   MATRIX_LOAD  LIST=PINS|ROUTES|MACROS|PRESETS  -> MATRIX_REPLY with the list
 //   MATRIX_SAVE  LIST=MACROS|PRESETS, ITEMS, ITEM_<i>\ID|NAME|STATE|DATA (DATA as in the config
@@ -14,9 +16,10 @@
 //                -> MATRIX_REPLY with the items as saved, or MATRIX_ERROR with its TEXT
 //   MATRIX_ROUTE IN, OUT, ACTION=NoMixDealerDriven|Remove -> MATRIX_REPLY LIST=ROUTES, or MATRIX_ERROR
 // Ten times a second it sends MATRIX_LEVELS (INS, IN_<i>\ID|P0|P1|R0|R1 in dB) to its
-// subscribers; no audio passes here, so the levels are drawn at random.
+// subscribers, with the levels of the inputs' level lines.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading;
 using Solrovan.Events;
 using Solrovan.Plugins;
@@ -45,7 +48,8 @@ namespace RouterMatrix
             { "MACROS", new Dictionary<string, Item>() },
             { "PRESETS", new Dictionary<string, Item>() }
         };
-        private readonly Random Random = new Random();
+        // Input id -> P0, P1, R0, R1.
+        private readonly Dictionary<string, double[]> Levels = new Dictionary<string, double[]>();
         private int ReplyDelay;
         private IPluginSite PluginSite;
         private IEventServerConnection Connection;
@@ -78,6 +82,13 @@ namespace RouterMatrix
                         return false;
                     Lists[strings[0] == "macro" ? "MACROS" : "PRESETS"][strings[1]] =
                         new Item { Name = strings[2], Data = string.Join(" ", strings, 3, strings.Length - 3) };
+                    return true;
+                case "level":
+                    double[] level = new double[4];
+                    for (int i = 0; i < level.Length; i++)
+                        if (strings.Length != 6 || !double.TryParse(strings[i + 2], NumberStyles.Float, CultureInfo.InvariantCulture, out level[i]))
+                            return false;
+                    Levels[strings[1]] = level;
                     return true;
                 case "reply_delay":
                     return strings.Length == 2 && int.TryParse(strings[1], out ReplyDelay);
@@ -235,16 +246,17 @@ namespace RouterMatrix
             levels.Sender = EventEndPointName;
             levels.Receiver = "";
             levels.SetValue("INS", Inputs.Count);
-            lock (Random)
-                for (int i = 0; i < Inputs.Count; i++)
-                {
-                    double left = -40 + 36 * Random.NextDouble(), right = -40 + 36 * Random.NextDouble();
-                    levels.SetValue("IN_" + i + "\\ID", Inputs[i].Id);
-                    levels.SetValue("IN_" + i + "\\P0", left);
-                    levels.SetValue("IN_" + i + "\\P1", right);
-                    levels.SetValue("IN_" + i + "\\R0", left - 6);
-                    levels.SetValue("IN_" + i + "\\R1", right - 6);
-                }
+            for (int i = 0; i < Inputs.Count; i++)
+            {
+                double[] level;
+                if (!Levels.TryGetValue(Inputs[i].Id, out level))
+                    level = new double[] { -100, -100, -100, -100 };
+                levels.SetValue("IN_" + i + "\\ID", Inputs[i].Id);
+                levels.SetValue("IN_" + i + "\\P0", level[0]);
+                levels.SetValue("IN_" + i + "\\P1", level[1]);
+                levels.SetValue("IN_" + i + "\\R0", level[2]);
+                levels.SetValue("IN_" + i + "\\R1", level[3]);
+            }
             EventManager.FireEvent(levels);
         }
     }

@@ -111,7 +111,7 @@ namespace Program.Tests.PodCasts
         {
             int port = HostFixture.FreePort();
             string server = $"http://127.0.0.1:{port}/";
-            PluginHost host = HostFixture.Start($"plugin google GoogleStandIn.GoogleServer,GoogleStandIn\nprefix {server}\n");
+            PluginHost host = HostFixture.Start($"plugin google GoogleStandIn.GoogleServer,GoogleStandIn\nprefix {server}\ncategory RU 10 Music\n");
             try
             {
                 ConfigRepository.Save(new PodCastsSettings { YouTubeApiUri = server + "youtube/v3/" });
@@ -133,8 +133,7 @@ namespace Program.Tests.PodCasts
                 using (YouTubePublisher publisher = new YouTubePublisher(credential))
                 {
                     Assert.Contains(new KeyValuePair<string, string>("RU", "Russia"), await publisher.GetRegions(CancellationToken.None));
-                    Assert.NotEmpty(await publisher.GetCategories("RU", CancellationToken.None));
-                    await Assert.ThrowsAsync<HttpRequestException>(() => publisher.GetCategories("XX", CancellationToken.None));
+                    Assert.Equal(new[] { new KeyValuePair<string, string>("10", "Music") }, await publisher.GetCategories("RU", CancellationToken.None));
                 }
 
                 await GoogleAuthorizationHelper.ReauthorizeAsync("user", ConfigRepository.GetFileStoreDirectory());

@@ -25,6 +25,7 @@ reply_delay {delay}
 input IN1 ""Studio 1""
 input IN2 ""Studio 2""
 input IN3 Phone
+level IN1 -12 -14 -18 -20
 output OUT1 ""On air""
 output OUT2 Record
 output OUT3 PFL
