@@ -93,11 +93,6 @@ namespace SourceGrid.Cells
 			get { return Grid.Columns[Position.Column]; }
 		}
 
-		public RowInfo Row
-		{
-			get { return Grid.Rows[Position.Row]; }
-		}
-
 		public int ColumnSpan
 		{
 			get { return columnSpan; }
@@ -110,7 +105,7 @@ namespace SourceGrid.Cells
 			set { rowSpan = value < 1 ? 1 : value; Invalidate(); }
 		}
 
-		public void Invalidate()
+		private void Invalidate()
 		{
 			if (Grid != null)
 				Grid.Invalidate();

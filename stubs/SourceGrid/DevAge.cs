@@ -88,7 +88,7 @@ namespace DevAge.Drawing.VisualElements
 	/// <summary>
 	/// Draws a text inside a rectangle at one of the nine alignments, cut with an ellipsis.
 	/// </summary>
-	public static class TextGDI
+	internal static class TextGDI
 	{
 		public static void Draw(Graphics graphics, string text, Font font, Color color, ContentAlignment alignment, Rectangle rectangle)
 		{

@@ -2,7 +2,6 @@
 // the selection of a cell and column resizing; the members that 003_MediaPlanner calls, written
 // from its callers.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -63,13 +62,11 @@ namespace SourceGrid
 
 	public class ScrollPositionChangedEventArgs : EventArgs
 	{
-		public ScrollPositionChangedEventArgs(int oldValue, int newValue)
+		public ScrollPositionChangedEventArgs(int newValue)
 		{
-			OldValue = oldValue;
 			NewValue = newValue;
 		}
 
-		public int OldValue { get; private set; }
 		public int NewValue { get; private set; }
 	}
 
@@ -103,27 +100,16 @@ namespace SourceGrid
 		public AutoSizeMode AutoSizeMode { get; set; }
 	}
 
-	public class RowInfo
+	/// <summary>
+	/// A row: 003 neither hides rows nor changes their height.
+	/// </summary>
+	internal class RowInfo
 	{
-		private readonly Grid grid;
-		private bool visible = true;
-
-		internal RowInfo(Grid grid)
-		{
-			this.grid = grid;
-			Height = 20;
-		}
-
-		public int Height { get; set; }
-
-		public bool Visible
-		{
-			get { return visible; }
-			set { visible = value; grid.UpdateLayout(); }
-		}
+		public int Height { get { return 20; } }
+		public bool Visible { get { return true; } }
 	}
 
-	public class ColumnInfoCollection : IEnumerable<ColumnInfo>
+	public class ColumnInfoCollection
 	{
 		private readonly Grid grid;
 		internal readonly List<ColumnInfo> Items = new List<ColumnInfo>();
@@ -133,7 +119,6 @@ namespace SourceGrid
 			this.grid = grid;
 		}
 
-		public int Count { get { return Items.Count; } }
 		public ColumnInfo this[int index] { get { return Items[index]; } }
 
 		/// <summary>
@@ -143,25 +128,18 @@ namespace SourceGrid
 		{
 			grid.Redim(grid.RowsCount, 0);
 		}
-
-		public IEnumerator<ColumnInfo> GetEnumerator() { return Items.GetEnumerator(); }
-		IEnumerator IEnumerable.GetEnumerator() { return Items.GetEnumerator(); }
 	}
 
-	public class RowInfoCollection : IEnumerable<RowInfo>
+	public class RowInfoCollection
 	{
 		internal readonly List<RowInfo> Items = new List<RowInfo>();
 
-		public int Count { get { return Items.Count; } }
-		public RowInfo this[int index] { get { return Items[index]; } }
+		internal RowInfo this[int index] { get { return Items[index]; } }
 
 		public bool IsRowVisible(int row)
 		{
 			return row >= 0 && row < Items.Count && Items[row].Visible;
 		}
-
-		public IEnumerator<RowInfo> GetEnumerator() { return Items.GetEnumerator(); }
-		IEnumerator IEnumerable.GetEnumerator() { return Items.GetEnumerator(); }
 	}
 
 	/// <summary>
@@ -188,7 +166,7 @@ namespace SourceGrid
 			VScrollBar = new VScrollBar { Dock = DockStyle.Right, Enabled = false };
 			HScrollBar = new HScrollBar { Dock = DockStyle.Bottom, Enabled = false };
 			VScrollBar.ValueChanged += (s, e) => OnScrolled(ref vScrollValue, VScrollBar.Value, VScrollPositionChanged);
-			HScrollBar.ValueChanged += (s, e) => OnScrolled(ref hScrollValue, HScrollBar.Value, HScrollPositionChanged);
+			HScrollBar.ValueChanged += (s, e) => Invalidate();
 			VScrollBar.VisibleChanged += (s, e) => UpdateLayout();
 			HScrollBar.VisibleChanged += (s, e) => UpdateLayout();
 			Controls.Add(VScrollBar);
@@ -196,7 +174,6 @@ namespace SourceGrid
 		}
 
 		private int vScrollValue;
-		private int hScrollValue;
 
 		public VScrollBar VScrollBar { get; private set; }
 		public HScrollBar HScrollBar { get; private set; }
@@ -207,7 +184,6 @@ namespace SourceGrid
 		public ToolTip ToolTip { get; private set; }
 
 		public event ScrollPositionChangedEventHandler VScrollPositionChanged;
-		public event ScrollPositionChangedEventHandler HScrollPositionChanged;
 
 		public int RowsCount { get { return cells.GetLength(0); } }
 		public int ColumnsCount { get { return cells.GetLength(1); } }
@@ -264,7 +240,7 @@ namespace SourceGrid
 					if (cells[r, c] != null && (r >= rowsCount || c >= columnsCount))
 						cells[r, c].Grid = null;
 			cells = resized;
-			ResizeList(Rows.Items, rowsCount, () => new RowInfo(this));
+			ResizeList(Rows.Items, rowsCount, () => new RowInfo());
 			ResizeList(Columns.Items, columnsCount, () => new ColumnInfo(this));
 			if (!Selection.ActivePosition.IsEmpty && (Selection.ActivePosition.Row >= rowsCount || Selection.ActivePosition.Column >= columnsCount))
 				Selection.ResetSelection(false);
@@ -305,7 +281,7 @@ namespace SourceGrid
 		/// <summary>
 		/// The part of the data area where the scrolled rows and columns are drawn.
 		/// </summary>
-		public Rectangle ScrollArea
+		internal Rectangle ScrollArea
 		{
 			get
 			{
@@ -391,7 +367,7 @@ namespace SourceGrid
 			value = newValue;
 			Invalidate();
 			if (handler != null && old != newValue)
-				handler(this, new ScrollPositionChangedEventArgs(old, newValue));
+				handler(this, new ScrollPositionChangedEventArgs(newValue));
 		}
 
 		/// <summary>

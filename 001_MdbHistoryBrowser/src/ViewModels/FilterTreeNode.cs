@@ -4,7 +4,6 @@ using MdbHistoryBrowser.Models;
 using MdbHistoryBrowser.Properties;
 using MdbHistoryBrowser.ViewModels.Filters;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Prism.Mvvm;
 using System;
 using System.Runtime.Serialization;
 
