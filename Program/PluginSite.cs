@@ -40,8 +40,7 @@ namespace Program
             if (UserSettings == null)
                 return;
             Directory.CreateDirectory(SettingsFolder);
-            lock (UserSettings)
-                UserSettings.ToXml().Save(SettingsFile);
+            UserSettings.ToXml().Save(SettingsFile);
         }
 
         /// <summary>
