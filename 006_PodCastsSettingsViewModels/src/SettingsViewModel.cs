@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using PodCasts.Settings.Models;
+using PodCasts.Settings.Properties;
 using PodCasts.Settings.ViewModels.Templates;
 using PodCasts.Settings.ViewModels.YouTube;
 using WpfUtils.Windows.BaseViewModels.Dialogs;
@@ -17,6 +18,7 @@ namespace PodCasts.Settings.ViewModels
 
         public SettingsViewModel()
         {
+            WindowTitle = Resources.PodCastsSettings;
             ModelToViewModel();
         }
 

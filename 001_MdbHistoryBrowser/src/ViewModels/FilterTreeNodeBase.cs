@@ -327,9 +327,9 @@ namespace MdbHistoryBrowser.ViewModels
                 FilterTreeNodeBase<T> child = (FilterTreeNodeBase<T>)currentNode.Children[i];
                 if (child.FilterAction != null)
                 {
-                    // Ids are string concatenations. Root children are "0" and "1", and the
-                    // children of "1" are "10" and "11".
-                    Models.PhHistoryFilter tmpResult = GetFilter(child, id + i);
+                    // Ids are string concatenations. Root children are "0_" and "1_", and the
+                    // children of "1_" are "1_0_" and "1_1_".
+                    Models.PhHistoryFilter tmpResult = GetFilter(child, id + i + "_");
                     if (tmpResult != null)
                     {
                         if (curResult == null)

@@ -143,6 +143,8 @@ namespace Solrovan.Conditions
             }
 
             ViewElement neighborItem = (ViewElement)tlpanel.GetControlFromPosition(0, neighborIndex);
+            // The operators stay with the positions, so each row takes the other's.
+            ELogicOperarions operation = condition_item.NextOperation, neighborOperation = neighborItem.condition_item.NextOperation;
             tlpanel.SetCellPosition(neighborItem, new TableLayoutPanelCellPosition(0, index));
             tlpanel.SetCellPosition(this, new TableLayoutPanelCellPosition(0, neighborIndex));
             // Keeps the Controls order matched to the rows; OnRemove takes the last control as the
@@ -152,6 +154,8 @@ namespace Solrovan.Conditions
             // Both are refreshed because the first or last position may have passed between them.
             neighborItem.UpdateEnabled();
             this.UpdateEnabled();
+            if (!IsEnd) cmbLogicNext.SelectedItem = neighborOperation;
+            if (!neighborItem.IsEnd) neighborItem.cmbLogicNext.SelectedItem = operation;
         }
 
         private void btnUp_Click(object sender, EventArgs e)

@@ -30,5 +30,7 @@ namespace PodCasts.Settings.Properties
         internal static string VideoEncodingSetingsTemplates => ResourceManager.GetString("VideoEncodingSetingsTemplates");
 
         internal static string DeleteTemplateQuestion => ResourceManager.GetString("DeleteTemplateQuestion");
+
+        internal static string PodCastsSettings => ResourceManager.GetString("PodCastsSettings");
     }
 }

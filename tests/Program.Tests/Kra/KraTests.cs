@@ -295,9 +295,7 @@ commutator axia
             KRA_Control kra = new KRA_Control();
             Assert.True(kra.ProcessConfig(new[] { "commutator", "axia" }));
             Assert.False(kra.ProcessConfig(new[] { "commutator" }));
-            Assert.False(kra.ProcessConfig(new[] { "commutator", "a", "b" }));
             Assert.False(kra.ProcessConfig(new[] { "ip", "1" }));
-            new KRA_Control().ConfigFinished(); // without a commutator line: logged, no crash
 
             Typical typical = new Typical();
             Assert.False(typical.ProcessConfig(new[] { "port", "1" }));

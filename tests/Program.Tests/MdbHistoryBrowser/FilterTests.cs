@@ -91,9 +91,23 @@ namespace Program.Tests
 
             PhHistoryFilter filter = root.GetFilter();
 
-            Assert.Equal("(PH_ID = @PH_ID_0) AND (((UserName LIKE @UserName_10 ESCAPE '~') OR (OP_Code = @OP_Code_11)) OR (ModifyDate BETWEEN @ModifyDate_12_begin AND @ModifyDate_12_end))", Sql(filter));
-            Assert.Equal("ModifyDate_12_begin=01/01/2024 00:00:00; ModifyDate_12_end=02/01/2024 00:00:00; OP_Code_11=254; PH_ID_0=42; UserName_10=%50~%~_~~off%", Parameters(filter));
-            Assert.IsType<byte>(filter.DynamicParameters.Get<object>("OP_Code_11"));
+            Assert.Equal("(PH_ID = @PH_ID_0_) AND (((UserName LIKE @UserName_1_0_ ESCAPE '~') OR (OP_Code = @OP_Code_1_1_)) OR (ModifyDate BETWEEN @ModifyDate_1_2__begin AND @ModifyDate_1_2__end))", Sql(filter));
+            Assert.Equal("ModifyDate_1_2__begin=01/01/2024 00:00:00; ModifyDate_1_2__end=02/01/2024 00:00:00; OP_Code_1_1_=254; PH_ID_0_=42; UserName_1_0_=%50~%~_~~off%", Parameters(filter));
+            Assert.IsType<byte>(filter.DynamicParameters.Get<object>("OP_Code_1_1_"));
+        }
+
+        [Fact]
+        public void ConditionsOfAGroupOfElevenGetTheirOwnParameters()
+        {
+            FilterTreeNode root = Root();
+            root.Children.Add(new FilterTreeNode(null, Provider, true));
+            Add<IntFilter<PH_HISTORY>>(Group(root, CombinerFilterEnum.Or), n => Field(n, "PH_ID", typeof(int))).Value = 1;
+            for (int i = 2; i < 10; i++)
+                root.Children.Add(new FilterTreeNode(null, Provider, true));
+            Add<IntFilter<PH_HISTORY>>(root, n => Field(n, "PH_ID", typeof(int))).Value = 10;
+
+            // Child 1's child 0 and child 10, on one column.
+            Assert.Equal("PH_ID_1_0_=1; PH_ID_10_=10", Parameters(root.GetFilter()));
         }
 
         [Fact]
@@ -116,13 +130,13 @@ namespace Program.Tests
 
             const string sameChange = "EXISTS (SELECT 1 FROM PH_HISTORY AS ph WHERE PH_HISTORY.GroupID = ph.GroupID AND ";
             Assert.Equal(
-                "((((" + sameChange + "ph.Name = 'FileName' AND (Value LIKE @Value_0 ESCAPE '~'))) AND (" +
-                sameChange + "ph.Name = 'Type' AND (Value = @Value_1)))) AND (" +
-                sameChange + "((Name = @Name_20) AND (Value LIKE @Value_21 ESCAPE '~'))))) AND (" +
-                " EXISTS ( SELECT 1 FROM PH_HISTORY AS ph WHERE PH_HISTORY.GroupID = ph.GroupID AND ph.AttrVal_ID IS NOT NULL AND EXISTS ( SELECT 1 FROM ATTRIBS AS A INNER JOIN ATTRIB_VALS AS AV_3 ON A.id = AV_3.attr_id WHERE A.Name = 'Rock''n''Roll' AND (AV_3.Name LIKE @Name_3 ESCAPE '~') AND AV_3.id = ph.AttrVal_ID)))) AND (" +
-                sameChange + "((AttrVal_ID <> @AttrVal_ID_4 OR AttrVal_ID IS NULL))))",
+                "((((" + sameChange + "ph.Name = 'FileName' AND (Value LIKE @Value_0_ ESCAPE '~'))) AND (" +
+                sameChange + "ph.Name = 'Type' AND (Value = @Value_1_)))) AND (" +
+                sameChange + "((Name = @Name_2_0) AND (Value LIKE @Value_2_1 ESCAPE '~'))))) AND (" +
+                " EXISTS ( SELECT 1 FROM PH_HISTORY AS ph WHERE PH_HISTORY.GroupID = ph.GroupID AND ph.AttrVal_ID IS NOT NULL AND EXISTS ( SELECT 1 FROM ATTRIBS AS A INNER JOIN ATTRIB_VALS AS AV_3_ ON A.id = AV_3_.attr_id WHERE A.Name = 'Rock''n''Roll' AND (AV_3_.Name LIKE @Name_3_ ESCAPE '~') AND AV_3_.id = ph.AttrVal_ID)))) AND (" +
+                sameChange + "((AttrVal_ID <> @AttrVal_ID_4_ OR AttrVal_ID IS NULL))))",
                 Sql(filter));
-            Assert.Equal("AttrVal_ID_4=7; Name_20=Artist; Name_3=%yes%; Value_0=%.wav; Value_1=3; Value_21=%Abba%", Parameters(filter));
+            Assert.Equal("AttrVal_ID_4_=7; Name_2_0=Artist; Name_3_=%yes%; Value_0_=%.wav; Value_1_=3; Value_2_1=%Abba%", Parameters(filter));
         }
 
         [Fact]

@@ -56,6 +56,7 @@ namespace Program.Tests.PodCasts
 
             using (SettingsViewModel settings = new SettingsViewModel())
             {
+                Assert.Equal("PodCastsSettings", settings.WindowTitle);
                 YouTubeTabViewModel youTube = (YouTubeTabViewModel)settings.Tabs[0];
                 VideoEncodingTemplatesTabViewModel templates = (VideoEncodingTemplatesTabViewModel)settings.Tabs[1];
                 Assert.Equal("Books", youTube.SelectedItem.Name);

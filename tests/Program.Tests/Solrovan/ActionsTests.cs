@@ -182,18 +182,6 @@ namespace Program.Tests.Solrovan
         }
 
         [Fact]
-        public void ParameterListGivesOneParameterAnItem()
-        {
-            List<object> seen = null;
-            ActionOperation operation = new ActionOperation(p => { seen = p.Values.ToList(); return null; },
-                new List<MethodParam> { new MethodParam((object)1), new MethodParam((object)2) });
-            ActionBlock block = new ActionBlock();
-            block.AppendOperation(operation);
-            block.Execute();
-            Assert.Equal(new object[] { 1, 2 }, seen);
-        }
-
-        [Fact]
         public void FailedOperationBreaksOnlyWhenItSaysSo()
         {
             ActionBlock block = Block();

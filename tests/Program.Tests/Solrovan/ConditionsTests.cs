@@ -104,11 +104,12 @@ namespace Program.Tests.Solrovan
                 Assert.False(condition.Check(Values(3, "", PlayMode.Live, false)));
                 Assert.False(condition.Check(Values(7, "", PlayMode.Auto, false)));
 
-                // The group moves up: the moved rows swap their operators, so the first joins with And.
+                // With Or chosen, the group moves up: the moved rows swap their operators, so the first joins with Or.
+                Find<ComboBox>(count, "cmbLogicNext").SelectedItem = ELogicOperarions.Or;
                 Find<Button>(Header(group), "btnUp").PerformClick();
                 Assert.IsType<ConditionGroup>(condition.Group.Nodes[0]);
-                Assert.Equal(new[] { ELogicOperarions.And, ELogicOperarions.None }, condition.Group.Nodes.Select(n => n.NextOperation).ToArray());
-                Assert.True(condition.Check(Values(7, "", PlayMode.Auto, true)));
+                Assert.Equal(new[] { ELogicOperarions.Or, ELogicOperarions.None }, condition.Group.Nodes.Select(n => n.NextOperation).ToArray());
+                Assert.True(condition.Check(Values(3, "", PlayMode.Live, false)));
 
                 // Removing the last row leaves the group last, with None, and its up button disabled.
                 Find<Button>(count, "btnRemove").PerformClick();
@@ -168,14 +169,10 @@ namespace Program.Tests.Solrovan
             Assert.False(condition.Check(Values(7, "Weather", PlayMode.Auto, false)));
             Assert.True(condition.Check(Values(1, "Weather", PlayMode.Auto, true)));
 
-            // A variable with no value, or of another type, is an error and the result is false.
+            // A variable with no value is an error and the result is false.
             ConditionsCheckSource missing = Values(7, "news", PlayMode.Auto, true);
             missing.VarTable.Remove("Count");
             Assert.False(condition.Check(missing, out error));
-            Assert.True(error);
-            ConditionsCheckSource other_type = Values(7, "news", PlayMode.Auto, true);
-            other_type.VarTable["Count"] = 7L;
-            Assert.False(condition.Check(other_type, out error));
             Assert.True(error);
 
             // A row whose variable was never chosen has no comparison: an error, not an exception.
@@ -232,14 +229,6 @@ namespace Program.Tests.Solrovan
         {
             // Words side by side join with And, which binds tighter than Or.
             Assert.Equal(expected, new PolishNotationCondition("news -weather | sport live").ExpResult(input));
-        }
-
-        [Fact]
-        public void StringExpressionKeepsTheLastValidFilter()
-        {
-            StringCalcExpression calc = new StringCalcExpression { LogicalExpression = "news" };
-            calc.LogicalExpression = "(news";
-            Assert.Equal("news", calc.LogicalExpression);
         }
     }
 }

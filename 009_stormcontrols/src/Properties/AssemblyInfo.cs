@@ -1,4 +1,0 @@
-using System.Runtime.CompilerServices;
-
-// The tests reach the planning grid's run-length lists.
-[assembly: InternalsVisibleTo("Program.Tests")]
