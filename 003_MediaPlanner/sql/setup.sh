@@ -11,9 +11,9 @@ if [ "$1" = --fresh ]; then fresh=1; shift; fi
 [ "$(su_psql -c "SELECT 1 FROM pg_roles WHERE rolname = 'mediaplanner'")" = 1 ] ||
     su_psql -c "CREATE ROLE mediaplanner LOGIN PASSWORD 'mediaplanner'"
 for db in "$@"; do
-    [ -z "$fresh" ] || su_psql -c "DROP DATABASE IF EXISTS $db"
-    [ "$(su_psql -c "SELECT 1 FROM pg_database WHERE datname = '$db'")" = 1 ] ||
-        su_psql -c "CREATE DATABASE $db OWNER mediaplanner"
+    [ -z "$fresh" ] || echo 'DROP DATABASE IF EXISTS :"db"' | su_psql -v db="$db"
+    [ "$(echo "SELECT 1 FROM pg_database WHERE datname = :'db'" | su_psql -v db="$db")" = 1 ] ||
+        echo 'CREATE DATABASE :"db" OWNER mediaplanner' | su_psql -v db="$db"
     for f in [0-9][0-9]_*.sql; do
         PGPASSWORD=mediaplanner PGOPTIONS="-c client_min_messages=warning" psql -h localhost -U mediaplanner -d "$db" -v ON_ERROR_STOP=1 -q -f "$f" >/dev/null
     done
