@@ -123,10 +123,16 @@ namespace Program.Tests.MediaPlanner
         }
 
         [Fact]
-        public void ContractorIsRefusedDeletionWhileItHasPlansOrBills()
+        public void ContractorIsRefusedDeletionWhileItHasPlans()
         {
-            Assert.False(Restarted(p => p.DataAccessor.DeleteCovenantee(new Covenantee { Id = 1 })));
-            Assert.NotNull(Restarted(p => p.DataAccessor.GetCovenantee(1)));
+            // Contoso Foods has a plan and no bill: confirmed, then refused.
+            Assert.Equal(new[] { "Str_CovenanteeRemoveConfirmation", "Str_CannotDeleteCovenanteeWithMediaPlans" }, Restarted(p =>
+            {
+                DataGridView contractors = Get<DataGridView>(p, "covenanteesGrid");
+                MediaPlannerControl.SetCurrentGridRow(contractors, contractors.Rows.Cast<DataGridViewRow>().First(r => ((Covenantee)r.DataBoundItem).Id == 2).Index);
+                return Run(() => Call(p, "DeleteCovenantee"), form => form.Close());
+            }));
+            Assert.NotNull(Restarted(p => p.DataAccessor.GetCovenantee(2)));
         }
 
         [Fact]

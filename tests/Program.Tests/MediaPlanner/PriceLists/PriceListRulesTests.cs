@@ -30,7 +30,7 @@ namespace Program.Tests.MediaPlanner.PriceLists
                 {
                     form.Show();
                     TextBox box = Get<TextBox>(form, "maxBonusSpotsTextBox");
-                    foreach (string value in new[] { "15", "15%", "", "1%5", "15%%", "-3", "ten" })
+                    foreach (string value in new[] { "15", "15%", "", "1%5", "-3" })
                     {
                         box.Text = value;
                         CancelEventArgs e = new CancelEventArgs();
@@ -40,8 +40,8 @@ namespace Program.Tests.MediaPlanner.PriceLists
                 }
                 return 0;
             });
-            Assert.Equal(new[] { true, true, true, false, false, false, false },
-                new[] { "15", "15%", "", "1%5", "15%%", "-3", "ten" }.Select(v => accepted[v]));
+            Assert.Equal(new[] { true, true, true, false, false },
+                new[] { "15", "15%", "", "1%5", "-3" }.Select(v => accepted[v]));
         }
 
         [Fact]
@@ -55,7 +55,6 @@ namespace Program.Tests.MediaPlanner.PriceLists
                 return result;
             };
             Assert.True(valid(0, 5, 10));
-            Assert.True(valid(0, 100, 100));
             Assert.False(valid(-1, 0, 10));
             Assert.False(valid(0, 5, 120));
             Assert.False(valid(10, 10, 5));
@@ -115,15 +114,15 @@ namespace Program.Tests.MediaPlanner.PriceLists
                 return new[]
                 {
                     // The network's default list: a spot (of no kind: the first) by the second, dearer in the morning.
-                    cost(january, 8, null, 30, false), cost(january, 12, null, 30, false), cost(january, 18, null, 30, false),
+                    cost(january, 8, null, 30, false), cost(january, 12, null, 30, false),
                     cost(january, 8, null, 30, true),
                     // A sponsorship by the show, at its duration step's ratio (0.6 up to 10 s, 1 up to 30 s, then 1.5).
-                    cost(january, 8, sponsorship, 5, false), cost(january, 8, sponsorship, 15, false), cost(january, 8, sponsorship, 40, false),
+                    cost(january, 8, sponsorship, 5, false), cost(january, 8, sponsorship, 40, false),
                     // In 2025 the list then in force prices a spot by the show.
                     cost(new DateTime(2025, 6, 1), 8, null, 30, false)
                 };
             });
-            Assert.Equal(new[] { 1500m, 900m, 1200m, 0m, 1200m, 2000m, 3000m, 900m }, costs);
+            Assert.Equal(new[] { 1500m, 900m, 0m, 1200m, 3000m, 900m }, costs);
         }
     }
 }

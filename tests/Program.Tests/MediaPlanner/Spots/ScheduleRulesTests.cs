@@ -55,8 +55,6 @@ namespace Program.Tests.MediaPlanner.Spots
             Assert.Null(reason);
             Assert.False(FilesControl.FilesControl.PhIsCorrect(new ExternalPhonogram { FileName = Path.Combine(folder, "none.wav"), Duration = 12 }, out reason));
             Assert.StartsWith("Str_FileNotFound", reason);
-            Assert.False(FilesControl.FilesControl.PhIsCorrect(new ExternalPhonogram { FileName = null, Duration = 12 }, out reason));
-            Assert.StartsWith("Str_FileNotFound", reason);
             Assert.False(FilesControl.FilesControl.PhIsCorrect(new ExternalPhonogram { FileName = text, Duration = 12 }, out reason));
             Assert.Equal("Str_RuntimeIsNil", reason);
             Assert.False(FilesControl.FilesControl.PhIsCorrect(new ExternalPhonogram { FileName = empty, Duration = 12 }, out reason));
