@@ -17,12 +17,15 @@ namespace MediaPlanner
 		public int DefaultInnerPhonogramDuration { get { return 10000; } }
 
 		/// <summary>
-		/// The background of a spot's cell in the vertical grid, by the status of its plan.
+		/// The background of a spot's cell in the vertical grid, by the status of its plan; none
+		/// unless BackgroundColorFromAttribute is set.
 		/// </summary>
 		public Dictionary<MediaPlanStatus, Color> UserAttributeSettings
 		{
 			get
 			{
+				if (!BackgroundColorFromAttribute)
+					return new Dictionary<MediaPlanStatus, Color>();
 				return userAttributeSettings ?? (userAttributeSettings = new Dictionary<MediaPlanStatus, Color>
 				{
 					{ MediaPlanStatus.Agreed, Color.FromArgb(255, 250, 205) },

@@ -21,14 +21,16 @@ namespace Program.Tests.MediaPlanner.Spots
     {
         /// <summary>
         /// Starts the planner as admin, chooses the plan in its list and clicks the toolbar
-        /// button; the handler gets each form that opens.
+        /// button; the handler gets each form that opens. Settings, if given, changes the
+        /// planner's settings first.
         /// </summary>
-        public static List<string> Click(string button, int mediaPlanId, Action<MediaPlannerControl, Form> handler)
+        public static List<string> Click(string button, int mediaPlanId, Action<MediaPlannerControl, Form> handler, Action<MediaPlannerComponentSettings> settings = null)
         {
             PluginHost host;
             MediaPlannerControl planner = Start("admin", out host);
             try
             {
+                settings?.Invoke(planner.Settings);
                 DataGridView plans = Get<DataGridView>(planner, "mediaPlansGrid");
                 MediaPlannerControl.SetCurrentGridRow(plans, plans.Rows.Cast<DataGridViewRow>().First(r => ((MediaPlan)r.DataBoundItem).Id == mediaPlanId).Index);
                 ToolStripItem item = Get<ToolStrip>(planner, "toolStrip").Items.Cast<ToolStripItem>().Single(i => i.Text == button);

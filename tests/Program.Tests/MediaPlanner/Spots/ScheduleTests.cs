@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using MediaPlanner.Common.Misc;
@@ -50,6 +51,31 @@ namespace Program.Tests.MediaPlanner.Spots
                     Get<DataGridView>(form, "AdvertisingMediaplansGrid").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value));
                 shown = true;
                 form.Close();
+            });
+            Assert.True(shown);
+        }
+
+        [Fact]
+        public void ScheduleOpensOnTheDaysShownAtFirstAndColoursSpotsByStatusOnlyWhenTicked()
+        {
+            bool shown = false;
+            Click(Schedule, 1, (planner, form) =>
+            {
+                Assert.Equal(4 + 5, Get<Grid>(form, "HorizontalGrid").ColumnsCount);
+                ChooseDay(form, 1);
+                // Northwind: spring prices on the 12th, of the approved spring plan, with no conflict.
+                Func<Color> springPrices = () => Get<Grid>(form, "VerticalGrid")[3, 0].View.BackColor;
+                Color approved = planner.Settings.UserAttributeSettings[MediaPlanStatus.Approved];
+                Assert.Equal(approved, springPrices());
+                planner.Settings.BackgroundColorFromAttribute = false;
+                Call(form, "ShowSchedule");
+                Assert.NotEqual(approved, springPrices());
+                shown = true;
+                form.Close();
+            }, settings =>
+            {
+                settings.MediaPlanDefaultPeriodView = 5;
+                settings.BackgroundColorFromAttribute = true;
             });
             Assert.True(shown);
         }
