@@ -124,11 +124,14 @@ CREATE TABLE IF NOT EXISTS mp_accounts (
     number text,
     date timestamp,
     covenantee_id int REFERENCES mp_covenantees,
-    organization_id int REFERENCES mp_organizations,
+    organization_id int REFERENCES mp_organizations ON DELETE SET NULL,
     price numeric(18,2),
     spots_count int,
     barter boolean NOT NULL DEFAULT false,
     edit_type int NOT NULL DEFAULT 0);
+-- A bill whose payer is deleted keeps no payer, as a plan does; also for databases made before.
+ALTER TABLE mp_accounts DROP CONSTRAINT IF EXISTS mp_accounts_organization_id_fkey,
+    ADD CONSTRAINT mp_accounts_organization_id_fkey FOREIGN KEY (organization_id) REFERENCES mp_organizations ON DELETE SET NULL;
 
 CREATE TABLE IF NOT EXISTS mp_account_mediaplans (
     id serial PRIMARY KEY,

@@ -44,6 +44,30 @@ namespace Solrovan.Helpers
             }
             return base.BeginEdit(selectAll);
         }
+
+        /// <summary>
+        /// Asks UserDeletingRow for each selected row before Delete removes them, as .NET's grid
+        /// does; Mono's removes them without asking. A row whose deletion is cancelled stays.
+        /// SelectionChanged is raised again once the rows are gone: Mono's last one comes while
+        /// the removed rows are still counted, with the new row current.
+        /// </summary>
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            if (!OnMono || e.KeyCode != Keys.Delete || !AllowUserToDeleteRows || IsCurrentCellInEditMode)
+                return base.ProcessDataGridViewKey(e);
+            foreach (DataGridViewRow row in SelectedRows)
+            {
+                if (row.IsNewRow)
+                    continue;
+                DataGridViewRowCancelEventArgs deleting = new DataGridViewRowCancelEventArgs(row);
+                OnUserDeletingRow(deleting);
+                if (deleting.Cancel)
+                    row.Selected = false;
+            }
+            bool processed = base.ProcessDataGridViewKey(e);
+            OnSelectionChanged(EventArgs.Empty);
+            return processed;
+        }
     }
 
     /// <summary>

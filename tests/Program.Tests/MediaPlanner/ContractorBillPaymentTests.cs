@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
@@ -81,6 +80,10 @@ namespace Program.Tests.MediaPlanner
             Assert.Equal("7700000001", Restarted(p => p.DataAccessor.GetOrganizationAttributes(savedOrganization).Single(a => a.Name == "INN").Value));
             Assert.Equal("770001001", Restarted(p => p.DataAccessor.GetOrganizationAttributes(savedOrganizations[1]).Single(a => a.Name == "KPP").Value));
 
+            // A bill names the organization that the edit drops.
+            Account bill = new Account { Number = name, Covenantee = saved, Organization = savedOrganization };
+            Restarted(p => p.DataAccessor.AddAccount(bill));
+
             // Edit: rename, drop the organization (and so its attribute), add another.
             planner = Start("admin", out host);
             try
@@ -91,9 +94,12 @@ namespace Program.Tests.MediaPlanner
                 {
                     Get<TextBox>(form, "nameTextBox").Text = name + " Ltd";
                     DataGridView grid = Get<DataGridView>(form, "organizationsGrid");
-                    DataGridViewRow row = grid.Rows[0];
-                    Call(form, "OrganizationsGrid_UserDeletingRow", grid, new DataGridViewRowCancelEventArgs(row));
-                    Get<BindingList<Organization>>(form, "_organizations").RemoveAt(0);
+                    // The first row's header clicked and Delete pressed; the attributes follow the next organization.
+                    grid.CurrentCell = grid.Rows[0].Cells[0];
+                    grid.Rows[0].Selected = true;
+                    Call(grid, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Delete));
+                    Assert.Equal("Fabrikam Media", ((Organization)grid.CurrentRow.DataBoundItem).Name);
+                    Assert.Equal("KPP", Get<DataGridView>(form, "attributesGridView").Rows[0].Cells["AttributeNameColumn"].Value);
                     Type(grid, grid.NewRowIndex, "organizationNameColumn", "Fabrikam Retail");
                     Call(form, "OkButton_Click", null, EventArgs.Empty);
                 });
@@ -106,6 +112,18 @@ namespace Program.Tests.MediaPlanner
             Assert.Equal(new[] { "Fabrikam Media", "Fabrikam Retail" }, Restarted(p => p.DataAccessor.GetOrganizations(saved).Select(o => o.Name).ToArray()));
             Assert.Empty(Restarted(p => p.DataAccessor.Select("SELECT id FROM mp_organization_attributes WHERE organization_id = @id",
                 new Dictionary<string, object> { { "id", savedOrganization.Id } }).Rows));
+            // The bill has no payer now; it opens, and is saved with the organization that it offers.
+            Assert.Null(Restarted(p => p.DataAccessor.GetAccount(bill.Id)).Organization);
+            Restarted(p =>
+            {
+                using (BillForm form = new BillForm(p, p.DataAccessor.GetAccount(bill.Id), p))
+                {
+                    form.Show();
+                    return Call(form, "createButton_Click", null, EventArgs.Empty);
+                }
+            });
+            Assert.Equal("Fabrikam Media", Restarted(p => p.DataAccessor.GetAccount(bill.Id)).Organization.Name);
+            Restarted(p => p.DataAccessor.DeleteAccount(bill));
 
             // Delete, confirmed in the message box.
             planner = Start("admin", out host);
