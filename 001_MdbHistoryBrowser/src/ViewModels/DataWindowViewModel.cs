@@ -65,6 +65,8 @@ namespace MdbHistoryBrowser.ViewModels
         {
             int countAll = 0;
             string[] values = null;
+            if (_provider == null)
+                return;
 
             // Attribute marks query values by property name. Otherwise only "UserName" and
             // "HostName" are recognised, and any other name leaves values null, so the list ends
