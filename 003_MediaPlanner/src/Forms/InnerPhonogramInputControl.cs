@@ -116,7 +116,7 @@ namespace MediaPlanner.Forms
                 if (value is ExternalPhonogram)
                 {
                     ExternalPhonogram spot = value as ExternalPhonogram;
-                    // item must be set before content.Text. The TextChanged handler reads Item and
+                    // item must be set before content.Text. The TextChanged handler reads item and
                     // must see the recording to disable the duration box and enable playback.
                     item = spot;
                     content.Text = value.ToString();
@@ -239,7 +239,7 @@ namespace MediaPlanner.Forms
         {
             // Duration is editable only for typed text. With a recording or empty text, playback
             // is enabled instead.
-            bool textEditable = content.Text.Length != 0 && Item is TextPhonogram;
+            bool textEditable = content.Text.Length != 0 && item == null;
             durationTextBox.Enabled = textEditable;
             PlaySpotBtn.Enabled = !textEditable;
         }

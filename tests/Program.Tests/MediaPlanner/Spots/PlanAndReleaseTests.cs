@@ -28,6 +28,11 @@ namespace Program.Tests.MediaPlanner.Spots
                 {
                     Assert.Equal("Northwind presents", Get<TextBox>(form, "SponsoringName").Text);
                     Assert.Equal("Jingle 10s", Get<TextBox>(Get<InnerPhonogramInputControl>(form, "innerPhonogramInputControl1"), "content").Text);
+                    // A duration still being typed doesn't stop the text from being edited.
+                    InnerPhonogramInputControl weather = Get<InnerPhonogramInputControl>(form, "innerPhonogramInputControl3");
+                    Get<TextBox>(weather, "content").Text = "Weather";
+                    Get<TextBox>(weather, "durationTextBox").Text = "6x";
+                    Get<TextBox>(weather, "content").Text = "Weather by";
                     FillSlot(form, 3, new TextPhonogram { Text = "Weather by Northwind", Duration = 6 });
                     Call(form, "okButton_Click", null, EventArgs.Empty);
                     return;
