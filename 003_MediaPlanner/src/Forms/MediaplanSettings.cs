@@ -604,11 +604,20 @@ namespace MediaPlanner.Forms
 		}
 
 		/// <summary>
-		/// Saving comes first. If it throws, no log entry is written and the dialog stays open,
-		/// because DialogResult is never set.
+		/// The width text is checked before saving. If saving throws, no log entry is written and
+		/// the dialog stays open, because DialogResult is never set.
 		/// </summary>
 		private void ApplyBtn_Click(object sender, EventArgs e)
 		{
+			int width;
+			if (!int.TryParse(this.VerticalGridWidthTextEdit.Text, out width))
+			{
+				this.SettingsTabControl.SelectedTab = this.VerticalGridTab;
+				this.VerticalGridWidthTextEdit.Focus();
+				this.VerticalGridWidthTextEdit.SelectAll();
+				return;
+			}
+
 			// sacuvavanje svih Settings
 			this.SaveSettings();
 			this.CurrentComponent.WriteLog("@ Commercial schedule common settings was changed", Actions.Edit);
@@ -759,8 +768,8 @@ namespace MediaPlanner.Forms
 			this.CurrentComponent.Settings.CascadeMediaplanSelection = this.CascadeMediaplanSelectionCheck.Checked;
 			this.CurrentComponent.Settings.BackgroundColorFromAttribute = this.BackgroundColorFromAttributeCheck.Checked;
 			this.CurrentComponent.Settings.SplitGridByHour = this.SplitGridByHourCheckBox.Checked;
-			// Non-numeric text makes Convert.ToInt32 throw FormatException. Settings assigned
-			// above stay changed in memory, and nothing reaches the database.
+			// ApplyBtn_Click checks that the text is an integer before any setting is assigned,
+			// so Convert.ToInt32 does not throw here.
 			this.CurrentComponent.Settings.AdvertisingVerticalGridCellWidth = Convert.ToInt32(this.VerticalGridWidthTextEdit.Text);
 
 			// Push the editor values of the selected colour item into its display item before the
@@ -844,7 +853,7 @@ namespace MediaPlanner.Forms
 			if (this.colorDialog.ShowDialog() == DialogResult.OK)
 			{
 				DisplayItem item = (DisplayItem)this.statusesListBox.SelectedItem;
-				item.BackColor = this.selectStatusColorComboBox.Color = this.colorDialog.Color;
+				item.ForeColor = this.selectStatusColorComboBox.Color = this.colorDialog.Color;
 			}
 		}
 
