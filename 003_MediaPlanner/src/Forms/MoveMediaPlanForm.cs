@@ -136,7 +136,7 @@ namespace MediaPlanner.Forms
                 {
                     schedulesComboBox.SelectedItem = this.mediaPlan.Schedule;
                 }
-                else
+                else if (schedulesComboBox.Items.Count > 0)
                 {
                     schedulesComboBox.SelectedIndex = 0;
                 }
