@@ -213,8 +213,10 @@ namespace MediaPlanner.Forms
                 return;
 
             // DragInfo is set only by a left press on a cell or row header, and it is cleared on
-            // mouse up.
+            // mouse up or when the drag ends.
             infoGridView.DoDragDrop(DragInfo, System.Windows.Forms.DragDropEffects.Move);
+            DragInfo = null;
+            ColumnFromDrag = ColumnType.None;
         }
 
         private void OnMouseUp(object sender, MouseEventArgs e)
