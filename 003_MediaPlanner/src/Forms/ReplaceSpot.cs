@@ -54,6 +54,9 @@ namespace MediaPlanner.Forms
         {
             if (FederalSpot.Type.IsShowSpot())
             {
+                if (MpComponent == null)
+                    return;
+
                 var spotList = MpComponent.DataAccessor.GetExternalPhonograms(this);
 
                 // An empty list leaves any earlier choice and the displayed name unchanged.
