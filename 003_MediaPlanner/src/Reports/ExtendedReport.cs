@@ -930,7 +930,7 @@ namespace MediaPlanner.Reports
 						if (phon.MediaPlan.Id == plan.Id)
 						{
 							// Если совпадает спот отслеживаемый и спот размещенный 
-							if (phon.DDB_ID == curSpot.DDB_ID)
+							if (phon.DDB_ID.HasValue || curSpot.DDB_ID.HasValue ? phon.DDB_ID == curSpot.DDB_ID : phon.Id == curSpot.Id)
 							{
 								// Увеличиваем счетчик выходов
 								result["exit_count"]++;
@@ -1028,13 +1028,19 @@ namespace MediaPlanner.Reports
 					}
 				}
 			}
-			catch (Exception)
+			catch (ThreadAbortException)
 			{
+				throw;
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, Resources.Str_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				this.DialogResult = DialogResult.Cancel;
+				return;
 			}
 
 			// Setting DialogResult closes the modal dialog, and the caller then reads the data
-			// through GetTable. An exception above is swallowed, so whatever was collected before
-			// it is kept.
+			// through GetTable. An exception above is reported and the dialog closes with Cancel.
 			this.DialogResult = DialogResult.OK;
 		}
 
