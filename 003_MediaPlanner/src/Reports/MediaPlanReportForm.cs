@@ -45,8 +45,9 @@ namespace MediaPlanner.Reports
             MediaPlanReport = new MediaPlanReport(component, mediaPlan);
             // Assigning the pickers raises their ValueChanged handlers, which may clamp the dates
             // and write them back into mediaPlan.
-            endDatePicker.Value = mediaPlan.EndDate;
+            var planEndDate = mediaPlan.EndDate;
             beginDatePicker.Value = mediaPlan.BeginDate;
+            endDatePicker.Value = planEndDate;
             covenanteeTextBox.Text = mediaPlan.Covenantee.Name;
             mediaPlanTextBox.Text = mediaPlan.Name;
             FillLocaleVersions();
