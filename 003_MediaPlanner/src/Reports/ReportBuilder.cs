@@ -44,9 +44,9 @@ namespace MediaPlanner.Reports
 			var rootNode = doc.CreateElement(tracctPrefix, "tract-data", tracctNamespace);
 			var itemsNode = doc.CreateElement("report-data");
 			itemsNode.Prefix = tracctPrefix;
-			var headerNode = doc.CreateElement("header");
+			var headerNode = doc.CreateElement(tracctPrefix, "header", tracctNamespace);
 			headerNode.Prefix = tracctPrefix;
-			var templatesNode = doc.CreateElement("templates");
+			var templatesNode = doc.CreateElement(tracctPrefix, "templates", tracctNamespace);
 			templatesNode.Prefix = tracctPrefix;
 			foreach (var item in data)
 			{
