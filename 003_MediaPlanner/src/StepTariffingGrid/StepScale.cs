@@ -694,7 +694,7 @@ namespace MediaPlanner.StepTariffingGrid
 
         /// <summary>
         /// Fits one new step into the list. Per bar, the cases are tried in order and the first
-        /// match returns. If no case matches, or the step spans two or more boundaries, nothing
+        /// match returns. If no case matches, or a partial step spans two or more boundaries, nothing
         /// changes.
         /// </summary>
         void RecursiveBarsChange(BarCtrl newBar)
@@ -704,7 +704,7 @@ namespace MediaPlanner.StepTariffingGrid
             var newItem = newBar.TariffingItem;
             if (newItem == null) return;
 
-            if (IsSeveralAreaCross(newItem))
+            if (IsSeveralAreaCross(newItem) && !(newItem.MinDuration == 0 && newItem.MaxDuration == Int16.MaxValue))
                 return;
 
             // Pads the empty list with ratio-1 steps so that 0 to Int16.MaxValue is fully covered.

@@ -277,11 +277,21 @@ namespace Program.Tests.MediaPlanner.PriceLists
                     Call(steps, "Remove_Click", null, EventArgs.Empty);
                     record();
                     Call(edit, "saveButton_Click", null, EventArgs.Empty);
+                    // A step over the whole range, the dialog's default, replaces three or more steps.
+                    foreach (short from in new short[] { 25, 0 })
+                        Run(() => Call(steps, "Add_Click", null, EventArgs.Empty), form =>
+                        {
+                            ((TariffingItemForm)form).PeriodFrom = from;
+                            ((TariffingItemForm)form).PeriodTo = from == 0 ? short.MaxValue : (short)30;
+                            ((TariffingItemForm)form).Ratio = 0.5m;
+                            Call(form, "OkButton_Click", null, EventArgs.Empty);
+                        });
+                    record();
                 }
                 return 0;
             });
 
-            Assert.Equal(new[] { "0-10:1.0 10-20:0.8 20-32767:1.0", "0-15:1.0 15-20:0.8 20-32767:1.0", "0-15:1.0 15-20:0.9 20-32767:1.0", "0-20:1.0 20-32767:1.0" }, afterEach);
+            Assert.Equal(new[] { "0-10:1.0 10-20:0.8 20-32767:1.0", "0-15:1.0 15-20:0.8 20-32767:1.0", "0-15:1.0 15-20:0.9 20-32767:1.0", "0-20:1.0 20-32767:1.0", "0-32767:0.5" }, afterEach);
             Assert.Equal(new[] { 20m, 32767m }, Session(p => p.DataAccessor.GetStepTariffingItems(scale, p.DataAccessor.GetSpotShowTypes()[0].Id).Select(s => s.MaxDuration).ToArray()));
         }
 
