@@ -116,15 +116,19 @@ namespace Solrovan.Actions
         public void Save(string filename)
         {
             XmlSerializer s = new XmlSerializer(this.GetType());
-            // CreateNew fails on an existing file, hence the delete. The old file is gone before
-            // Serialize runs.
-            if (File.Exists(filename))
+            using (MemoryStream ms = new MemoryStream())
             {
-                File.Delete(filename);
-            }
-            using (FileStream fs = new FileStream(filename, FileMode.CreateNew))
-            {
-                s.Serialize(fs, this);
+                s.Serialize(ms, this);
+                // CreateNew fails on an existing file, hence the delete. The old file is removed
+                // only after Serialize has succeeded.
+                if (File.Exists(filename))
+                {
+                    File.Delete(filename);
+                }
+                using (FileStream fs = new FileStream(filename, FileMode.CreateNew))
+                {
+                    ms.WriteTo(fs);
+                }
             }
         }
 

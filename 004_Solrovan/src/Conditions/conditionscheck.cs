@@ -304,12 +304,16 @@ public class ConditionExpression : ConditionItem, IConditionExpression
 		public void Save(string filename)
 		{
 			XmlSerializer ser = new XmlSerializer(this.GetType());
-			if (File.Exists(filename))
-				File.Delete(filename);
-
-			using (FileStream str = new FileStream(filename, FileMode.CreateNew))
+			using (MemoryStream ms = new MemoryStream())
 			{
-				ser.Serialize(str, this);
+				ser.Serialize(ms, this);
+				if (File.Exists(filename))
+					File.Delete(filename);
+
+				using (FileStream str = new FileStream(filename, FileMode.CreateNew))
+				{
+					ms.WriteTo(str);
+				}
 			}
 		}
 

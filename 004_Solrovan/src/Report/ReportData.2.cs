@@ -171,19 +171,22 @@ namespace Solrovan.Report
         public bool Save(string fullname, bool ovl)
         {
             // The overwrite check sits outside the try, so a refused overwrite throws while write
-            // errors return false. The old file is deleted before serializing, so a failed write
-            // leaves no previous copy and may leave a partial file.
-            if (File.Exists(fullname))
-                if (ovl == true) File.Delete(fullname);
-                else throw new Exception("File with that name already exists");
+            // errors return false. The old file is deleted only after serializing has succeeded.
+            if (File.Exists(fullname) && ovl != true)
+                throw new Exception("File with that name already exists");
             try
             {
                 XmlSerializer ser = new XmlSerializer(typeof(ReportData));
-                // CreateNew fails if the file reappeared after the delete. That failure is caught
-                // and returns false.
-                using (FileStream s = new FileStream(fullname, FileMode.CreateNew))
+                using (MemoryStream ms = new MemoryStream())
                 {
-                    ser.Serialize(s, this);
+                    ser.Serialize(ms, this);
+                    if (File.Exists(fullname)) File.Delete(fullname);
+                    // CreateNew fails if the file reappeared after the delete. That failure is
+                    // caught and returns false.
+                    using (FileStream s = new FileStream(fullname, FileMode.CreateNew))
+                    {
+                        ms.WriteTo(s);
+                    }
                 }
             }
             catch

@@ -174,6 +174,10 @@ namespace Program.Tests.Solrovan
                 Assert.Equal(EIfError.Break, loaded.Operations[1].IfError);
                 loaded.Bind(Methods(40));
                 Assert.Equal(new object[] { "news", 42 }, loaded.Execute(Methods(40)));
+                // A save that fails while serializing keeps the earlier saved file loadable.
+                block.Operations[0].Params["Text"].ConstValue = "a\uD800b";
+                Assert.ThrowsAny<InvalidOperationException>(() => block.Save(file));
+                Assert.Equal("news", ActionBlock.Load(file).Operations[0].Params["Text"].ConstValue);
             }
             finally
             {
