@@ -64,12 +64,25 @@ namespace Solrovan.Conditions
 					{
 						type_varset_control = ConditionExpression.Calc.ExpEditorUserControl;
 						if (type_varset_control == null)
+						{
+							isResetControl = false;
 							return;
+						}
 						// This raises cmbVariables_SelectedIndexChanged, which may swap Calc for a
 						// new instance.
 						this.cmbVariables.SelectedItem = ConditionExpression.VarName;
 
 						cmbLogicNext.SelectedItem = ConditionExpression.NextOperation;
+						// If VarName is not among the combo items, the selection stays null, so
+						// the calc is dropped and the row is left without an editor.
+						if(this.cmbVariables.SelectedItem == null)
+                        {
+							type_varset_control = null;
+							ConditionExpression.Calc = null;
+							isResetControl = false;
+							ResetControl();
+							return;
+                        }
 						Type t = VarTypesTable[ConditionExpression.VarName].Type;
 						// Enum editors need the concrete enum type before the expression is shown.
 						if (ConditionExpression.Calc.ExpEditorUserControl is EnumCalcExpressionUserControl && t.IsEnum)
@@ -77,15 +90,6 @@ namespace Solrovan.Conditions
 							((EnumCalcExpressionUserControl)(ConditionExpression.Calc.ExpEditorUserControl)).SetEnumType(t);
 						}
 						ConditionExpression.Calc.ExpEditorUserControl.Expression = ConditionExpression.Calc.ConditionExpression;
-						// If VarName is not among the combo items, the selection stays null, so
-						// the calc is dropped and the row is left without an editor.
-						if(this.cmbVariables.SelectedItem == null)
-                        {
-							type_varset_control = null;
-							ConditionExpression.Calc = null;
-							ResetControl();
-							return;
-                        }
 						tblMain.Controls.Add(type_varset_control);
 					}
 				}
@@ -209,8 +213,10 @@ namespace Solrovan.Conditions
 				}
 				// VarName changes only when the type matched one of the supported kinds.
 				if (set)
+				{
 					exp.VarName = varname;
-				isCorrect = true;
+					isCorrect = true;
+				}
 			}
 			ResetControl();
 		}

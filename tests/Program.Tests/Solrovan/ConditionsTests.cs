@@ -199,6 +199,19 @@ namespace Program.Tests.Solrovan
                 Assert.False(loaded.Check(Values(0, "Weather", PlayMode.Live, false)));
                 ((EnumCalcExpression)((ConditionExpression)loaded.Group.Nodes[0]).Calc).Operator = "<>";
                 Assert.True(loaded.Check(Values(0, "News", PlayMode.Auto, false)));
+
+                // A row whose variable left the table opens without a calc; choosing another variable rebuilds it.
+                loaded.VarTypesTable.Remove("Title");
+                using (Form form = new Form())
+                {
+                    ConditionEditor editor = Editor(form, loaded);
+                    Control title = Rows(Find<GroupConditionEditor>(editor, "GroupConditionEditor"))[1];
+                    Assert.Null(((ConditionExpression)loaded.Group.Nodes[1]).Calc);
+                    Assert.False(editor.IsCorrect);
+                    Find<ComboBox>(title, "cmbVariables").SelectedItem = "Count";
+                    Assert.NotNull(Find<NumericUpDown>(title, "numValue"));
+                    Assert.True(editor.IsCorrect);
+                }
             }
             finally
             {
