@@ -27,20 +27,23 @@ namespace Solrovan.Conditions
         }
 
         /// <summary>
-        /// Only OK copies the dialog result into the box. This handler never writes to the
-        /// expression; txtLogicalExp_Leave stores it. The form is disposed because a form shown
+        /// Only OK copies the dialog result into the box and then stores it through
+        /// txtLogicalExp_Leave. The form is disposed because a form shown
         /// with ShowDialog is not disposed on close.
         /// </summary>
         private void btnSizing_Click(object sender, EventArgs e)
         {
             Solrovan.Base.frmSizingString sizing = new Solrovan.Base.frmSizingString(txtLogicalExp.Text);
             if (sizing.ShowDialog() == DialogResult.OK)
+            {
                 txtLogicalExp.Text = sizing.Value;
+                txtLogicalExp_Leave(txtLogicalExp, EventArgs.Empty);
+            }
             sizing.Dispose();
         }
 
         /// <summary>
-        /// The text is stored only when focus leaves the box. If the stored expression differs from
+        /// The text is stored when focus leaves the box or the sizing dialog is confirmed. If the stored expression differs from
         /// what was typed, the input was not taken as is: the user is warned and the box shows the
         /// stored expression.
         /// </summary>
