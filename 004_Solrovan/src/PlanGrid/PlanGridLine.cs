@@ -933,7 +933,7 @@ namespace Solrovan.PlanGrid
                     Localization.Getting.EO("Question", "Внимание"),
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                 return;
-            tlpIntervalsByGroup.Visible = false;
+            ClearRow();
             Invalidate(false);
         }
 
