@@ -444,7 +444,8 @@ namespace Solrovan.PlanGrid
       try
       {
         TabPage page = null;
-        AppendDayPlan( plan, out page );
+        if( !AppendDayPlan( plan, out page ) && page != null )
+          plan = (PlanDay)page.Tag;
         if( page != null )
           tabDays.SelectedTab = page;
       }
