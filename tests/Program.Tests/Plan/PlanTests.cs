@@ -115,15 +115,15 @@ srcs\src01\user_name ""Studio 2""
         }
 
         /// <summary>
-        /// Answers the next dialog of type T once it is shown.
+        /// Answers the next dialog of type T (that matches, if given) once it is shown.
         /// </summary>
-        private void Answer<T>(Action<T> answer) where T : Form
+        private void Answer<T>(Action<T> answer, Func<T, bool> matches = null) where T : Form
         {
             Timer timer = new Timer { Interval = 100 };
             Timers.Add(timer);
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal && (matches == null || matches(f)));
                 if (form == null)
                     return;
                 timer.Dispose();
@@ -238,6 +238,34 @@ srcs\src01\user_name ""Studio 2""
             string name; bool active; DateTime date;
             RetranslationPlan.GetPlanItem(file, out name, out active, out date);
             Assert.True(active);
+
+            // A failed second "Week (Copy)" keeps the first; Delete is off while the active plan is among the selected rows.
+            Menu("Plan", "Close").PerformClick();
+            bool delete_enabled = true;
+            Answer<frmPlansList>(list =>
+            {
+                ListView view = Find<ListView>(list).First();
+                Action<string> pick = plan =>
+                {
+                    foreach (ListViewItem row in view.Items.Cast<ListViewItem>().Where(r => r.SubItems[1].Text == plan))
+                        row.Focused = row.Selected = true;
+                };
+                ToolStripItem save_as = view.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "Save as ...");
+                pick("Week");
+                Answer<frmInputName>(f => f.AcceptButton.PerformClick());
+                save_as.PerformClick();
+                pick("Week");
+                Answer<frmInputName>(f => f.AcceptButton.PerformClick());
+                Answer<Form>(box => box.DialogResult = DialogResult.OK, box => box.Text == "Warning");
+                save_as.PerformClick();
+                pick("Week");
+                pick("Week (Copy)");
+                delete_enabled = Named<Button>(list, "btnDelete").Enabled;
+                list.DialogResult = DialogResult.Cancel;
+            });
+            Menu("Plan", "Plans list...").PerformClick();
+            Assert.True(File.Exists(Path.Combine(Folder, "Week (Copy).plan")));
+            Assert.False(delete_enabled);
         }
 
         [Fact]

@@ -91,7 +91,10 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
             cmnuPlanEdit.Enabled = btnEdit.Enabled;
 
             // An active plan can never be deleted from here.
-            btnDelete.Enabled = is_enabled_main_operations && (selected_plan_fullname != null) && !IsActive;
+            bool any_selected_active = IsActive;
+            foreach (ListViewItem item in lstPlanFiles.SelectedItems)
+                any_selected_active |= (item.ImageIndex == 1);
+            btnDelete.Enabled = is_enabled_main_operations && (selected_plan_fullname != null) && !any_selected_active;
             cmnuPlanDelete.Enabled = btnDelete.Enabled;
             cmnuSaveAs.Enabled = is_enabled_main_operations;
 
@@ -322,6 +325,8 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
                 return false;
 
             PlanData pd = RetranslationPlan.LoadPlan(fullname, planinfo, onerror);
+            if (pd == null)
+                return false;
 
             if (name != null)
                 pd.Name = name;
@@ -361,6 +366,7 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
                 }
             }
 
+            bool keep_temp = false;
             try
             {
                 // The new contents are written to the temporary file first. The original is only
@@ -374,6 +380,7 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
                         try
                         {
                             File.Delete(filename_tomove);
+                            keep_temp = true;
                             break;
                         }
                         catch
@@ -394,6 +401,7 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
                 // a rename, fullname equals filename_tomove, which is already gone.
                 if (File.Exists(fullname)) File.Delete(fullname);
                 File.Copy(filename_temp, fullname);
+                keep_temp = false;
             }
             catch
             {
@@ -406,7 +414,7 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
             }
             finally
             {
-                if (File.Exists(filename_temp))
+                if (!keep_temp && File.Exists(filename_temp))
                 {
                     File.Delete(filename_temp);
                 }
@@ -567,9 +575,9 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
 
             if (is_error_copy || !UpdatePlan(new_fullname, name, active, date, _PlanInformation, onerror))
             {
-                // A failed copy or update removes the partly written target so no half-made plan
+                // A failed update removes the partly written target so no half-made plan
                 // shows up on reload.
-                if (File.Exists(new_fullname)) File.Delete(new_fullname);
+                if (!is_error_copy && File.Exists(new_fullname)) File.Delete(new_fullname);
                 MessageBox.Show(
                     Localization.Getting.EO("Can not make a copy of the plan!", "Невозможно сделать копию плана!"),
                     Localization.Getting.EO("Warning", "Внимание"),

@@ -399,6 +399,8 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
             if (plan == null || plan.Date != dtDate)
             {
                 plan = RetranslationPlan.LoadPlan(plans_files[dtDate], _PlanInformation, onerror);
+                if (plan == null)
+                    return result;
             }
 
             // Keys are scanned from highest to lowest, so dated entries (keys above 12) are tried
