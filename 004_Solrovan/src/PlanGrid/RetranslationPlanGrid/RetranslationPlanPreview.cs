@@ -461,9 +461,8 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
             string[] res_keys = new string[result.Lines.Count];
             result.Lines.Keys.CopyTo(res_keys, 0);
 
-            // Lines are visited by the grid's position but looked up by key. Lines past the day's
-            // own line count are skipped, even when the key exists.
-            for (int line_index = 0; line_index < result.Lines.Count && line_index < cday_data.Lines.Count; line_index++)
+            // Lines are visited by the grid's position but looked up by key.
+            for (int line_index = 0; line_index < result.Lines.Count; line_index++)
             {
                 string line_key = res_keys[line_index];
                 if (!cday_data.Lines.ContainsKey(line_key))
@@ -473,7 +472,7 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
                 PlanGridLine line = result.Lines[res_keys[line_index]];
                 LineData cday_line = cday_data.Lines[line_key];
 
-                for (int countX = 0; countX < line.Axis.Length && countX < cday_line.AxisData.Count; countX++)
+                for (int countX = 0; countX < line.Axis.Length; countX++)
                 {
                     string axis_type = line.Axis[countX].AxisType;
                     if (!cday_line.AxisData.ContainsKey(axis_type))
