@@ -145,7 +145,7 @@ namespace Solrovan.Actions
                 return null;
 
             // Only deserialization errors are turned into null; errors opening the file propagate.
-            using (FileStream fs = new FileStream(filename, FileMode.Open))
+            using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
             {
                 try
                 { 

@@ -327,7 +327,7 @@ public class ConditionExpression : ConditionItem, IConditionExpression
 			XmlSerializer ser = new XmlSerializer(typeof(Condition));
 			if (!File.Exists(filename))
 				return null;
-			using (FileStream str = new FileStream(filename, FileMode.Open))
+			using (FileStream str = new FileStream(filename, FileMode.Open, FileAccess.Read))
 			{
 				try
 				{

@@ -151,7 +151,7 @@ namespace Solrovan.Report
             try
             {
                 XmlSerializer ser = new XmlSerializer(typeof(ReportData));
-                using (FileStream r = new FileStream(fullname, FileMode.Open))
+                using (FileStream r = new FileStream(fullname, FileMode.Open, FileAccess.Read))
                 {
                     rd = (ReportData)ser.Deserialize(r);
                 }

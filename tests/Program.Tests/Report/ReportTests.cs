@@ -70,6 +70,9 @@ namespace Program.Tests.Report
                     new object[] { title.PosX, title.PosY, title.Text, title.FontSize, title.FontBold, title.FontColor.ToArgb(), title.Size });
                 Assert.Equal(new Rectangle(0, 0, 827, 1169), rd.PageBounds);
                 Assert.Equal(new Margins(50, 50, 100, 100), rd.PageMargins);
+                // A template that another program holds open for reading still loads.
+                using (new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    Assert.NotNull(ReportData.Load(path));
             }
             finally
             {
