@@ -76,12 +76,13 @@ namespace Solrovan.Report
                 if (_editorService != null)
                 {
                     _escKeyPressed = false;
+                    listParams.SelectedIndex = -1;
                     // Blocks until the drop-down closes.
                     _editorService.DropDownControl(listParams);
                     if (_escKeyPressed == false)
                     {
-                        // The list is shared, so its selection persists between edits. Any close
-                        // other than Escape returns the item still selected, replacing the whole
+                        // The list is shared, so its selection is cleared before each edit. Any close
+                        // other than Escape returns the item selected in this edit, replacing the whole
                         // text.
                         ReportDataParam param = (ReportDataParam)GetDataObjectSelected(context);
                         if (param != null)
