@@ -47,7 +47,7 @@ namespace Solrovan.Report
 
 		/// <summary>
 		/// ScrollBar.Value throws outside 0..Maximum (1000). For Bottom, PageBounds.Bottom 1200 and
-		/// Height 218 give 982; Bottom 100 gives -118 and throws. Bottom also needs Data.Parent.
+		/// Height 218 give 982; Bottom 100 gives -118, which is clamped. Bottom also needs Data.Parent.
 		/// </summary>
 		public void AutosetVerticalPosition(AutosetVPos pos)
 		{
@@ -55,9 +55,9 @@ namespace Solrovan.Report
 			{
 				vScrollBar.Value = 0;
 			};
-			if (pos == AutosetVPos.Bottom)
+			if (pos == AutosetVPos.Bottom && Data != null && Data.Parent != null)
 			{
-				vScrollBar.Value = Data.Parent.PageBounds.Bottom - this.Height;
+				vScrollBar.Value = Math.Max(vScrollBar.Minimum, Math.Min(vScrollBar.Maximum, Data.Parent.PageBounds.Bottom - this.Height));
 			}
 			VDesign.ViewY = vScrollBar.Value;
 		}
@@ -127,7 +127,7 @@ namespace Solrovan.Report
 			VDesign.PageSetup();
 			// PageSetup runs first. The event needs Data and its Parent to supply the new margins
 			// and bounds.
-			if (VDesign.Data == null) return;
+			if (VDesign.Data == null || VDesign.Data.Parent == null) return;
 			OnPageSetupReset(sender, new PageSetupEventArgs(VDesign.Data.Parent.PageMargins, VDesign.Data.Parent.PageBounds));
 		}
 

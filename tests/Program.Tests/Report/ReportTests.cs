@@ -9,6 +9,8 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Xml;
 using Solrovan.Report;
+using Solrovan.VisualDesign.Components;
+using Solrovan.VisualDesign.Components;
 using Xunit;
 
 namespace Program.Tests.Report
@@ -150,6 +152,18 @@ namespace Program.Tests.Report
 
                 Field<ToolStripMenuItem>(editor, "cmnuObjectDelete").PerformClick();
                 Assert.Empty(rd.Header.Labels);
+
+                // Bottom positioning on a page shorter than the editor scrolls to the top.
+                editor.Height = 218;
+                rd.PageBounds = new Rectangle(0, 0, 827, 100);
+                editor.AutosetVerticalPosition(AutosetVPos.Bottom);
+                Assert.Equal(0, Field<VScrollBar>(editor, "vScrollBar").Value);
+
+                // Bottom positioning on a page shorter than the editor scrolls to the top.
+                editor.Height = 218;
+                rd.PageBounds = new Rectangle(0, 0, 827, 100);
+                editor.AutosetVerticalPosition(AutosetVPos.Bottom);
+                Assert.Equal(0, Field<VScrollBar>(editor, "vScrollBar").Value);
             }
         }
 
