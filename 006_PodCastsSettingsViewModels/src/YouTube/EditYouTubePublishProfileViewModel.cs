@@ -154,7 +154,14 @@ namespace PodCasts.Settings.ViewModels.YouTube
             {
                 try
                 {
-                    var categories = await publisher.GetCategories(SelectedRegionCode.Key, token);
+                    var region = SelectedRegionCode;
+                    var categories = await publisher.GetCategories(region.Key, token);
+                    if (!SelectedRegionCode.Equals(region))
+                    {
+                        return;
+                    }
+
+                    Categories.Clear();
                     foreach (var category in categories)
                     {
                         Categories.Add(category);
