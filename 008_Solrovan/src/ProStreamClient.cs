@@ -63,7 +63,14 @@ namespace Solrovan
             {
                 // Shutdown comes before Close so the peer sees an orderly end. Clearing the field
                 // makes IsConnected false.
-                ConnSocket.Shutdown(SocketShutdown.Both);
+                try
+                {
+                    ConnSocket.Shutdown(SocketShutdown.Both);
+                }
+                catch (SocketException)
+                {
+                    // ignored
+                }
                 ConnSocket.Close();
                 ConnSocket = null;
             }
