@@ -529,7 +529,8 @@ namespace storm.controls
         {
             get
             {
-                return ((IFilterColumn)OwningColumn).FilterType;
+                IFilterColumn filterColumn = OwningColumn as IFilterColumn;
+                return filterColumn == null ? FilterType.None : filterColumn.FilterType;
             }
         }
 
