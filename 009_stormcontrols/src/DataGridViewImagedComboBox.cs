@@ -53,12 +53,13 @@ namespace storm.controls
 				int imageId = -1;
 				try
 				{
-					// RowIndex -1 is a shared row with no value of its own. Convert.ToInt32
+					// The painted row's index and value are passed in, since a shared row has
+					// RowIndex -1. Convert.ToInt32
 					// accepts any convertible value, and a non-numeric one throws and falls back
 					// to default painting.
-					if ((RowIndex >= 0) && (Value != null))
+					if ((rowIndex >= 0) && (value != null))
 					{
-						imageId = Convert.ToInt32(Value);
+						imageId = Convert.ToInt32(value);
 					}
 				}
 				catch (Exception exc)
