@@ -6,9 +6,9 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command
     apt-get update
     DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete xvfb postgresql
 fi
-# 003_MediaPlanner's database server, its database and a fresh one for the tests.
-003_MediaPlanner/sql/setup.sh mediaplanner
-003_MediaPlanner/sql/setup.sh --fresh mediaplanner_test
+# MediaPlanner's database server, its database and a fresh one for the tests.
+MediaPlanner/sql/setup.sh mediaplanner
+MediaPlanner/sql/setup.sh --fresh mediaplanner_test
 dotnet build Program.sln
 xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     tests/Program.Tests/bin/Debug/net48/Program.Tests.dll

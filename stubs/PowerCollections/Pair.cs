@@ -1,4 +1,4 @@
-// Stand-in for Wintellect PowerCollections' Pair<TFirst,TSecond>: the members that 003_MediaPlanner
+// Stand-in for Wintellect PowerCollections' Pair<TFirst,TSecond>: the members that MediaPlanner
 // calls, written from its callers.
 namespace Wintellect.PowerCollections
 {

@@ -1,4 +1,4 @@
-// Stand-in for SourceGrid's cells and cell views: the members that 003_MediaPlanner calls, written
+// Stand-in for SourceGrid's cells and cell views: the members that MediaPlanner calls, written
 // from its callers.
 using System.Drawing;
 using DevAge.Drawing;

@@ -1,5 +1,5 @@
 // Stand-in for the DevAge drawing library that SourceGrid draws with: alignment, cell borders and
-// text drawing, the members that 003_MediaPlanner calls, written from its callers.
+// text drawing, the members that MediaPlanner calls, written from its callers.
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
 // Stand-in for SourceGrid's Grid: a grid of cells with fixed rows and columns, spans, scrolling,
-// the selection of a cell and column resizing; the members that 003_MediaPlanner calls, written
+// the selection of a cell and column resizing; the members that MediaPlanner calls, written
 // from its callers.
 using System;
 using System.Collections.Generic;
@@ -101,7 +101,7 @@ namespace SourceGrid
 	}
 
 	/// <summary>
-	/// A row: 003 neither hides rows nor changes their height.
+	/// A row: MediaPlanner neither hides rows nor changes their height.
 	/// </summary>
 	internal class RowInfo
 	{

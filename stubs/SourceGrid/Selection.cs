@@ -1,4 +1,4 @@
-// Stand-in for SourceGrid's selection and its mouse controller: the members that 003_MediaPlanner
+// Stand-in for SourceGrid's selection and its mouse controller: the members that MediaPlanner
 // calls, written from its callers.
 using System;
 using System.Drawing;

@@ -92,11 +92,11 @@ INSERT INTO mp_tariff_scales (id, name, network_id, begin_date, end_date) VALUES
 ON CONFLICT DO NOTHING;
 
 INSERT INTO mp_external_phonograms (id, name, id_number, duration, file_name) VALUES
-    (1101, 'Northwind spring 30s', 'NW-001', 30, '003_MediaPlanner/sql/audio/northwind.wav'),
-    (1102, 'Jingle 10s', 'JG-010', 10, '003_MediaPlanner/sql/audio/jingle.wav'),
-    (1103, 'Contoso breakfast 15s', 'CT-015', 15, '003_MediaPlanner/sql/audio/jingle.wav'),
-    (1104, 'Northwind Moscow 10s', 'NW-010', 10, '003_MediaPlanner/sql/audio/jingle.wav'),
-    (1105, 'Northwind spring sale 10s', 'NW-011', 10, '003_MediaPlanner/sql/audio/jingle.wav')
+    (1101, 'Northwind spring 30s', 'NW-001', 30, 'MediaPlanner/sql/audio/northwind.wav'),
+    (1102, 'Jingle 10s', 'JG-010', 10, 'MediaPlanner/sql/audio/jingle.wav'),
+    (1103, 'Contoso breakfast 15s', 'CT-015', 15, 'MediaPlanner/sql/audio/jingle.wav'),
+    (1104, 'Northwind Moscow 10s', 'NW-010', 10, 'MediaPlanner/sql/audio/jingle.wav'),
+    (1105, 'Northwind spring sale 10s', 'NW-011', 10, 'MediaPlanner/sql/audio/jingle.wav')
 ON CONFLICT DO NOTHING;
 
 UPDATE mp_phonograms SET type_id = 1 WHERE type_id IS NULL AND id < 1100;

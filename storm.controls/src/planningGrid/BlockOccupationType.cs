@@ -1,6 +1,6 @@
 namespace storm.controls.planningGrid {
 	/// <summary>
-	/// How a block's occupation is shown. 003's schedule report only holds a field of this type;
+	/// How a block's occupation is shown. MediaPlanner's schedule report only holds a field of this type;
 	/// no caller names a value yet.
 	/// </summary>
 	public enum BlockOccupationType {
