@@ -119,7 +119,7 @@ namespace Program.Tests.MediaPlanner.Spots
         [Fact]
         public void FileControlListsTheSpotsWithBadFilesAndDropsThoseMended()
         {
-            string file = Path.Combine(Path.GetTempPath(), "i11-northwind.wav");
+            string file = Path.Combine(Path.GetTempPath(), "planner-northwind.wav");
             // The seeded recordings' files are named from the repository's folder, where the planner starts.
             Environment.CurrentDirectory = RepositoryFolder();
             bool checkedAgain = false;

@@ -43,7 +43,7 @@ namespace Program.Tests.MediaPlanner.Spots
         [Fact]
         public void FileControlTellsMissingEmptyUndatedAndMismatchedRecordings()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "i11-files");
+            string folder = Path.Combine(Path.GetTempPath(), "planner-files");
             Directory.CreateDirectory(folder);
             string good = Path.Combine(folder, "good.wav"), text = Path.Combine(folder, "text.wav"), empty = Path.Combine(folder, "empty.wav");
             PlanAndReleaseTests.WriteWav(good, 12);
