@@ -220,7 +220,6 @@ namespace storm.controls
 					}
 					else if (filter is string)
 					{	// like검색인 경우(user name filter)
-                        // 495254: [RM 관리자 Client Ver.10.0.0.03] 사용자 명(?)이용 검색  
                         if (column == "userName")
                             sql = string.Format("{0} like '%{1}%'", column, ((string)filter).Replace('*', '%').Replace("'", "''"));
                         else
@@ -496,7 +495,6 @@ namespace storm.controls
         void popupForm_Deactivate(object sender, EventArgs e)
         {
 
-			// Fix ODTOOLS-18421: Entity Admin: cannot select date in LMS Auto Batch search criteria
 			if (popupControl is DateSelectionControl dscCheck && dscCheck.IsSelectValueProcess)
 				return;
 
