@@ -110,7 +110,7 @@ namespace storm.controls
 				SizeF size = graphics.MeasureString(formattValue, font);
 				// Text starts 21 px from the left (4 px inset, 13 px picture, 4 px gap) and is
 				// centred vertically.
-				PointF pointText = new PointF(Convert.ToSingle(21), (cellBounds.Height - size.Height) / 2);
+				PointF pointText = new PointF(21, (cellBounds.Height - size.Height) / 2);
 				Color color = owningColumn.InheritedStyle.ForeColor;
 				if ((cellState & DataGridViewElementStates.Selected) == DataGridViewElementStates.Selected)
 				{

@@ -87,7 +87,7 @@ namespace storm.controls
 				Font font = owningColumn.InheritedStyle.Font;
 				string formattValue = formattedValue.ToString();
 				SizeF size = graphics.MeasureString(formattValue, font);
-				PointF pointText = new PointF(Convert.ToSingle(21), (cellBounds.Height - size.Height) / 2);
+				PointF pointText = new PointF(21, (cellBounds.Height - size.Height) / 2);
 				Color color = owningColumn.InheritedStyle.ForeColor;
 				if ((cellState & DataGridViewElementStates.Selected) == DataGridViewElementStates.Selected)
 				{

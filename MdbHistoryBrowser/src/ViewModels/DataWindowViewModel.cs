@@ -46,7 +46,7 @@ namespace MdbHistoryBrowser.ViewModels
                     "Create DataWindowViewModel",
                     "MdbHistoryBrowser: Connection string is empty! Can not create database provider",
                     EVT_LOG_TYPE.EVL_DBG_LOG_ERROR);
-                MessageBox.Show((Window)View, Properties.Resources.ConnectionNotExists, Properties.Resources.Error,
+                MessageBox.Show(View, Properties.Resources.ConnectionNotExists, Properties.Resources.Error,
                     MessageBoxButton.OK, MessageBoxImage.Warning);
                 return;
             }

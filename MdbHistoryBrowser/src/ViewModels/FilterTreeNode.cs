@@ -232,7 +232,7 @@ namespace MdbHistoryBrowser.ViewModels
                 case FilteredAttributes _:
                     // String attribute filters must derive from TextFilterBase, or this cast
                     // throws.
-                    TextFilterBase<PH_HISTORY> textFilterBase = (TextFilterBase<PH_HISTORY>)(object)currentFilterBase;
+                    TextFilterBase<PH_HISTORY> textFilterBase = (TextFilterBase<PH_HISTORY>)currentFilterBase;
                     // Single quotes are doubled so the attribute name stays inside one SQL string
                     // literal.
                     string attrName = ((string)textFilterBase.ExtendedParams)?.Replace("'", "''");

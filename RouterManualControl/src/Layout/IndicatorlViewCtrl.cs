@@ -87,7 +87,7 @@ namespace RouterManualControl.Layout
             // keeps that layout on resize.
             this.peakMeterStereoElementHost.Size = new Size(this.Size.Width,
                 this.Size.Height - indicatorTop - this.PflToolbar.Size.Height - 5);
-            this.peakMeterStereoElementHost.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
+            this.peakMeterStereoElementHost.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 
             this.peakMeterStereoElementHost.BackColor = System.Drawing.Color.Transparent;
             this.Controls.Add(peakMeterStereoElementHost);
@@ -124,7 +124,7 @@ namespace RouterManualControl.Layout
         {
             get 
             {
-                return ((ICustomItem)indicator.MeterItem).Id;
+                return indicator.MeterItem.Id;
             }
         }
 
@@ -144,7 +144,7 @@ namespace RouterManualControl.Layout
             var peakR0 = Math.Max(indicator.MeterItem.R0, maxMeterItem.R0);
             var peakR1 = Math.Max(indicator.MeterItem.R1, maxMeterItem.R1);
             this.maxMeterItem.UpdateValues(peakP0, peakP1, peakR0, peakR1);
-            this.lastMeterItem = (IMeterItem)indicator.MeterItem;
+            this.lastMeterItem = indicator.MeterItem;
             // OnTimerTick uses this time to tell whether the data is stale.
             this.lastUpdateTime = DateTime.Now;
         }

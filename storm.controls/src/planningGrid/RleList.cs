@@ -58,7 +58,7 @@ namespace storm.controls.planningGrid {
 			if (index == this.Count) return entries.Count - 1;
 			int lo = 0, hi = entries.Count - 1, lastIndex = entries.Count;
 			while (lo <= hi) {
-				int i = ((int)lo + (int)hi) / 2;
+				int i = (lo + hi) / 2;
 				if (index < entries[i].FromIndex)
 					hi = i - 1;
 				else if (i < lastIndex - 1 && index >= entries[i + 1].FromIndex)
