@@ -929,12 +929,12 @@ namespace storm.controls
 
             source.RaiseListChangedEvents = false;
             string filter = source.Filter;
-            IList tmp = source.List;
+            IList rows = source.List;
             source.RemoveFilter();
             bool containsNull = false;
-            for (int i = 0; i < tmp.Count; i++)
+            for (int i = 0; i < rows.Count; i++)
             {
-                object row = tmp[i];
+                object row = rows[i];
                 if (row is ICustomTypeDescriptor)
                 {
                     PropertyDescriptor descriptor = ((ICustomTypeDescriptor)row).GetProperties()[OwningColumn.DataPropertyName];
@@ -993,8 +993,8 @@ namespace storm.controls
 
                 foreach (var curUserName in nameList)
                 {
-                    var temp = curUserName.Trim();
-                    if (!string.IsNullOrEmpty(temp)) yield return temp;
+                    var userName = curUserName.Trim();
+                    if (!string.IsNullOrEmpty(userName)) yield return userName;
                 }
             }
             else

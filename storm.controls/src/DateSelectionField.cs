@@ -41,8 +41,8 @@ namespace storm.controls
 			{
 				// The end runs to the last second of the chosen day: 5 March becomes 5 March
 				// 23:59:59. It is never earlier than the start.
-				var tmp = EndDate.Value.Date.AddDays(1).AddSeconds(-1);
-				return BeginSelectionDate > tmp ? BeginSelectionDate : tmp;
+				var endOfDay = EndDate.Value.Date.AddDays(1).AddSeconds(-1);
+				return BeginSelectionDate > endOfDay ? BeginSelectionDate : endOfDay;
 			}
 
 			set

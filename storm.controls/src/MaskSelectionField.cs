@@ -23,18 +23,18 @@ namespace storm.controls
 		{
 			get
 			{
-				string tmp = MaskTextbox.Text.Trim();
-				if (tmp == string.Empty)
+				string text = MaskTextbox.Text.Trim();
+				if (text == string.Empty)
 				{
-					return tmp;
+					return text;
 				}
 				// Text with a leading or trailing * is kept as the user's own pattern, so "ab*"
 				// stays "ab*". Otherwise it is wrapped: "abc" becomes "*abc*".
-				if (tmp.StartsWith("*") || tmp.EndsWith("*"))
+				if (text.StartsWith("*") || text.EndsWith("*"))
 				{
-					return tmp;
+					return text;
 				}
-				return string.Format("*{0}*", tmp);
+				return string.Format("*{0}*", text);
 			}
 			set
 			{

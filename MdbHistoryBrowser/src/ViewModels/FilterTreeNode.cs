@@ -64,10 +64,10 @@ namespace MdbHistoryBrowser.ViewModels
 
 
             MenuItemSelf<Type> miProperties = new MenuItemSelf<Type>(Resources.Properties);
-            Type type0 = typeof(FilteredProperties);
-            foreach (FilteredProperties mi in Enum.GetValues(type0))
+            Type propertiesType = typeof(FilteredProperties);
+            foreach (FilteredProperties mi in Enum.GetValues(propertiesType))
             {
-                MenuItemSelf<Type> child = new EnumMenuItemSelf<Type, FilteredProperties>(EnumDescription.GetDescription(mi), mi, FieldCommand, type0, true, false, false);
+                MenuItemSelf<Type> child = new EnumMenuItemSelf<Type, FilteredProperties>(EnumDescription.GetDescription(mi), mi, FieldCommand, propertiesType, true, false, false);
                 {
                     // The separator goes in just before NameValue, so its position follows the
                     // declaration order of the enum.
@@ -81,14 +81,14 @@ namespace MdbHistoryBrowser.ViewModels
 
 
             MenuItemSelf<Type> miAttributes = new MenuItemSelf<Type>(Resources.Attributes);
-            Type type1 = typeof(FilteredAttributes);
+            Type attributesType = typeof(FilteredAttributes);
             // Each attribute name becomes its own String item. Its header later becomes
             // ExtendedParams and then the A.Name condition.
             foreach (string name in _provider.Attributes)
-                miAttributes.AddChildItem(new EnumMenuItemSelf<Type, FilteredAttributes>(name, FilteredAttributes.String, FieldCommand, type1, true, false, false));
+                miAttributes.AddChildItem(new EnumMenuItemSelf<Type, FilteredAttributes>(name, FilteredAttributes.String, FieldCommand, attributesType, true, false, false));
 
             miAttributes.AddSeparator();
-            miAttributes.AddChildItem(new EnumMenuItemSelf<Type, FilteredAttributes>(EnumDescription.GetDescription(FilteredAttributes.Integer), FilteredAttributes.Integer, FieldCommand, type1, true, false, false));
+            miAttributes.AddChildItem(new EnumMenuItemSelf<Type, FilteredAttributes>(EnumDescription.GetDescription(FilteredAttributes.Integer), FilteredAttributes.Integer, FieldCommand, attributesType, true, false, false));
             RootFieldNode.AddChildItem(miAttributes);
 
             #endregion

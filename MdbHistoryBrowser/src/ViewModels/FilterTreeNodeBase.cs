@@ -231,12 +231,12 @@ namespace MdbHistoryBrowser.ViewModels
         /// <summary>
         /// Обработчик команды Field
         /// </summary>
-        /// <param name="a"></param>
-        protected void FieldCommandHandler(MenuItemSelf<Type> a)
+        /// <param name="menuItem"></param>
+        protected void FieldCommandHandler(MenuItemSelf<Type> menuItem)
         {
             // FieldView takes the header even when no new filter action follows.
-            FieldView = a.Header;
-            Type t = a.Parameter;
+            FieldView = menuItem.Header;
+            Type t = menuItem.Parameter;
 
             if (t == null)
                 return;
@@ -245,7 +245,7 @@ namespace MdbHistoryBrowser.ViewModels
             // matching no branch leave the previous FilterAction in place.
             TypeCode typeCode = Type.GetTypeCode(t);
 
-            PropertyMenuItemSelf<Type> item = a as PropertyMenuItemSelf<Type>;
+            PropertyMenuItemSelf<Type> item = menuItem as PropertyMenuItemSelf<Type>;
             if (item == null && t != _combinerFilterType)
                 return;
 
@@ -329,13 +329,13 @@ namespace MdbHistoryBrowser.ViewModels
                 {
                     // Ids are string concatenations. Root children are "0_" and "1_", and the
                     // children of "1_" are "1_0_" and "1_1_".
-                    Models.PhHistoryFilter tmpResult = GetFilter(child, id + i + "_");
-                    if (tmpResult != null)
+                    Models.PhHistoryFilter childResult = GetFilter(child, id + i + "_");
+                    if (childResult != null)
                     {
                         if (curResult == null)
-                            curResult = tmpResult;
+                            curResult = childResult;
                         else
-                            curResult = curResult.CombineFilter(tmpResult, combinerFilter.SelectedItem.Value);
+                            curResult = curResult.CombineFilter(childResult, combinerFilter.SelectedItem.Value);
                     }
                 }
             }

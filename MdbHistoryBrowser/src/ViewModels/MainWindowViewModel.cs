@@ -137,27 +137,27 @@ namespace MdbHistoryBrowser.ViewModels
       {
         // Enabled only for a non-null group. Each load step runs only once per group, and the
         // later steps depend on the earlier ones having run.
-        return _openDetailWindowCommand ?? (_openDetailWindowCommand = new DelegateCommand<PH_HISTORY_GROUP>(async a =>
+        return _openDetailWindowCommand ?? (_openDetailWindowCommand = new DelegateCommand<PH_HISTORY_GROUP>(async group =>
         {
-          if (!a.TitleIsLoaded)
+          if (!group.TitleIsLoaded)
           {
-            await _provider.LoadTitleAsync(a).ConfigureAwait(false);
+            await _provider.LoadTitleAsync(group).ConfigureAwait(false);
           }
-          if (a.StateInDB == PhStateInDB.Unknown)
+          if (group.StateInDB == PhStateInDB.Unknown)
           {
-            await _provider.CheckStateInDbAsync(a).ConfigureAwait(false);
+            await _provider.CheckStateInDbAsync(group).ConfigureAwait(false);
           }
-          if (a.IsLoadedRootNode == false)
+          if (group.IsLoadedRootNode == false)
           {
             // Attribute items are attached to the group before LoadRootNode runs.
-            await TransformAttribute(a);
-            a.LoadRootNode();
+            await TransformAttribute(group);
+            group.LoadRootNode();
           }
           // The awaits above may continue on a pool thread, so the window is created through the
           // dispatcher.
           await _dispatcher.InvokeAsync(() =>
           {
-            var w = new DetailWindow(a);
+            var w = new DetailWindow(group);
             w.Show(View);
           });
         }

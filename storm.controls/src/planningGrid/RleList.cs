@@ -153,32 +153,32 @@ namespace storm.controls.planningGrid {
 			
 			// The run holding from - 1 and the run holding end are checked for the same item, so
 			// that the fill can absorb them.
-			int business = SearchEntry(from - 1);
+			int opening = SearchEntry(from - 1);
 			int closing = SearchEntry(end);
 			
-			if (BlockContains(business, item))
-				from = entries[business].FromIndex;
+			if (BlockContains(opening, item))
+				from = entries[opening].FromIndex;
 			else
-				business = SearchEntry(from);
+				opening = SearchEntry(from);
 			
 			if (BlockContains(closing, item))
 				end = entries[closing + 1].FromIndex;
 			else
 				closing = SearchEntry(end - 1);
 			
-			if (business <= closing) {
+			if (opening <= closing) {
 				// Now replacing includes some existing entry
-				List<Entry> temp = new List<Entry>();
+				List<Entry> newEntries = new List<Entry>();
 				// The head of the first touched run is kept only if the fill starts after its
 				// beginning.
-				if (from > entries[business].FromIndex)
-					temp.Add(entries[business]);
-				temp.Add(new Entry(item, from));
+				if (from > entries[opening].FromIndex)
+					newEntries.Add(entries[opening]);
+				newEntries.Add(new Entry(item, from));
 				// The tail of the last touched run starts again at end with its old item.
 				if (end < entries[closing + 1].FromIndex)
-					temp.Add(new Entry(entries[closing].Item, end));
+					newEntries.Add(new Entry(entries[closing].Item, end));
 				
-				ReplaceEntries(business, closing - business + 1, temp);
+				ReplaceEntries(opening, closing - opening + 1, newEntries);
 			}
 		}
 		
