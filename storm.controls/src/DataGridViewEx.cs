@@ -628,8 +628,7 @@ namespace storm.controls
         {
             get
             {
-                var gdFilter = (DataGridViewEx)this.DataGridView;
-                return gdFilter.FilterSet;
+                return ((DataGridViewEx)this.DataGridView).FilterSet;
             }
         }
 
