@@ -431,7 +431,7 @@ namespace MediaPlanner.Forms
 
             VerticalGrid.Columns.Clear();
 
-            RemidVerticalGrid(spotsCount);
+            RedimVerticalGrid(spotsCount);
 
             RegisterVerticalGridEvents();
         }
@@ -465,7 +465,7 @@ namespace MediaPlanner.Forms
         /// Resizes the vertical grid and rebuilds its header row and footer; spot cells are not
         /// filled here.
         /// </summary>
-        private void RemidVerticalGrid(int spotsCount)
+        private void RedimVerticalGrid(int spotsCount)
         {
             VerticalGrid.Redim(StaticVerticalGridRows + advertisingGridView.RowsCount + BottomEmptyRow, StaticVerticalGridAdditionCols + spotsCount);
 

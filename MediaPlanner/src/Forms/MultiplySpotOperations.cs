@@ -50,18 +50,18 @@ namespace MediaPlanner.Forms
         /// </summary>
         private void FillCheckedList()
         {
-            List<String> stunRefs = new List<String>();
+            List<String> planIdentifiers = new List<String>();
             foreach (Pair<ReferenceSet<Phonogram>.ReferenceItem, Int32 []> pair in SpotReferences)
             {
-                if (!stunRefs.Contains(pair.First.Value.PlanIdentifier))
+                if (!planIdentifiers.Contains(pair.First.Value.PlanIdentifier))
                 {
-                    stunRefs.Add(pair.First.Value.PlanIdentifier);
+                    planIdentifiers.Add(pair.First.Value.PlanIdentifier);
                 }
             }
 
-            stunRefs.Sort();
+            planIdentifiers.Sort();
 
-            foreach (String str in stunRefs)
+            foreach (String str in planIdentifiers)
             {
                 checkedListBox.Items.Add(str);
             }

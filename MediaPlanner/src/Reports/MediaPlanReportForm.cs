@@ -18,7 +18,7 @@ namespace MediaPlanner.Reports
         /// checkboxes in LoadSettings and SaveSettings.
         /// </summary>
         private string SettingsPath = "MediaPlanReportForm";
-        private string[] SettingsThing = new string[] { "AddDiscount", "AddRollInfo", "ViewEmptyCells", "ViewEmptyRows" };
+        private string[] SettingNames = new string[] { "AddDiscount", "AddRollInfo", "ViewEmptyCells", "ViewEmptyRows" };
 
         /// <summary>
         /// This constructor leaves MediaPlanReport null. Handlers and members that use it need the
@@ -70,16 +70,16 @@ namespace MediaPlanner.Reports
             if (settingsNode == null)
                 return;
             Object buf;
-            buf = settingsNode.GetValue(String.Format("{0}\\{1}", SettingsPath, SettingsThing[0]));
+            buf = settingsNode.GetValue(String.Format("{0}\\{1}", SettingsPath, SettingNames[0]));
             if (buf != null)
                 addDiscountsCheckBox.Checked = Convert.ToBoolean(buf);
-            buf = settingsNode.GetValue(String.Format("{0}\\{1}", SettingsPath, SettingsThing[1]));
+            buf = settingsNode.GetValue(String.Format("{0}\\{1}", SettingsPath, SettingNames[1]));
             if (buf != null)
                 addRollInfoCheckBox.Checked = Convert.ToBoolean(buf);
-            buf = settingsNode.GetValue(String.Format("{0}\\{1}", SettingsPath, SettingsThing[2]));
+            buf = settingsNode.GetValue(String.Format("{0}\\{1}", SettingsPath, SettingNames[2]));
             if (buf != null)
                 viewEmptyCells.Checked = Convert.ToBoolean(buf);
-            buf = settingsNode.GetValue(String.Format("{0}\\{1}", SettingsPath, SettingsThing[3]));
+            buf = settingsNode.GetValue(String.Format("{0}\\{1}", SettingsPath, SettingNames[3]));
             if (buf != null)
                 viewEmptyRows.Checked = Convert.ToBoolean(buf);
         }
@@ -93,10 +93,10 @@ namespace MediaPlanner.Reports
             var settingsNode = CurrentComponent.SettingsNode;
             if (settingsNode == null)
                 return;
-            settingsNode.SetValue(String.Format("{0}\\{1}", SettingsPath, SettingsThing[0]), Convert.ToInt32(addDiscountsCheckBox.Checked));
-            settingsNode.SetValue(String.Format("{0}\\{1}", SettingsPath, SettingsThing[1]), Convert.ToInt32(addRollInfoCheckBox.Checked));
-            settingsNode.SetValue(String.Format("{0}\\{1}", SettingsPath, SettingsThing[2]), Convert.ToInt32(viewEmptyCells.Checked));
-            settingsNode.SetValue(String.Format("{0}\\{1}", SettingsPath, SettingsThing[3]), Convert.ToInt32(viewEmptyRows.Checked));
+            settingsNode.SetValue(String.Format("{0}\\{1}", SettingsPath, SettingNames[0]), Convert.ToInt32(addDiscountsCheckBox.Checked));
+            settingsNode.SetValue(String.Format("{0}\\{1}", SettingsPath, SettingNames[1]), Convert.ToInt32(addRollInfoCheckBox.Checked));
+            settingsNode.SetValue(String.Format("{0}\\{1}", SettingsPath, SettingNames[2]), Convert.ToInt32(viewEmptyCells.Checked));
+            settingsNode.SetValue(String.Format("{0}\\{1}", SettingsPath, SettingNames[3]), Convert.ToInt32(viewEmptyRows.Checked));
         }
 
         private void FillLocaleVersions()
@@ -213,13 +213,13 @@ namespace MediaPlanner.Reports
             // the dialog's title.
             UnloadListTypes.DataSource = MediaPlanner.ObjectModel.Applications.GetApplications().Select(x => x.ApplicationName).ToList();
 
-            List<MediaPlanner.ObjectModel.ReportTemplate> plans = CurrentComponent.DataAccessor.GetReportTemplates();
+            List<MediaPlanner.ObjectModel.ReportTemplate> templates = CurrentComponent.DataAccessor.GetReportTemplates();
 
-            foreach(MediaPlanner.ObjectModel.ReportTemplate planI in plans)
+            foreach(MediaPlanner.ObjectModel.ReportTemplate template in templates)
             {
-                if(planI.Name == Text)
+                if(template.Name == Text)
                 {
-                    UnloadListTypes.SelectedItem = planI.ActiveApplication.ApplicationName;
+                    UnloadListTypes.SelectedItem = template.ActiveApplication.ApplicationName;
                     break;
                 }
             }
