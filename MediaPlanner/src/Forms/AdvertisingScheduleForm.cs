@@ -215,16 +215,12 @@ namespace MediaPlanner.Forms
 
         private ColumnHeader CreateColumnFooter()
         {
-            ColumnHeader cell = CreateColumnHeader(null, ColumnType.Normal, false);
-
-            return cell;
+            return CreateColumnHeader(null, ColumnType.Normal, false);
         }
 
         private Cell CreateCell(GridBlock gridBlock)
         {
-            HorizontalGridCell cell = new HorizontalGridCell(this, gridBlock);
-
-            return cell;
+            return new HorizontalGridCell(this, gridBlock);
         }
 
         #endregion
@@ -233,9 +229,7 @@ namespace MediaPlanner.Forms
 
         private Cell CreateCell(ReferenceSet<Phonogram>.ReferenceItem phRef, int row, int column)
         {
-            VerticalGridCell cell = new VerticalGridCell(this, phRef, row, column, CurrentComponent.Settings.UserAttributeSettings, currentColorConflicts, colorConflicts);
-
-            return cell;
+            return new VerticalGridCell(this, phRef, row, column, CurrentComponent.Settings.UserAttributeSettings, currentColorConflicts, colorConflicts);
         }
 
         private void SplitCellWithTopBorderStyle(Cell cell, bool split)
@@ -560,7 +554,7 @@ namespace MediaPlanner.Forms
             {
                 Debug.WriteLine("MouseButtons.Left");
                 // The drag starts from the active cell, not the cell under the pointer.
-                var cell = (Cell)VerticalGrid[VerticalGrid.Selection.ActivePosition];
+                var cell = VerticalGrid[VerticalGrid.Selection.ActivePosition];
                 if (cell == null) return;
                 if (cell.Tag == null) return;
                 // Cells without a tag hold no spot, and CellState-tagged cells are headers or

@@ -27,16 +27,16 @@ namespace MediaPlanner.Forms
         private bool editing;
 
         public BillForm(MediaPlannerControl component, MediaPlannerControl parentControl)
-            : this(component, (Covenantee)null, (MediaPlan)null, (Account)null, parentControl) { }
+            : this(component, null, null, null, parentControl) { }
 
         public BillForm(MediaPlannerControl component, Account account, MediaPlannerControl parentControl)
-            : this(component, (Covenantee)null, (MediaPlan)null, account, parentControl) { }
+            : this(component, null, null, account, parentControl) { }
 
         public BillForm(MediaPlannerControl component, MediaPlan mediaPlan, MediaPlannerControl parentControl)
-            : this(component, mediaPlan.Covenantee, mediaPlan, (Account)null, parentControl) { }
+            : this(component, mediaPlan.Covenantee, mediaPlan, null, parentControl) { }
 
         public BillForm(MediaPlannerControl component, Covenantee covenantee, MediaPlannerControl parentControl)
-            : this(component, covenantee, (MediaPlan)null, (Account)null, parentControl) { }
+            : this(component, covenantee, null, null, parentControl) { }
 
         private MediaPlannerControl parentControl;
 
@@ -61,7 +61,7 @@ namespace MediaPlanner.Forms
             this.mediaPlan = mediaPlan;
             this.billDatePicker.Value = DateTime.Now.Date;
 
-            if (acc != (Account)null)
+            if (acc != null)
             {
                 // Update mode
                 this.account = acc;
@@ -73,10 +73,10 @@ namespace MediaPlanner.Forms
             {
                 // Create mode    
                 this.account = new Account();
-                if (mediaPlan != (MediaPlan)null)
+                if (mediaPlan != null)
                 {
                     this.account.Price = mediaPlan.ReleasedCost ?? mediaPlan.Cost;
-                    this.account.SpotsCount = MediaGridView.GetPhonogramsCount(mediaPlan, component, mediaPlan.BeginDate.Date, mediaPlan.EndDate.Date.AddDays(1), (MediaPlanStatus)mediaPlan.Status >= MediaPlanStatus.Approved ? 1 : 0);
+                    this.account.SpotsCount = MediaGridView.GetPhonogramsCount(mediaPlan, component, mediaPlan.BeginDate.Date, mediaPlan.EndDate.Date.AddDays(1), mediaPlan.Status >= MediaPlanStatus.Approved ? 1 : 0);
                 }
                 // Payments are tied to account.Id, which a new account only gets once it is saved.
                 this.addPaymentBtn.Enabled = false;
@@ -105,13 +105,13 @@ namespace MediaPlanner.Forms
             this.mediaPlanComboBox.DisplayMember = "Name";
 
             // Preset-ting.
-            if (mediaPlan != (MediaPlan)null && mediaPlan.Covenantee != (Covenantee)null)
+            if (mediaPlan != null && mediaPlan.Covenantee != null)
             {
                 // Selecting a contractor raises SelectedIndexChanged, which reloads organizations
                 // and media plans for it.
                 this.covenanteeComboBox.SelectedItem = mediaPlan.Covenantee;
             }
-            else if (covenantee != (Covenantee)null)
+            else if (covenantee != null)
             {
                 this.covenanteeComboBox.SelectedItem = covenantee;
             }
@@ -136,17 +136,17 @@ namespace MediaPlanner.Forms
                 // cast holds.
                 AccountMediaPlan accMp = (AccountMediaPlan)comboItem.Item;
                 MediaPlan mp = accMp.MediaPlan;
-                if (mp == (MediaPlan)null) continue;
+                if (mp == null) continue;
 
                 AccountMediaPlan existingRel = null;
                 // An account with no stored links (a new bill) pre-checks only the plan the form
                 // was opened with.
                 if (accountMediaplans.Count > 0)
-                    existingRel = accountMediaplans.FirstOrDefault(x => x.MediaPlan != (MediaPlan)null && x.MediaPlan.Id == mp.Id);
+                    existingRel = accountMediaplans.FirstOrDefault(x => x.MediaPlan != null && x.MediaPlan.Id == mp.Id);
                 else
-                    existingRel = mediaPlan != (MediaPlan)null && mp.Id == mediaPlan.Id ? accMp : null;
+                    existingRel = mediaPlan != null && mp.Id == mediaPlan.Id ? accMp : null;
 
-                if (existingRel != (AccountMediaPlan)null)
+                if (existingRel != null)
                 {
                     // Copying Id and Account makes the checked item carry the stored relation's
                     // identity rather than the fresh one built for the combo box.
@@ -188,7 +188,7 @@ namespace MediaPlanner.Forms
             billNumberTextBox.Enabled = !component.Settings.BillNameAutoGenerate;
 
             // Post-Filling
-            if (account != (Account)null)
+            if (account != null)
             {
                 // Only new accounts get a generated number here; existing ones keep their stored
                 // number.
@@ -229,7 +229,7 @@ namespace MediaPlanner.Forms
                     this.rentCountTextBox.Text = string.Empty;
                 }
 
-                if (this.account.Covenantee != (Covenantee)null)
+                if (this.account.Covenantee != null)
                 {
                     this.covenanteeComboBox.SelectedItem = this.account.Covenantee;
                 }
@@ -241,12 +241,12 @@ namespace MediaPlanner.Forms
                 }
 
                 // Post-post-filling.
-                if (this.account.Organization != (Organization)null)
+                if (this.account.Organization != null)
                 {
                     this.organizationComboBox.SelectedItem = this.account.Organization;
                 }
                 // The media plan's organization is used only when the account has none of its own.
-                if (this.account.Organization == (Organization)null && this.mediaPlan != (MediaPlan)null && this.mediaPlan.Organization != (Organization)null)
+                if (this.account.Organization == null && this.mediaPlan != null && this.mediaPlan.Organization != null)
                 {
                     this.organizationComboBox.SelectedItem = this.mediaPlan.Organization;
                 }
@@ -255,7 +255,7 @@ namespace MediaPlanner.Forms
                 // checks items already present.
                 SetCheckedMediaplans(account.AccountMediaplans);
 
-                if (this.account.Covenantee != (Covenantee)null)
+                if (this.account.Covenantee != null)
                 {
                     DataTable paymentsTable = component.DataAccessor.CreatePaymentsTableView(this.account.Covenantee.Id, account.Id);
                     this.paymentGrid.DataSource = paymentsTable;
@@ -318,7 +318,7 @@ namespace MediaPlanner.Forms
         private void covenanteeComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             Covenantee contractor = (Covenantee)this.covenanteeComboBox.SelectedItem;
-            if (contractor == (Covenantee)null)
+            if (contractor == null)
             {
                 return;
             }
@@ -383,15 +383,15 @@ namespace MediaPlanner.Forms
             List<AccountMediaPlan> relationForDelete = new List<AccountMediaPlan>();
             foreach (AccountMediaPlan accMp in account.AccountMediaplans)//Собираем не выбранные медиапланы на случай, если выбрано 0
             {
-                if (accMp.MediaPlan == (MediaPlan)null) continue;
-                if (!accMps.Exists(x => x.MediaPlan != (MediaPlan)null && x.MediaPlan.Id == accMp.MediaPlan.Id))
+                if (accMp.MediaPlan == null) continue;
+                if (!accMps.Exists(x => x.MediaPlan != null && x.MediaPlan.Id == accMp.MediaPlan.Id))
                 {
                     relationForDelete.Add(accMp);
                 }
             }
 
             StringBuilder sb = new StringBuilder();
-            if (account.Covenantee != (Covenantee)null)
+            if (account.Covenantee != null)
             {
                 sb.AppendFormat("Contractor={0}({1}), ", account.Covenantee.Id, account.Covenantee.Name);
             }
@@ -415,7 +415,7 @@ namespace MediaPlanner.Forms
                 sb2.Append("@ Create bill ");
                 foreach (AccountMediaPlan item in accMps)
                 {
-                    if (item.MediaPlan == (MediaPlan)null) continue;
+                    if (item.MediaPlan == null) continue;
                     sb2.AppendFormat("@ Mediaplan={0}({1}), ", item.MediaPlan.Id, item.MediaPlan.Name);
                 }
                 sb.Append(sb2);
@@ -437,11 +437,11 @@ namespace MediaPlanner.Forms
                 {
                     component.WriteLog(string.Format("@ Change bill date @ Date={0}, BillId={1}", billDatePicker.Value.ToString(), account.Id), Actions.BillDateChanged);
                 }
-                if (account.Covenantee != (Covenantee)null && account.Covenantee.Name != contractor.Name)
+                if (account.Covenantee != null && account.Covenantee.Name != contractor.Name)
                 {
                     component.WriteLog(string.Format("@ Change bill contractor @ Contractor={0}({1}), BillId={2}", contractor.Id, contractor.Name, account.Id), Actions.BillContractorChanged);
                 }
-                if (account.Organization != (Organization)null && account.Organization.Name != org.Name)
+                if (account.Organization != null && account.Organization.Name != org.Name)
                 {
                     component.WriteLog(string.Format("@ Change bill payer @ Payer={0}({1}), BillId={2}", org.Id, org.Name, account.Id), Actions.BillOrganizationChanged);
                 }
@@ -453,7 +453,7 @@ namespace MediaPlanner.Forms
                     sb3.AppendFormat("@ Change mediaplan bill @ BillId={0}, ", account.Id);
                     foreach (AccountMediaPlan item in accMps)
                     {
-                        if (item.MediaPlan == (MediaPlan)null) continue;
+                        if (item.MediaPlan == null) continue;
                         sb3.AppendFormat("Mediaplan={0}({1}), ", item.MediaPlan.Id, item.MediaPlan.Name);
                     }
                     component.WriteLog(sb3.ToString(), Actions.BillMediaplanChanged);
@@ -606,7 +606,7 @@ namespace MediaPlanner.Forms
         private void UpdatePaymentsGrid()
         {
             Covenantee cov = account.Covenantee;
-            if (cov != (Covenantee)null)
+            if (cov != null)
             {
                 DataTable newPaymentsTable = component.DataAccessor.CreatePaymentsTableView(cov.Id, account.Id);
                 this.paymentGrid.DataSource = newPaymentsTable;
@@ -654,7 +654,7 @@ namespace MediaPlanner.Forms
             {
                 return;
             }
-            if (GetSelectedPayment() == (Payment)null)
+            if (GetSelectedPayment() == null)
             {
                 return;
             }
@@ -694,7 +694,7 @@ namespace MediaPlanner.Forms
             {
                 return;
             }
-            if (GetSelectedPayment() == (Payment)null)
+            if (GetSelectedPayment() == null)
             {
                 return;
             }
@@ -719,7 +719,7 @@ namespace MediaPlanner.Forms
                 sb.AppendFormat("Date={0}", payment.PaymentDate);
                 foreach (AccountMediaPlan item in payment.Account.AccountMediaplans)
                 {
-                    if (item.MediaPlan == (MediaPlan)null) continue;
+                    if (item.MediaPlan == null) continue;
                     sb.AppendFormat("@ Mediaplan={0}({1}), ", item.MediaPlan.Id, item.MediaPlan.Name);
                 }
                 component.WriteLog(sb.ToString(), Actions.PaymentDeleted);
@@ -757,7 +757,7 @@ namespace MediaPlanner.Forms
                     CheckedComboBoxItem cbi = item as CheckedComboBoxItem;
                     if (cbi == null) continue;
                     AccountMediaPlan accMp = cbi.Item as AccountMediaPlan;
-                    if (accMp == (AccountMediaPlan)null) continue;
+                    if (accMp == null) continue;
 
                     spotCount += GetSpotsCount(accMp.MediaPlan);
                     // Auto mode sums Cost, while create mode seeds Price from ReleasedCost first.
@@ -795,7 +795,7 @@ namespace MediaPlanner.Forms
 
             // Same arguments as the create-mode count in the constructor, so cached and initial
             // counts agree.
-            int cnt = MediaGridView.GetPhonogramsCount(mediaPlan, component, mediaPlan.BeginDate.Date, mediaPlan.EndDate.Date.AddDays(1), (MediaPlanStatus)mediaPlan.Status >= MediaPlanStatus.Approved ? 1 : 0);
+            int cnt = MediaGridView.GetPhonogramsCount(mediaPlan, component, mediaPlan.BeginDate.Date, mediaPlan.EndDate.Date.AddDays(1), mediaPlan.Status >= MediaPlanStatus.Approved ? 1 : 0);
             spotsCount.Add(mediaPlan.Id, cnt);
 
             return cnt;
@@ -883,7 +883,7 @@ namespace MediaPlanner.Forms
         private void editServiceButton_Click(object sender, EventArgs e)
         {
             AccountService item = GetSelectedItem();
-            if (item == (AccountService)null)
+            if (item == null)
             {
                 return;
             }
@@ -899,7 +899,7 @@ namespace MediaPlanner.Forms
         private void removeServiceButton_Click(object sender, EventArgs e)
         {
             AccountService item = GetSelectedItem();
-            if (item == (AccountService)null)
+            if (item == null)
             {
                 return;
             }
@@ -922,8 +922,8 @@ namespace MediaPlanner.Forms
         private void OnAccountServiceSelectionChanged(object sender, EventArgs e)
         {
             AccountService item = GetSelectedItem();
-            editServiceButton.Enabled = item != (AccountService)null;
-            removeServiceButton.Enabled = item != (AccountService)null;
+            editServiceButton.Enabled = item != null;
+            removeServiceButton.Enabled = item != null;
         }
 
         private void OnAmountTypeChanged(object sender, EventArgs e)

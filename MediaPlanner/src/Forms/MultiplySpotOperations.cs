@@ -167,7 +167,7 @@ namespace MediaPlanner.Forms
         /// </summary>
         private void SetExitState(ReferenceSet<Phonogram>.ReferenceItem phRef, Int32 [] cr, bool? value)
         {
-            GridView.SetPhonogramReleased(cr[1], cr[0], (int?)phRef.Value.PlanNumber, value, phRef.Number);
+            GridView.SetPhonogramReleased(cr[1], cr[0], phRef.Value.PlanNumber, value, phRef.Number);
         }
 
         private void SetBonusedState(ReferenceSet<Phonogram>.ReferenceItem phRef, Int32 [] cr, bool state)

@@ -630,9 +630,7 @@ namespace MediaPlanner.Forms
         private static bool IsValidExchangeRate(string rate_string)
         {
             decimal val = 0;
-            bool result = Decimal.TryParse(rate_string, out val);
-
-            return result;
+            return Decimal.TryParse(rate_string, out val);
         }
 
         /// <summary>

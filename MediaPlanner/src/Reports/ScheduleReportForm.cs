@@ -248,7 +248,7 @@ namespace MediaPlanner.Reports
 
 								// Free is not clamped, so an overbooked block gives a negative
 								// value.
-								int free = blockType == null ? 0 : (int)blockType.Duration - occupied;
+								int free = blockType == null ? 0 : blockType.Duration - occupied;
 
 								// RunTime counts as occupied only when the static-spots setting is
 								// on, while the network offset below is always applied.
