@@ -244,7 +244,7 @@ namespace MediaPlanner.Reports
 								dateColum.SetAttribute("count", phonogramsCount.ToString());
 								// Durations are in milliseconds here and are turned into seconds
 								// below.
-								int occupied = blockType == null ? 0 : mediaGridView.GetPhonogramsDuration(phonograms, false); // #58011 spot duration
+								int occupied = blockType == null ? 0 : mediaGridView.GetPhonogramsDuration(phonograms, false); // spot duration
 
 								// Free is not clamped, so an overbooked block gives a negative
 								// value.
@@ -273,7 +273,7 @@ namespace MediaPlanner.Reports
 								dateColum.SetAttribute("duration", blockDuration.ToString());
 								// Integer division truncates here, e.g. 1500 ms gives 1. Empty
 								// cells still report the offset.
-								dateColum.SetAttribute("service_duration", (mOffsetStaticValue / 1000).ToString()); //#58011
+								dateColum.SetAttribute("service_duration", (mOffsetStaticValue / 1000).ToString());
 								dateColum.SetAttribute("empty_block", blockType == null ? "true" : "false");
 
 
