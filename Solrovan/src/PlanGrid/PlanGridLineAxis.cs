@@ -47,7 +47,6 @@ namespace Solrovan.PlanGrid
         {
             if (!toolHintInterval.Active)
                 return;
-            Control hostControl = this as Control;
 
             // Any exception while building the hint is swallowed, so mouse tracking is never
             // interrupted.
@@ -80,7 +79,7 @@ namespace Solrovan.PlanGrid
                 {
                     fmt = String.Format("{0} - {1} ({2})\n{3}", interval.Begin, s_end, duration, interval.Comment);
                 }
-                toolHintInterval.SetToolTip(hostControl, fmt);
+                toolHintInterval.SetToolTip(this, fmt);
             }
             catch
             {

@@ -615,7 +615,7 @@ namespace Solrovan.PlanGrid
     }
     public PlanDay GetDayPlan( byte day, byte month )
     {
-      return GetDayPlan( (short)PlanDay.GetDayID( day, month ) );
+      return GetDayPlan( PlanDay.GetDayID( day, month ) );
     }
     private PlanDay GetDayPlan( short id )
     {
@@ -637,7 +637,7 @@ namespace Solrovan.PlanGrid
     }
     public bool RemoveDayPlan( byte day, byte month )
     {
-      return RemoveDayPlan( (short)PlanDay.GetDayID( day, month ) );
+      return RemoveDayPlan( PlanDay.GetDayID( day, month ) );
     }
     private bool RemoveDayPlan( short id )
     {

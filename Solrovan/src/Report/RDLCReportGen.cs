@@ -616,13 +616,13 @@ namespace Solrovan.Report
             // Rebuilding from the ARGB value drops the named-colour state, so
             // ColorTranslator.ToHtml yields "#RRGGBB" instead of a name. The field defaults do not
             // pass through here and stay named.
-            set { Color rgb = (Color)value; _backgroundColorHeader = Color.FromArgb(rgb.ToArgb()); }
+            set { _backgroundColorHeader = Color.FromArgb(value.ToArgb()); }
         }
 
         public Color TextColorHeader
         {
             get { return _textColorHeader; }
-            set { Color rgb = (Color)value; _textColorHeader = Color.FromArgb(rgb.ToArgb()); }
+            set { _textColorHeader = Color.FromArgb(value.ToArgb()); }
         }
 
         public int FontWeightHeader
@@ -658,13 +658,13 @@ namespace Solrovan.Report
         public Color BackgroundColorBody
         {
             get { return _backgroundColorBody; }
-            set { Color rgb = (Color)value; _backgroundColorBody = Color.FromArgb(rgb.ToArgb()); }
+            set { _backgroundColorBody = Color.FromArgb(value.ToArgb()); }
         }
 
         public Color TextColorBody
         {
             get { return _textColorBody; }
-            set { Color rgb = (Color)value; _textColorBody = Color.FromArgb(rgb.ToArgb()); }
+            set { _textColorBody = Color.FromArgb(value.ToArgb()); }
         }
 
         public int FontWeightBody

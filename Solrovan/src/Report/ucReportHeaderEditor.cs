@@ -37,7 +37,7 @@ namespace Solrovan.Report
 			// The page values are stored in the template by reading them back from the drawing, so
 			// the template keeps what the drawing accepted.
 			if (Data == null || Data.Parent == null) return;
-			VDesignDrawing dd = (VDesignDrawing)VDesign.DesignControl.DesignDraw;
+			VDesignDrawing dd = VDesign.DesignControl.DesignDraw;
 			dd.PageBounds = bounds;
 			dd.PageMargins = margins;
 			this.Data.Parent.PageBounds = dd.PageBounds;

@@ -158,7 +158,7 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
 			mnuPlansExportToExcel = mnuPlan.DropDown.Items.Add(Solrovan.Localization.Getting.EO("Export to Excel...", "Экспорт в Excel..."));
 
 			((ToolStripMenuItem)mnuPlansList).ShortcutKeys =
-				(Keys)((Keys.Control | Keys.O));
+				Keys.Control | Keys.O;
 
 			PlansControl.AddMenuItem(new ToolStripSeparator());
 			// The menu stays disabled until UpdatePlanMenuEnabled runs.
@@ -1056,7 +1056,7 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
         // LineIndex indexes GetLineObjects() directly, which is the same positional pairing as in
         // PlansControl_DayAdded.
         ILineData line_object = (ILineData)_PlanInformation.GetLineObjects()[e.LineControl.LineIndex];
-        ISourceInfo interval_source = (ISourceInfo)line_object.CreateInterval((IMetaData)source);
+        ISourceInfo interval_source = (ISourceInfo)line_object.CreateInterval(source);
         e.IntervalData.UserName = interval_source.UserName;
 
         idata = new IntervalData(interval_source);
