@@ -371,9 +371,7 @@ public class ConditionExpression : ConditionItem, IConditionExpression
 				result_value = strFilter.ExpResult(string.Empty);
 			else
 				result_value = StringFilterResult.Error;
-			bool allright = (result_value == StringFilterResult.True);
-
-			return allright;
+			return (result_value == StringFilterResult.True);
 		}
 		public bool Check(Base.IVariablesContext source)
 		{

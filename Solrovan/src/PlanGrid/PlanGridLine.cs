@@ -460,8 +460,7 @@ namespace Solrovan.PlanGrid
             // The cast to long truncates, so the result rounds down to the step, never up.
             microSeconds =
                 ((long)((double)microSeconds / step.Ticks)) * (step).Ticks;
-            TimeSpan timePos = new TimeSpan(microSeconds);
-            return timePos;
+            return new TimeSpan(microSeconds);
         }
 
         /// <summary>
@@ -472,9 +471,7 @@ namespace Solrovan.PlanGrid
         {
             if (time.Ticks > duration.Ticks)
                 time = duration;
-            int xPos = (int)((double)width / duration.Ticks * time.Ticks);
-
-            return xPos;
+            return (int)((double)width / duration.Ticks * time.Ticks);
         }
         #endregion
 
