@@ -548,13 +548,10 @@ namespace Kra
         out_id = out_id + "(" + diff.New.Info.Name + ")";
 
       string subj = "";
-      string em_state = "";
 
       string reserv_string = TextTranslator.RET("резерв", "reserve");
       string prog_string = TextTranslator.RET("программа", "program");
 
-      string abnormal_start = TextTranslator.RET("Произошла авария", "Abnormal state");
-      string abnormal_end = TextTranslator.RET("Авария устранена", "Normal state");
       string src = "";
 
       switch (evt)
@@ -699,8 +696,6 @@ namespace Kra
     }
     void ApplyEdit()
     {
-      bool enb = LogWriter.Enabled;
-
       var par = new CsvLogWriter.ParamsStruct(this.LogFolderPath.Text.Trim());
       par.NamePrefix = this.LogFileNamePrefix.Text.Trim();
       OnSetLogWrite(par);

@@ -74,7 +74,6 @@ namespace Solrovan.ManagedPlugins.Plan
                 user_message = "Null object";
                 return false;
             }
-            AxisInfo source_axis = GetAxisInfo("input");
             if (to_validate.GetType() == typeof(SwitchInterval))
             {
                 SwitchInterval dta = (SwitchInterval)to_validate;
