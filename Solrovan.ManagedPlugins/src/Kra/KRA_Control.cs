@@ -700,11 +700,11 @@ namespace Kra
       par.NamePrefix = this.LogFileNamePrefix.Text.Trim();
       OnSetLogWrite(par);
 
-      string new_ai = AlarmInicatorId;
-      string cur_ai = this.ErrorIndicatorList.Text.Trim();
+      string old_ai = AlarmInicatorId;
+      string new_ai = this.ErrorIndicatorList.Text.Trim();
       // This is called only on a change, because OnSetAlarmInd immediately sends a SWITCH_IND.
-      if (new_ai != cur_ai)
-        OnSetAlarmInd(cur_ai);
+      if (old_ai != new_ai)
+        OnSetAlarmInd(new_ai);
 
       this.EmailAddress = this.EmailEdit.Text.Trim();
 

@@ -867,12 +867,12 @@ namespace Solrovan.PlanGrid
             SolidBrush br = new SolidBrush(Color.Black);
             // Shifting by the horizontal offset of the lines keeps the ticks aligned with the
             // scrolled intervals.
-            float ptr = (float)_ScaleStartPos % tlpLines.Width;
+            float offset = (float)_ScaleStartPos % tlpLines.Width;
             // The loop includes Duration but never passes it. With the default 23:59:59 and
             // 5-minute ticks the last tick is 23:55, and 24:00 is not drawn.
             for (TimeSpan i = new TimeSpan(0); i <= Duration; i = i.Add(interval))
             {
-                int x = PlanGridLine.GetXPosByTimePosition(i, tlpLines.Width - 3, Duration) + (int)ptr + 1;
+                int x = PlanGridLine.GetXPosByTimePosition(i, tlpLines.Width - 3, Duration) + (int)offset + 1;
                 e.Graphics.DrawLine(pen, x, 0, x, Height);
                 e.Graphics.DrawString(String.Format(format, i.Hours, i.Minutes, i.Seconds), f, br, x + 1, 5);
             }
@@ -889,7 +889,7 @@ namespace Solrovan.PlanGrid
             SolidBrush br = new SolidBrush(Color.Black);
 
             // The vertical offset of the lines keeps captions aligned with rows after scrolling.
-            float ptr = (float)_LineStartPos % height;
+            float offset = (float)_LineStartPos % height;
             h = 0;
             int ctrl_num = 0;
 
@@ -902,7 +902,7 @@ namespace Solrovan.PlanGrid
                 // Every control in tlpLines must be a PlanGridLine, or this cast throws.
                 var line = (PlanGridLine)tlpLines.Controls[ctrl_num++];
                 h = line.Height;
-                int y = i + (int)ptr;
+                int y = i + (int)offset;
                 e.Graphics.DrawLine(pen, 0, y, splitContainerView.Panel2.Width, y);
                 e.Graphics.DrawString(line.LineOutputName, f, br, 1, 5 + y);
             }

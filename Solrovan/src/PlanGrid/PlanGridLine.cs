@@ -453,14 +453,14 @@ namespace Solrovan.PlanGrid
                 pixXPosition = 0;
             // Divides before multiplying, so the integer remainder of duration/width is dropped
             // per pixel; the value is in ticks.
-            long microSeconds =
+            long ticks =
                 ((duration.Ticks) / width) * pixXPosition;
-            if (microSeconds < 0)
-                microSeconds = 0;
+            if (ticks < 0)
+                ticks = 0;
             // The cast to long truncates, so the result rounds down to the step, never up.
-            microSeconds =
-                ((long)((double)microSeconds / step.Ticks)) * (step).Ticks;
-            return new TimeSpan(microSeconds);
+            ticks =
+                ((long)((double)ticks / step.Ticks)) * (step).Ticks;
+            return new TimeSpan(ticks);
         }
 
         /// <summary>

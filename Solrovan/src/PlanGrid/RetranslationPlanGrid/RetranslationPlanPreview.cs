@@ -288,14 +288,14 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
                 return;
             }
             string plan_name_temp = null;
-            bool correct_file_name;
+            bool is_active;
             DateTime dt_plan;
             SortedList<DateTime, string> plans_files = new SortedList<DateTime, string>(plans.Length);
             foreach (string plan in plans)
             {
-                RetranslationPlan.GetPlanItem(plan, out plan_name_temp, out correct_file_name, out dt_plan);
+                RetranslationPlan.GetPlanItem(plan, out plan_name_temp, out is_active, out dt_plan);
                 // Files with unrecognised names, or dated after the requested date, are ignored.
-                if (!correct_file_name || dt_plan > datetime)
+                if (!is_active || dt_plan > datetime)
                 {
                     continue;
                 }
