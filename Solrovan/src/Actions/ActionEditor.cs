@@ -200,9 +200,9 @@ namespace Solrovan.Actions
 				// operation is appended.
 				if (e.Row[colDisplayed.DataPropertyName] is DBNull)
 				{
-					SerDictionary<string, MethodParam> param1 = SetParametersToOperation(operation, action.Parameters, true);
+					SerDictionary<string, MethodParam> parameters = SetParametersToOperation(operation, action.Parameters, true);
 					// Method stays null here; it is assigned later through Bind.
-					operation = new ActionOperation(action.Name, null, param1);
+					operation = new ActionOperation(action.Name, null, parameters);
 					Action.Operations.Add(operation);
 				}
 				else

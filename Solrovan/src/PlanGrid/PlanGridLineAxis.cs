@@ -104,12 +104,12 @@ namespace Solrovan.PlanGrid
         {
             if (interval_data == null || !Intervals.ContainsKey(interval_data.Begin))
                 return false;
-            bool tmp = false;
+            bool removed = false;
             lock (Intervals)
             {
-                tmp = Intervals.Remove(interval_data.Begin);
+                removed = Intervals.Remove(interval_data.Begin);
             }
-            return tmp;
+            return removed;
         }
 
         /// <summary>

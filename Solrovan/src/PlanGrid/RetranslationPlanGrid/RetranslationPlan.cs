@@ -459,15 +459,15 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
       string cur = plandata.PlanToXMLString();
       if ((cur != null) && (BeginXml != cur))
       {
-        DialogResult q1 = MessageBox.Show(
+        DialogResult answer = MessageBox.Show(
           Solrovan.Localization.Getting.EO("The plan was changed, want to save changes before closing it?", "План был изменен, сохранить изменения перед закрытием?"),
           Solrovan.Localization.Getting.EO("Question", "Внимание"),
           canceling ? MessageBoxButtons.YesNoCancel : MessageBoxButtons.YesNo,
           MessageBoxIcon.Question);
 
         // A failed save keeps the plan open and reports cancel as true.
-        if (q1 == DialogResult.Cancel ||
-            (q1 == DialogResult.Yes && SaveCurrentPlan() == false))
+        if (answer == DialogResult.Cancel ||
+            (answer == DialogResult.Yes && SaveCurrentPlan() == false))
         {
           cancel = true;
           return;

@@ -50,9 +50,9 @@ namespace Solrovan.ManagedPlugins.Plan
 
         public ILineData CreateLineObject(string line_type)
         {
-            foreach (LineTypeInfo tmp in LineTypes)
-                if (tmp.Type == line_type)
-                    return new SwitchLine(this, tmp);
+            foreach (LineTypeInfo linfo in LineTypes)
+                if (linfo.Type == line_type)
+                    return new SwitchLine(this, linfo);
             return null;
         }
 
@@ -109,10 +109,10 @@ namespace Solrovan.ManagedPlugins.Plan
                     return false;
                 }
                 if (dta.SourceId == null)
-                    foreach (SwitchInterval tmp in GetAxisInfo("reserve").Sources)
-                        if (tmp.SourceUserName == dta.SourceUserName)
+                    foreach (SwitchInterval reserve_src in GetAxisInfo("reserve").Sources)
+                        if (reserve_src.SourceUserName == dta.SourceUserName)
                         {
-                            src = tmp;
+                            src = reserve_src;
                             break;
                         }
                 // Without a matching template the colour stays as it was.
@@ -137,17 +137,17 @@ namespace Solrovan.ManagedPlugins.Plan
 
         public LineTypeInfo GetLineTypeInfo(string type)
         {
-            foreach (LineTypeInfo tmp in LineTypes)
-                if (tmp.Type == type)
-                    return tmp;
+            foreach (LineTypeInfo linfo in LineTypes)
+                if (linfo.Type == type)
+                    return linfo;
             return null;
         }
 
         public AxisInfo GetAxisInfo(string axis_type)
         {
-            foreach (AxisInfo tmp in Axises)
-                if (tmp.Type == axis_type)
-                    return tmp;
+            foreach (AxisInfo axis in Axises)
+                if (axis.Type == axis_type)
+                    return axis;
             return null;
         }
 
