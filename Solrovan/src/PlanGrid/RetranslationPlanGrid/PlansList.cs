@@ -7,8 +7,6 @@ using System.IO;
 using System.Xml;
 using System.Globalization;
 
-using Solrovan.Components;
-
 namespace Solrovan.PlanGrid.RetranslationPlanGrid
 {
     /// <summary>

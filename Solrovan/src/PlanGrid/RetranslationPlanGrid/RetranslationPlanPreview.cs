@@ -8,8 +8,6 @@ using System.Windows.Forms;
 
 using Solrovan.Localization;
 
-using CComponents;
-
 namespace Solrovan.PlanGrid.RetranslationPlanGrid
 {
     /// <summary>

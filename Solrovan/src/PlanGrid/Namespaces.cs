@@ -1,8 +1,0 @@
-// Namespaces that PlansList and RetranslationPlanPreview import but take nothing from.
-namespace Solrovan.Components
-{
-}
-
-namespace CComponents
-{
-}
