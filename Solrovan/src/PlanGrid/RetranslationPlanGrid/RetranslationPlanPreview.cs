@@ -292,7 +292,7 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
             foreach (string plan in plans)
             {
                 RetranslationPlan.GetPlanItem(plan, out plan_name_temp, out is_active, out dt_plan);
-                // Files with unrecognised names, or dated after the requested date, are ignored.
+                // Inactive plans, or plans dated after the requested date, are ignored.
                 if (!is_active || dt_plan > datetime)
                 {
                     continue;
