@@ -42,7 +42,7 @@ namespace MdbHistoryBrowser.ViewModels
         /// <param name="enabledContextMenuCommand"></param>
         protected FilterTreeNodeBase(FilterBase<T> filterAction, string fieldView, bool enabledContextMenuCommand = true)
         {
-            if ((_filterAction = filterAction) == null)
+            if ((FilterAction = filterAction) == null)
                 throw new ArgumentNullException("Filter Action can not be a null");
 
             if (string.IsNullOrEmpty(_fieldView = fieldView))

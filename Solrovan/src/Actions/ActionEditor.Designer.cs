@@ -95,6 +95,7 @@ namespace Solrovan.Actions
             this.colDisplayed.HeaderText = "Name";
             this.colDisplayed.Name = "colDisplayed";
             this.colDisplayed.ReadOnly = true;
+            this.colDisplayed.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             this.colDisplayed.Width = 150;
             // 
             // colParameters

@@ -179,7 +179,7 @@ namespace Solrovan.Actions
                 return;
             if (e.Action == DataRowAction.Delete)
             {
-                ActionOperation operation = (ActionOperation)e.Row[colDisplayed.DataPropertyName];
+                ActionOperation operation = e.Row[colDisplayed.DataPropertyName] as ActionOperation;
                 Action.Operations.Remove(operation);
             }
         }
@@ -203,6 +203,9 @@ namespace Solrovan.Actions
 					SerDictionary<string, MethodParam> parameters = SetParametersToOperation(operation, action.Parameters, true);
 					// Method stays null here; it is assigned later through Bind.
 					operation = new ActionOperation(action.Name, null, parameters);
+					// An IfError chosen before the method is kept.
+					if (e.Row[colIsError.DataPropertyName] is int)
+						operation.IfError = (EIfError)e.Row[colIsError.DataPropertyName];
 					Action.Operations.Add(operation);
 				}
 				else
@@ -215,7 +218,8 @@ namespace Solrovan.Actions
 				e.Row[colParameters.DataPropertyName] = operation.Params;
 				e.Row[colIsError.DataPropertyName] = operation.IfError;
 			}
-			else if (e.Column.ColumnName == colIsError.DataPropertyName && !e.ProposedValue.Equals(e.Row[e.Column]))
+			else if (e.Column.ColumnName == colIsError.DataPropertyName && !e.ProposedValue.Equals(e.Row[e.Column])
+				&& e.Row[colDisplayed.DataPropertyName] is ActionOperation)
 			{
 				((ActionOperation)e.Row[colDisplayed.DataPropertyName]).IfError = (EIfError)e.ProposedValue;
 			}

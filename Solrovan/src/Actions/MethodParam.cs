@@ -176,16 +176,15 @@ namespace Solrovan.Actions
                 if (reader.Name == "Value")
                 {
                     string type = reader.GetAttribute("Type");
-                    reader.ReadStartElement("Value");
+                    // An empty text is written as an empty element, which ReadElementString reads too.
+                    string val = reader.ReadElementString("Value");
                     if (type != null)
                     {
                         Type vt = Type.GetType(type);
-                        string val = reader.ReadString();
                         ConstValue = Convert.ChangeType(val, vt);
                     }
                     else 
                         ConstValue = null;
-                    reader.ReadEndElement();
                 }
                 else 
                     ConstValue = null;
@@ -206,16 +205,14 @@ namespace Solrovan.Actions
             if (reader.Name == "DefaultValue")
             {
                 string type = reader.GetAttribute("Type");
-                reader.ReadStartElement("DefaultValue");
+                string val = reader.ReadElementString("DefaultValue");
                 if(type != null)
                 {
                     Type vt = Type.GetType(type);
-                    string val = reader.ReadString();
                     DefaultValue = Convert.ChangeType(val, vt);
                 }
                 else 
                     DefaultValue = null;
-                reader.ReadEndElement();
             }
             else
                 DefaultValue = null;

@@ -1262,7 +1262,7 @@ namespace Solrovan.PlanGrid
                     return false;
                 foreach (TreeNode item in ai.Nodes)
                 {
-                    if (lineIntervalData.Begin == lineIntervalData.Begin)
+                    if (item.Tag is LineIntervalData node_data && node_data.Begin == lineIntervalData.Begin)
                     {
                         ai.Nodes.Remove(item);
                         return true;
@@ -1373,7 +1373,7 @@ namespace Solrovan.PlanGrid
                 return;
             var line = (PlanGridLine)pnode.Tag;
             Point point = treePlanData.PointToScreen(new Point(e.X, e.Y));
-            line.cmnuPeriod.Show((Control)curnode.Tag, point);
+            line.cmnuPeriod.Show(point);
         }
         #endregion
     }

@@ -183,7 +183,7 @@ namespace Solrovan.Report
                 {
                     _rdl.WriteStartElement("ReportParameter");
                     _rdl.WriteAttributeString("Name", column.ColumnName);
-                    _rdl.WriteElementString("DataType", column.DataType.Name);
+                    _rdl.WriteElementString("DataType", RdlDataType(column.DataType));
                     _rdl.WriteElementString("AllowBlank", "true");
                     _rdl.WriteElementString("Prompt", column.ColumnName);
                     _rdl.WriteEndElement();
@@ -460,6 +460,22 @@ namespace Solrovan.Report
         private static List<LevelMapLabel> LabelsOf(DesignData section)
         {
             return (section != null && section.Labels != null) ? section.Labels : new List<LevelMapLabel>();
+        }
+
+        /// <summary>
+        /// A report parameter's type is one of RDL's: Boolean, DateTime, Integer, Float or String.
+        /// </summary>
+        private static string RdlDataType(Type type)
+        {
+            switch (Type.GetTypeCode(type))
+            {
+                case TypeCode.Boolean: return "Boolean";
+                case TypeCode.DateTime: return "DateTime";
+                case TypeCode.SByte: case TypeCode.Byte: case TypeCode.Int16: case TypeCode.UInt16:
+                case TypeCode.Int32: case TypeCode.UInt32: case TypeCode.Int64: case TypeCode.UInt64: return "Integer";
+                case TypeCode.Single: case TypeCode.Double: case TypeCode.Decimal: return "Float";
+                default: return "String";
+            }
         }
 
         /// <summary>

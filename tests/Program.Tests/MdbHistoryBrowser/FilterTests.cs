@@ -154,6 +154,16 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ChangingTheRootGroupsCombinerMarksTheTreeChanged()
+        {
+            FilterTreeNode root = Root();
+            CombinerFilter<PH_HISTORY> combiner = (CombinerFilter<PH_HISTORY>)root.FilterAction;
+            combiner.SelectedItem = combiner.Items.Single(i => i.Value == CombinerFilterEnum.Or);
+
+            Assert.Equal(global::Solrovan.Practices.Prism.Extender.ICSharpCodeTreeView.NodeState.NoChange, root.State);
+        }
+
+        [Fact]
         public void SavedFilterLoadsBackWithTheSameConditions()
         {
             FilterTreeNode root = Root();

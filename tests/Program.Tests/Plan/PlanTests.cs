@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -211,6 +212,29 @@ srcs\src01\user_name ""Studio 2""
             Assert.Equal("News", ((XmlElement)doc.SelectSingleNode("plan/day/line[@uid='out1']/interval[@axis='input']")).GetAttribute("comment"));
             Assert.Equal("False", ((XmlElement)doc.SelectSingleNode("plan/day/line[@uid='out1']/interval[@axis='reserve']")).GetAttribute("reserve"));
             Assert.Equal("20:00:00", ((XmlElement)doc.SelectSingleNode("plan/day/line[@uid='out2']/interval")).GetAttribute("begin"));
+        }
+
+        [Fact]
+        public void IntervalTreeDropsTheRemovedIntervalAndOpensTheRowMenu()
+        {
+            Menu("Days", "Monday").PerformClick();
+            Drop(DayType.Monday, "out1", 0, 0, new TimeSpan(8, 0, 0), f => f.AcceptButton.PerformClick());
+            Drop(DayType.Monday, "out1", 0, 1, new TimeSpan(12, 0, 0), f => f.AcceptButton.PerformClick());
+            PlanGridLine line = Line(DayType.Monday, "out1");
+            line.RemoveInterval(line.IntervalsList["input"].Values[1]);
+
+            TreeView tree = Find<TreeView>(PlansControl.GetDayPlan(DayType.Monday)).First(t => t.Name == "treePlanData");
+            TreeNode input = tree.Nodes[0].Nodes[0];
+            Assert.Equal(new[] { "[08:00:00] Studio 1" }, input.Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+            // A right click on an interval opens its row's menu.
+            tree.ExpandAll();
+            Rectangle bounds = input.Nodes[0].Bounds;
+            typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Right, 1, bounds.X + 2, bounds.Y + 2, 0) });
+            ContextMenuStrip menu = (ContextMenuStrip)typeof(PlanGridLine).GetField("cmnuPeriod", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(line);
+            Assert.True(menu.Visible);
+            menu.Close();
         }
 
         [Fact]

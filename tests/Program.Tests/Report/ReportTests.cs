@@ -89,13 +89,14 @@ namespace Program.Tests.Report
             ReportData rd = Template();
             rd.Footer = new DesignData();
             rd.Footer.Labels.Add(new LevelMapLabel(120, 1000, "Page end", new Font("Arial", 8), Color.Gray));
+            rd.TableParams.Add(new ReportDataParam("Hour", "Int32"));
 
             XmlDocument doc = Rdl(rd);
 
             Assert.Equal(new[] { "Title", "Start" }, Values(doc, "//r:Field/r:DataField"));
             Assert.Equal(new[] { "Title", "Start time" }, Values(doc, "//r:Table/r:Header//r:Value"));
             Assert.Equal(new[] { "=Fields!Title.Value", "=Fields!Start.Value" }, Values(doc, "//r:Table/r:Details//r:Value"));
-            Assert.Equal(new[] { "Channel" }, Select(doc, "//r:ReportParameter").Cast<XmlElement>().Select(e => e.GetAttribute("Name")).ToArray());
+            Assert.Equal(new[] { "Channel String", "Hour Integer" }, Select(doc, "//r:ReportParameter").Cast<XmlElement>().Select(e => e.GetAttribute("Name") + " " + e["DataType"].InnerText).ToArray());
             Assert.Equal(new[] { "Daily log", "=Parameters!Channel.Value" }, Values(doc, "//r:PageHeader//r:Value"));
             Assert.Equal(new[] { "Page end" }, Values(doc, "//r:PageFooter//r:Value"));
             Assert.Equal("6.50cm", Values(doc, "//r:Table/r:Width").Single());

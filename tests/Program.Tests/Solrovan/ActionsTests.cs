@@ -74,6 +74,10 @@ namespace Program.Tests.Solrovan
             {
                 ActionEditor editor = Editor(form, block);
                 DataGridView grid = editor.Controls.OfType<DataGridView>().First();
+                // A click on a header does not sort: rows keep the operations' order.
+                typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(1, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+                Assert.Equal(new[] { "Log", "Add" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value));
                 grid.ClearSelection();
                 grid.Rows[1].Selected = true;
                 editor.Controls.OfType<ToolStrip>().First().Items[0].PerformClick();
@@ -104,8 +108,14 @@ namespace Program.Tests.Solrovan
                         combo.SelectedIndex = combo.FindStringExact(item);
                         grid.EndEdit();
                     };
-                    choose(grid.NewRowIndex, 0, "Add");
-                    choose(0, 3, "Break");
+                    // An IfError chosen before the method is kept, and a row left without a method is removed.
+                    choose(grid.NewRowIndex, 3, "Break");
+                    choose(0, 0, "Add");
+                    choose(grid.NewRowIndex, 3, "Continue");
+                    grid.CurrentCell = grid.Rows[1].Cells[0];
+                    grid.Rows[1].Selected = true;
+                    typeof(DataGridView).GetMethod("ProcessDataGridViewKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
                     choose(grid.NewRowIndex, 0, "Log");
                     editor.Action.Save(file);
 
@@ -160,6 +170,7 @@ namespace Program.Tests.Solrovan
             ActionBlock block = Block();
             // A parameter with no value, variable or default is written as an empty element.
             block.Operations[0].Params.Add("Empty", new MethodParam());
+            block.Operations[0].Params.Add("Blank", new MethodParam((object)"") { DefaultValue = "" });
             block.Operations[0].Params.Add("Default", new MethodParam() { DefaultValue = 4, UsedDefaultValue = true });
             block.Operations[1].IfError = EIfError.Break;
             string file = Path.GetTempFileName();
@@ -168,7 +179,8 @@ namespace Program.Tests.Solrovan
                 block.Save(file);
                 ActionBlock loaded = ActionBlock.Load(file);
 
-                Assert.Equal(new[] { "Text", "Empty", "Default" }, loaded.Operations[0].Params.Keys);
+                Assert.Equal(new[] { "Text", "Empty", "Blank", "Default" }, loaded.Operations[0].Params.Keys);
+                Assert.Equal(new object[] { "", "" }, new[] { loaded.Operations[0].Params["Blank"].ConstValue, loaded.Operations[0].Params["Blank"].DefaultValue });
                 Assert.Equal(4, loaded.Operations[0].Params["Default"].DefaultValue);
                 Assert.Equal("Count", loaded.Operations[1].Params["B"].EnvVariableID);
                 Assert.Equal(EIfError.Break, loaded.Operations[1].IfError);

@@ -1000,6 +1000,8 @@ namespace Solrovan.PlanGrid.RetranslationPlanGrid
 
       IntervalData id = FindIntervalData(e.PlanDayControl.DayID,
         e.IntervalDataOld.AxisType, e.IntervalDataOld.Begin, e.LineControl);
+      if (id == null)
+        return;
 
       // A new IntervalData is stored rather than the old one being moved. It carries the old
       // metadata and comment to the new begin time, and the grid's user name is synced from it.
